@@ -102,7 +102,7 @@ public class PickItemSC : MonoBehaviour
       {
         // The upper bound is excluded, so a normal pile gives 5..10 gold.
         int srint = Random.Range(5, 11);
-        if (GameManager.instance.isSLMT)
+        if (GameManager.instance.IsSLMT)
         {
 
           // Tower piles grow with the layer. At layer 10 a pile gives 29..72.

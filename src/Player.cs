@@ -1536,7 +1536,7 @@ public class Player : MonoBehaviour
     }
     public void TaResetPiont()
     {
-        if (GameManager.instance.isSLMT)
+        if (GameManager.instance.IsSLMT)
         {
             // In the tower the player must stay on the row near y = 1. Otherwise they are put back
             // at x = 15.
@@ -3197,7 +3197,7 @@ public class Player : MonoBehaviour
 
     public void TakeDamageSkill()
     {
-        Manster manster = GameManager.instance.mansterInfo;
+        Manster manster = GameManager.instance.MansterInfo;
         float Dsdsa = 0.0f;
         if (manster.pKData.wqzl == 1)
         {
@@ -3609,7 +3609,7 @@ public class Player : MonoBehaviour
                     {
                         GameManager.instance.manster.TakeDamage(this, (int)dunFanDamage);
                         UIManager.instance.attackInfoTMP.text += _manster.masterName + "被盾牌反伤" + (dunFanDamage).ToString() + "伤害\r\n";
-                        if (GameManager.instance.mansterInfo != null && GameManager.instance.mansterInfo.mansterIndx != -1)
+                        if (GameManager.instance.MansterInfo != null && GameManager.instance.MansterInfo.mansterIndx != -1)
                         {
                             // ML skill progress grows on reflects only when a monster info target
                             // is set and has a valid index.
@@ -3746,7 +3746,7 @@ public class Player : MonoBehaviour
         }
         HP = HPMax;
         this.animator.Play("Player_Idel");
-        MapManager.instance.DesMap();
+        MapManager.instance.DesMap(false);
         //降低金币经验
         float exp = EXP;
         // This is truncated before subtraction. Example: 57 gold loses 5.

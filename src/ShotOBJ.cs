@@ -17,7 +17,7 @@ public class ShotOBJ : MonoBehaviour
     void Awake()
     {
         damage = Mathf.CeilToInt(Random.Range(GameManager.instance.player.weaponAttribute.EquiDamage,
-           (GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.Damage) * GameManager.instance.player.weaponAttribute.装备品质 / 10f) * 0.09f);
+           (GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.Damage) * GameManager.instance.player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.09f);
         manster = GameManager.instance.MansterInfo;
     }
     void Start()

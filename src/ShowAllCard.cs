@@ -26,34 +26,34 @@ public class ShowAllCard : MonoBehaviour
         getTMP.text = "";
         getImage.sprite = crad.cradEqui.equiSprite;
         // Assigning rather than appending resets the text when the item has upgrades.
-        if (crad.cradEqui.强化次数 > 0)
+        if (crad.cradEqui.SX访问器_强化次数 > 0)
         {
-            getTMP.text = "强化(<color=#FF1493>" + crad.cradEqui.强化次数 + "</color>) \r\n";
+            getTMP.text = "强化(<color=#FF1493>" + crad.cradEqui.SX访问器_强化次数 + "</color>) \r\n";
         }
         // A quality outside 1 to 6 adds no quality line.
-        if (crad.cradEqui.装备品质 == 1)
+        if (crad.cradEqui.SX访问器_装备品质 == 1)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质D[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质D[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (crad.cradEqui.装备品质 == 2)
+        else if (crad.cradEqui.SX访问器_装备品质 == 2)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质C[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质C[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (crad.cradEqui.装备品质 == 3)
+        else if (crad.cradEqui.SX访问器_装备品质 == 3)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质B[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质B[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (crad.cradEqui.装备品质 == 4)
+        else if (crad.cradEqui.SX访问器_装备品质 == 4)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质A[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质A[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (crad.cradEqui.装备品质 == 5)
+        else if (crad.cradEqui.SX访问器_装备品质 == 5)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质S[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质S[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (crad.cradEqui.装备品质 == 6)
+        else if (crad.cradEqui.SX访问器_装备品质 == 6)
         {
-            getTMP.text += "<color=" + crad.cradEqui.装备颜色 + ">品质SSR[" + crad.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + crad.cradEqui.SX访问器_装备颜色 + ">品质SSR[" + crad.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
         // Stats below 0.05 are hidden because "f1" would print them as 0.0.
         if (crad.cradEqui.EquiDamage >= 0.05f)
@@ -89,24 +89,24 @@ public class ShowAllCard : MonoBehaviour
         {
             getTMP.text += "命中 " + crad.cradEqui.EquiHit.ToString("f1") + "\r\n";
         }
-        getTMP.text += crad.cradEqui.文本;
+        getTMP.text += crad.cradEqui.SX访问器_文本;
         // A kind outside 0 to 3 leaves the right panel unchanged.
-        if (crad.cradEqui.装备种类 == 0)
+        if (crad.cradEqui.SX访问器_装备种类 == 0)
         {
             nowImage.sprite = GameManager.instance.player.weaponAttribute.equiSprite;
             nowTMP.text = UIManager.instance.武器TMP.text;
         }
-        else if (crad.cradEqui.装备种类 == 1)
+        else if (crad.cradEqui.SX访问器_装备种类 == 1)
         {
             nowImage.sprite = GameManager.instance.player.helmetAttibute.equiSprite;
             nowTMP.text = UIManager.instance.护甲TMP.text;
         }
-        else if (crad.cradEqui.装备种类 == 2)
+        else if (crad.cradEqui.SX访问器_装备种类 == 2)
         {
             nowImage.sprite = GameManager.instance.player.handAttibute.equiSprite;
             nowTMP.text = UIManager.instance.假发TMP.text;
         }
-        else if (crad.cradEqui.装备种类 == 3)
+        else if (crad.cradEqui.SX访问器_装备种类 == 3)
         {
             nowImage.sprite = GameManager.instance.player.eyeAttibute.equiSprite;
             nowTMP.text = UIManager.instance.眼镜TMP.text;
@@ -135,9 +135,9 @@ public class ShowAllCard : MonoBehaviour
             Bag.instance.LianCardInsItem(nowEquiAttribute);
             // The sell total drops by 3 plus 3 per upgrade and never goes below zero. Example: 2
             // upgrades removes 9, so a total of 5 becomes 0.
-            if (lian.sumGoldCount - (3f + crad.cradEqui.强化次数 * 3f) >= 0f)
+            if (lian.sumGoldCount - (3f + crad.cradEqui.SX访问器_强化次数 * 3f) >= 0f)
             {
-                lian.sumGoldCount -= (int)(3f + crad.cradEqui.强化次数 * 3f);
+                lian.sumGoldCount -= (int)(3f + crad.cradEqui.SX访问器_强化次数 * 3f);
             }
             else
             {
@@ -145,8 +145,8 @@ public class ShowAllCard : MonoBehaviour
             }
             // Price and upgrade count are cleared only after the deduction above, which reads the
             // upgrade count.
-            crad.cradEqui.售卖价格 = 0;
-            crad.cradEqui.强化次数 = 0;
+            crad.cradEqui.SX访问器_售卖价格 = 0;
+            crad.cradEqui.SX访问器_强化次数 = 0;
             lian.SumGold();
             lian.sellTmp.text = "[长按] 全部出售" + "\r\n" + "+ " + lian.sumGoldCount + " G";
             crad.gameObject.SetActive(false);
@@ -159,7 +159,7 @@ public class ShowAllCard : MonoBehaviour
     public void ExChange()
     {
         tmpEquiAttribute = nowEquiAttribute;
-        if (crad.cradEqui.装备种类 == 0)
+        if (crad.cradEqui.SX访问器_装备种类 == 0)
         {
             nowEquiAttribute = GameManager.instance.player.weaponAttribute;
             GameManager.instance.player.weaponAttribute = tmpEquiAttribute;
@@ -173,7 +173,7 @@ public class ShowAllCard : MonoBehaviour
             // Only a weapon swap sets ExEqui.
             GameManager.instance.player.ExEqui = 1;
         }
-        else if (crad.cradEqui.装备种类 == 1)
+        else if (crad.cradEqui.SX访问器_装备种类 == 1)
         {
             nowEquiAttribute = GameManager.instance.player.helmetAttibute;
             GameManager.instance.player.helmetAttibute = tmpEquiAttribute;
@@ -183,7 +183,7 @@ public class ShowAllCard : MonoBehaviour
 
             crad.UpdateCard();
         }
-        else if (crad.cradEqui.装备种类 == 2)
+        else if (crad.cradEqui.SX访问器_装备种类 == 2)
         {
             nowEquiAttribute = GameManager.instance.player.handAttibute;
             GameManager.instance.player.handAttibute = tmpEquiAttribute;
@@ -193,7 +193,7 @@ public class ShowAllCard : MonoBehaviour
 
             crad.UpdateCard();
         }
-        else if (crad.cradEqui.装备种类 == 3)
+        else if (crad.cradEqui.SX访问器_装备种类 == 3)
         {
             nowEquiAttribute = GameManager.instance.player.eyeAttibute;
             GameManager.instance.player.eyeAttibute = tmpEquiAttribute;

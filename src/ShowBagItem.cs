@@ -25,9 +25,9 @@ public class ShowBagItem : MonoBehaviour
         nowEquiAttribute = bagItem.cradEqui;
         getTMP.text = "";
         getImage.sprite = bagItem.cradEqui.equiSprite;
-        if (bagItem.cradEqui.强化次数 > 0)
+        if (bagItem.cradEqui.SX访问器_强化次数 > 0)
         {
-            getTMP.text = "强化(<color=#FF1493>" + bagItem.cradEqui.强化次数 + "</color>) \r\n";
+            getTMP.text = "强化(<color=#FF1493>" + bagItem.cradEqui.SX访问器_强化次数 + "</color>) \r\n";
         }
         if (bagItem.cradEqui.SSQH > 0)
         {
@@ -45,29 +45,29 @@ public class ShowBagItem : MonoBehaviour
 
 
         // A quality outside 1 to 6 adds no quality line.
-        if (bagItem.cradEqui.装备品质 == 1)
+        if (bagItem.cradEqui.SX访问器_装备品质 == 1)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质D[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质D[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (bagItem.cradEqui.装备品质 == 2)
+        else if (bagItem.cradEqui.SX访问器_装备品质 == 2)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质C[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质C[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (bagItem.cradEqui.装备品质 == 3)
+        else if (bagItem.cradEqui.SX访问器_装备品质 == 3)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质B[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质B[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (bagItem.cradEqui.装备品质 == 4)
+        else if (bagItem.cradEqui.SX访问器_装备品质 == 4)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质A[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质A[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (bagItem.cradEqui.装备品质 == 5)
+        else if (bagItem.cradEqui.SX访问器_装备品质 == 5)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质S[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质S[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
-        else if (bagItem.cradEqui.装备品质 == 6)
+        else if (bagItem.cradEqui.SX访问器_装备品质 == 6)
         {
-            getTMP.text += "<color=" + bagItem.cradEqui.装备颜色 + ">品质SSR[" + bagItem.cradEqui.装备等级 + "]</color> \r\n";
+            getTMP.text += "<color=" + bagItem.cradEqui.SX访问器_装备颜色 + ">品质SSR[" + bagItem.cradEqui.SX访问器_装备等级 + "]</color> \r\n";
         }
 
 
@@ -101,24 +101,24 @@ public class ShowBagItem : MonoBehaviour
         {
             getTMP.text += "命中 " + bagItem.cradEqui.EquiHit.ToString("f1") + "\r\n";
         }
-        getTMP.text += bagItem.cradEqui.文本;
+        getTMP.text += bagItem.cradEqui.SX访问器_文本;
         // A kind outside 0 to 3 leaves the right panel unchanged.
-        if (bagItem.cradEqui.装备种类 == 0)
+        if (bagItem.cradEqui.SX访问器_装备种类 == 0)
         {
             nowImage.sprite = GameManager.instance.player.weaponAttribute.equiSprite;
             nowTMP.text = UIManager.instance.武器TMP.text;
         }
-        else if (bagItem.cradEqui.装备种类 == 1)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 1)
         {
             nowImage.sprite = GameManager.instance.player.helmetAttibute.equiSprite;
             nowTMP.text = UIManager.instance.护甲TMP.text;
         }
-        else if (bagItem.cradEqui.装备种类 == 2)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 2)
         {
             nowImage.sprite = GameManager.instance.player.handAttibute.equiSprite;
             nowTMP.text = UIManager.instance.假发TMP.text;
         }
-        else if (bagItem.cradEqui.装备种类 == 3)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 3)
         {
             nowImage.sprite = GameManager.instance.player.eyeAttibute.equiSprite;
             nowTMP.text = UIManager.instance.眼镜TMP.text;
@@ -137,7 +137,7 @@ public class ShowBagItem : MonoBehaviour
     public void ExChange()
     {
         tmpEquiAttribute = nowEquiAttribute;
-        if (bagItem.cradEqui.装备种类 == 0)
+        if (bagItem.cradEqui.SX访问器_装备种类 == 0)
         {
 
             // Remove has to run while bagItem.cradEqui is still the bag item; after the
@@ -156,7 +156,7 @@ public class ShowBagItem : MonoBehaviour
             // Only a weapon swap sets ExEqui.
             GameManager.instance.player.ExEqui = 1;
         }
-        else if (bagItem.cradEqui.装备种类 == 1)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 1)
         {
             GameManager.instance.player.bag.Remove(bagItem.cradEqui);
             nowEquiAttribute = GameManager.instance.player.helmetAttibute;
@@ -168,7 +168,7 @@ public class ShowBagItem : MonoBehaviour
             bagItem.UpdateCard();
             GameManager.instance.player.bag.Add(bagItem.cradEqui);
         }
-        else if (bagItem.cradEqui.装备种类 == 2)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 2)
         {
             GameManager.instance.player.bag.Remove(bagItem.cradEqui);
             nowEquiAttribute = GameManager.instance.player.handAttibute;
@@ -179,7 +179,7 @@ public class ShowBagItem : MonoBehaviour
             bagItem.UpdateCard();
             GameManager.instance.player.bag.Add(bagItem.cradEqui);
         }
-        else if (bagItem.cradEqui.装备种类 == 3)
+        else if (bagItem.cradEqui.SX访问器_装备种类 == 3)
         {
             GameManager.instance.player.bag.Remove(bagItem.cradEqui);
             nowEquiAttribute = GameManager.instance.player.eyeAttibute;

@@ -108,7 +108,7 @@ public class SkillButton : MonoBehaviour
 
 
                         //试炼之地 or 除本地图外
-                        if (GameManager.instance.mansterInfo.mansterIndx != -1)
+                        if (GameManager.instance.MansterInfo.mansterIndx != -1)
                         {
                             GameManager.instance.playerSkill.intML += 1;
                         }
@@ -130,7 +130,7 @@ public class SkillButton : MonoBehaviour
                         GameManager.instance.player.animator.Play("Player_SkillBow");
                         GameManager.instance.gameRound = GameRounds.skillRound;
                         //试炼之地 or 除本地图外
-                        if (GameManager.instance.mansterInfo == null || GameManager.instance.mansterInfo.mansterIndx != -1)
+                        if (GameManager.instance.MansterInfo == null || GameManager.instance.MansterInfo.mansterIndx != -1)
                         {
                             GameManager.instance.playerSkill.intML += 1;
                         }
@@ -187,7 +187,7 @@ public class SkillButton : MonoBehaviour
                 UIManager.instance.attackInfoTMP.text += $"你 使用技能 [魔盾]\r\n随机回复了{回血}生命值 并增加一层魔盾\r\n\r\n";
                 UIManager.instance.ShowText(GameManager.instance.player.transform, new Vector3(-1,0), 0.2f, 1, $"+{回血}", new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0);
                 //试炼之地 or 除本地图外
-                if (GameManager.instance.mansterInfo == null || GameManager.instance.mansterInfo.mansterIndx != -1)
+                if (GameManager.instance.MansterInfo == null || GameManager.instance.MansterInfo.mansterIndx != -1)
                 {
                     GameManager.instance.playerSkill.intML += 1;
                 }

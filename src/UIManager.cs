@@ -1093,9 +1093,9 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void MansterInfoTMPShow(bool _isManster)
     {
-        if (_isManster && GameManager.instance.mansterInfo != null)
+        if (_isManster && GameManager.instance.MansterInfo != null)
         {
-            if (GameManager.instance.mansterInfo.GameMode == 999)
+            if (GameManager.instance.MansterInfo.GameMode == 999)
             {
                 mansterInfoTMPName.text = GameManager.instance.pKData.pkName;
                 mansterInfoTMP.text = $"生命 {GameManager.instance.pKData.hp.ToString("0")}" +
@@ -1111,48 +1111,48 @@ public class UIManager : MonoBehaviour
             }
             else
             {
-                mansterInfoTMPName.text = GameManager.instance.mansterInfo.masterName;
-                mansterInfoTMP.text = $"生命 {GameManager.instance.mansterInfo.HP.ToString("0")}" +
-                $"\r\n攻击 {GameManager.instance.mansterInfo.mansterData.damage.ToString("f1")}" +
-                $"\r\n防御 {GameManager.instance.mansterInfo.mansterData.amor.ToString("f1")}" +
-                $"\r\n暴击 {GameManager.instance.mansterInfo.mansterData.cirt.ToString("f1")}" +
-                $"\r\n闪避 {GameManager.instance.mansterInfo.mansterData.miss.ToString("f1")}" +
-                $"\r\n速度 {GameManager.instance.mansterInfo.mansterData.speedMax.ToString("f1")}";
+                mansterInfoTMPName.text = GameManager.instance.MansterInfo.masterName;
+                mansterInfoTMP.text = $"生命 {GameManager.instance.MansterInfo.HP.ToString("0")}" +
+                $"\r\n攻击 {GameManager.instance.MansterInfo.mansterData.damage.ToString("f1")}" +
+                $"\r\n防御 {GameManager.instance.MansterInfo.mansterData.amor.ToString("f1")}" +
+                $"\r\n暴击 {GameManager.instance.MansterInfo.mansterData.cirt.ToString("f1")}" +
+                $"\r\n闪避 {GameManager.instance.MansterInfo.mansterData.miss.ToString("f1")}" +
+                $"\r\n速度 {GameManager.instance.MansterInfo.mansterData.speedMax.ToString("f1")}";
                 mainCanvas.animator.Play("UIanimMansterPanel");
 
                 mansterSkillTMP.text = "";
                 // A monster with no skills leaves the skill text empty and stops here. The panel
                 // animation has already been played above.
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_AddHP == 0 &&
-                GameManager.instance.mansterInfo.mansterSkill.MSL_NotArmor == 0 &&
-                GameManager.instance.mansterInfo.mansterSkill.MSL_NotMiss == 0 &&
-                GameManager.instance.mansterInfo.mansterSkill.MSL_NotSkill == 0 &&
-                GameManager.instance.mansterInfo.mansterSkill.MSL_SowdSkill == 0 &&
-                GameManager.instance.mansterInfo.mansterSkill.MSL_AddAttack == 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_AddHP == 0 &&
+                GameManager.instance.MansterInfo.mansterSkill.MSL_NotArmor == 0 &&
+                GameManager.instance.MansterInfo.mansterSkill.MSL_NotMiss == 0 &&
+                GameManager.instance.MansterInfo.mansterSkill.MSL_NotSkill == 0 &&
+                GameManager.instance.MansterInfo.mansterSkill.MSL_SowdSkill == 0 &&
+                GameManager.instance.MansterInfo.mansterSkill.MSL_AddAttack == 0)
                 {
                     return;
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_AddHP > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_AddHP > 0)
                 {
                     mansterSkillTMP.text += $"[回复]\r\n";
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_NotArmor > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_NotArmor > 0)
                 {
                     mansterSkillTMP.text += $"[无视防御]\r\n";
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_NotMiss > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_NotMiss > 0)
                 {
                     mansterSkillTMP.text += $"[无视闪避]\r\n";
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_NotSkill > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_NotSkill > 0)
                 {
                     mansterSkillTMP.text += $"[技能闪避]\r\n";
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_AddAttack > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_AddAttack > 0)
                 {
                     mansterSkillTMP.text += $"[攻击成长]\r\n";
                 }
-                if (GameManager.instance.mansterInfo.mansterSkill.MSL_SowdSkill > 0)
+                if (GameManager.instance.MansterInfo.mansterSkill.MSL_SowdSkill > 0)
                 {
                     mansterSkillTMP.text += $"[炎爆剑击]\r\n";
                 }

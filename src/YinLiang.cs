@@ -19,7 +19,7 @@ public class YinLiang : MonoBehaviour
 		audioSources[1].volume = 0f;
 		slider.value = PlayerPrefs.GetFloat("yl1");
 		// New players always start at half volume, whatever value was saved.
-		if (GameManager.instance.isNewPlayer)
+		if (GameManager.instance.IsNewPlayer)
 		{
 			slider.value = 0.5f;
 		}
