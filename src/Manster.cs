@@ -1101,6 +1101,10 @@ public class Manster : MonoBehaviour
         {
             GameManager.instance.mansterJS[29]++;
         }
+        else if (eNUM == MansterNameENUM.Boss && mansterIndx >= 0 && mansterIndx < GameManager.instance.mansterBOSSJS.Length)
+        {
+            GameManager.instance.mansterBOSSJS[mansterIndx]++;
+        }
     }
 
 

@@ -1228,7 +1228,7 @@ public class Player : MonoBehaviour
                 GameManager.instance.resetCountGold = 1;
                 CW.transform.position = thisTran.position;
                 lastPiont = (Vector2)thisTran.position;
-
+                UIManager.instance.movePanel.blocksRaycasts = true;
                 Key.instance.ShuJuKuSend("slmtIn", false);
                 CamerSet();
                 return;

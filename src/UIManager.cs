@@ -1920,6 +1920,28 @@ public class UIManager : MonoBehaviour
             ShowPBUI();
         }
     }
+    //加点 0攻击 1防御 2生命 (洗点还原的三项)
+    public void AddShuXin(int _int)
+    {
+        if (player.ShuXinDian <= 0)
+        {
+            return;
+        }
+        if (_int == 0)
+        {
+            player.JC_damage += 1;
+        }
+        else if (_int == 1)
+        {
+            player.JC_amor += 1;
+        }
+        else
+        {
+            player.JC_hpMax += 10;
+        }
+        player.ShuXinDian -= 1;
+        sxDianText.text = player.ShuXinDian.ToString();
+    }
     /// <summary>
     /// Equipping over an S or SSR item (quality above 4) in the same slot first asks for
     /// confirmation. The Yes button calls back with _queRenMode true.

@@ -7,10 +7,16 @@ namespace TMPro
 {
     public class TMP_Text : UnityEngine.UI.Graphic
     {
-        public string text = "";
+        string t = "";
+        public string text { get { return t; } set { if (t == value) return; t = value; Changed(value); } }
     }
     public class TextMeshProUGUI : TMP_Text { }
     public class TextMeshPro : TMP_Text { }
+
+    public class TMP_InputField : UnityEngine.UI.Selectable
+    {
+        public string text = "";
+    }
 
     public class TMP_Dropdown : UnityEngine.UI.Selectable
     {

@@ -42,6 +42,9 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
+        /// <summary>For the start: called with each text component whose text changes.</summary>
+        public static System.Action<Graphic, string> TextChanged;
+        internal void Changed(string text) { TextChanged?.Invoke(this, text); }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
     public class Image : Graphic
@@ -52,7 +55,8 @@ namespace UnityEngine.UI
     }
     public class Text : Graphic
     {
-        public string text = "";
+        string t = "";
+        public string text { get { return t; } set { if (t == value) return; t = value; Changed(value); } }
     }
     public class Selectable : Behaviour
     {

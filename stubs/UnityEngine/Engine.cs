@@ -23,6 +23,14 @@ namespace UnityEngine
         public static bool Loading;
         public static IEnumerable<GameObject> AllObjects { get { return objects.Where(g => !g.destroyed && !g.asset).ToList(); } }
 
+        /// <summary>Drops the whole scene (a new start in the same process, as the tests do).</summary>
+        public static void Reset()
+        {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
+            objects.Clear(); invokes.Clear(); destroys.Clear(); touching.Clear();
+            Input.Clear();
+            Physics2D.queriesStartInColliders = true;
+        }
         public static void BeginLoad() { Loading = true; }
         public static void EndLoad()
         {

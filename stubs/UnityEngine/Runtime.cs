@@ -30,6 +30,7 @@ namespace UnityEngine
             if (!down) held.Remove(k);
             else if (!held.ContainsKey(k)) held[k] = Time.frameCount + 1;
         }
+        internal static void Clear() { held.Clear(); }
         public static bool GetKey(KeyCode k) { return held.ContainsKey(k); }
         public static bool GetKeyDown(KeyCode k) { return held.TryGetValue(k, out int f) && f == Time.frameCount; }
     }
@@ -121,6 +122,7 @@ namespace UnityEngine
             }
             public override object ReadJson(JsonReader r, Type t, object existing, JsonSerializer s)
             {
+                if (r.TokenType == JsonToken.Null) return null;
                 var id = JObject.Load(r)["instanceID"]?.Value<int>() ?? 0;
                 return Engine.AllObjects.SelectMany(g => g.components.Cast<Object>().Prepend(g)).FirstOrDefault(o => o.GetInstanceID() == id && t.IsInstanceOfType(o));
             }

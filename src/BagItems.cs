@@ -1,0 +1,84 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+/// <summary>
+/// 背包里的一格: 点按查看 (ShowBagItem), 长按出售 (ButtonLongBag)
+/// </summary>
+public class BagItems : MonoBehaviour
+{
+    public TMP_Text cradTextS;
+    public Image cradSprite;
+    public Image cradColor;
+
+    public EquiAttribute cradEqui;
+
+    public void UpdateCard()
+    {
+        // 同 Crad.UpdateCard: 品质 1–6 对应 D, C, B, A, S, SSR
+        ColorUtility.TryParseHtmlString(cradEqui.SX访问器_装备颜色, out Color _color);
+        cradSprite.sprite = cradEqui.equiSprite;
+        cradTextS.color = _color;
+        cradColor.color = _color;
+        if (cradEqui.SX访问器_装备品质 == 1)
+        {
+            cradTextS.text = "品质D[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+        else if (cradEqui.SX访问器_装备品质 == 2)
+        {
+            cradTextS.text = "品质C[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+        else if (cradEqui.SX访问器_装备品质 == 3)
+        {
+            cradTextS.text = "品质B[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+        else if (cradEqui.SX访问器_装备品质 == 4)
+        {
+            cradTextS.text = "品质A[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+        else if (cradEqui.SX访问器_装备品质 == 5)
+        {
+            cradTextS.text = "品质S[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+        else if (cradEqui.SX访问器_装备品质 == 6)
+        {
+            cradTextS.text = "品质SSR[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
+        }
+    }
+
+    //点按: 打开装备面板, 同时记下献祭要销毁的格子
+    public void ShowEqui()
+    {
+        UIManager.instance.showBagItem.gameObject.SetActive(true);
+        UIManager.instance.showBagItem.bagItem = this;
+        UIManager.instance.showBagItem.InEqui();
+        UIManager.instance.xj_OBJ = gameObject;
+    }
+
+    //长按: S 和 SSR 先确认 (同 SellGetItem)
+    public void SellThis()
+    {
+        if (cradEqui.SX访问器_装备品质 > 4)
+        {
+            UIManager.instance.Sell确认(SellOK);
+            return;
+        }
+        SellOK();
+    }
+
+    void SellOK()
+    {
+        // 售价同穿戴装备被替换时: 售卖价格 + 强化次数 × 3
+        int sellInt = cradEqui.SX访问器_售卖价格 + (int)(cradEqui.SX访问器_强化次数 * 3);
+        GameManager.instance.player.Gold += sellInt;
+        UIManager.instance.PickItem("金币 + " + sellInt.ToString(), new Color(1f, 0.8431373f, 0f, 1f));
+        GameManager.instance.player.bag.Remove(cradEqui);
+        Bag.instance.bagCount--;
+        Bag.instance.BagCoutTMP.text = Bag.instance.bagCount.ToString() + "/" + Bag.instance.bagCountMax.ToString();
+        if (UIManager.instance.showBagItem.bagItem == this)
+        {
+            UIManager.instance.showBagItem.ClassEqui();
+        }
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The start's scene in a fresh data folder, played by commands as a player would.</summary>
+public class Start
+{
+    public readonly Play play = new Play();
+    public readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public readonly List<string> screen;
+
+    public Start(string server = "127.0.0.1:1")
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        screen = play.Start().ToList();
+    }
+
+    /// <summary>Runs the commands and returns what the screen printed.</summary>
+    public List<string> Do(params string[] commands)
+    {
+        var lines = new List<string>();
+        foreach (var c in commands) lines.AddRange(play.Do(c));
+        return lines;
+    }
+
+    public static Player player { get { return GameManager.instance.player; } }
+}
