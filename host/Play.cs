@@ -15,12 +15,21 @@ public class Play
 {
     public Scene scene;
     readonly Dictionary<Component, string> shown = new Dictionary<Component, string>();
-    readonly List<(Graphic c, string text)> changes = new List<(Graphic, string)>();
+    readonly List<(Graphic c, string text, int frame)> changes = new List<(Graphic, string, int)>();
+
+    /// <summary>A text set more than once in a frame shows only its last value.</summary>
+    void Record(Graphic c, string text)
+    {
+        if (!c.gameObject.activeInHierarchy) return;
+        int i = changes.FindLastIndex(x => x.c == c);
+        if (i >= 0 && changes[i].frame == Time.frameCount) changes.RemoveAt(i);
+        changes.Add((c, text, Time.frameCount));
+    }
 
     public IEnumerable<string> Start()
     {
         Engine.Reset();
-        Graphic.TextChanged = (c, text) => { if (c.gameObject.activeInHierarchy) changes.Add((c, text)); };
+        Graphic.TextChanged = Record;
         scene = Scene.Build();
         Engine.Step();
         return Changes();
@@ -99,7 +108,7 @@ public class Play
     public List<string> Changes()
     {
         var list = new List<string>();
-        foreach (var (c, text) in changes)
+        foreach (var (c, text, _) in changes)
         {
             if (shown.TryGetValue(c, out var old) && old == text) continue;
             shown[c] = text;

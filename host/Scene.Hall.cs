@@ -127,8 +127,8 @@ public partial class Scene
 
         // The starting stats and gear, as the inspector sets them.
         Set(p, "jc_hpMax", 100f); Set(p, "hp", 100f); Set(p, "mpMax", 50f); Set(p, "mp", 50f);
-        Set(p, "jc_damage", 10f); Set(p, "jc_amor", 2f); Set(p, "jc_cirt", 5f); Set(p, "jc_miss", 5f);
-        Set(p, "jc_speedMax", 10f); Set(p, "maxExp", 100f); Set(p, "level", 1f); Set(p, "gold", 100f);
+        Set(p, "jc_damage", 2f); Set(p, "jc_amor", 1f); Set(p, "jc_cirt", 5f); Set(p, "jc_miss", 5f);
+        Set(p, "jc_speedMax", 1f); Set(p, "maxExp", 10f); Set(p, "level", 0f); Set(p, "gold", 100f);
         Set(p, "hpItem", 3f); Set(p, "mpItem", 3f);
         p.bag = new System.Collections.Generic.List<EquiAttribute>();
         p.weaponAttribute = Gear(0, 0, "新手剑");

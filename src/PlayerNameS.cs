@@ -57,7 +57,7 @@ public class PlayerNameS : MonoBehaviour
         {
             // 改名: 服务器把旧名字的 PB 和数据转到新名字
             string newName = _name + "=" + names[1];
-            if (!Key.instance.SeverNewName($"NewName|{newName}|{oldName}", true))
+            if (!Key.instance.SeverNewName($"GaiMing|{oldName}|{newName}", true))
             {
                 UIManager.instance.PickItem("改名失败", Color.yellow);
                 return;

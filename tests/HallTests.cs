@@ -9,7 +9,7 @@ public class HallTests
     public void NewGameShowsTheHudAndAutosaves()
     {
         var s = new Start();
-        Assert.Contains("levelTMP: 等级 1", s.screen);
+        Assert.Contains("levelTMP: 等级 0", s.screen);
         Assert.Contains("goldTMP: 金币 100", s.screen);
         Assert.Contains("mapLayerTMP: F -1/0", s.screen);
         s.Do("wait 3");

@@ -25,5 +25,16 @@ public sealed class Server : IDisposable
         process.StandardOutput.ReadLine();
     }
 
+    /// <summary>One request, as another client of the server would send it.</summary>
+    public string Send(string line)
+    {
+        var parts = address.Split(':');
+        using var c = new TcpClient(parts[0], int.Parse(parts[1]));
+        var stream = c.GetStream();
+        var w = new StreamWriter(stream) { AutoFlush = true };
+        w.WriteLine(line);
+        return new StreamReader(stream).ReadLine();
+    }
+
     public void Dispose() { process.Kill(); process.WaitForExit(); }
 }

@@ -178,10 +178,12 @@ string JccState(Wanjia p, string[] q)
 string Boards()
 {
     var lines = new List<string>();
-    foreach (Func<Wanjia, int> v in new Func<Wanjia, int>[] {
-        o => o.level, o => o.towerDay == DateTime.Today ? o.towerToday : 0, o => o.towerBest, o => o.kills, o => o.score })
+    var boards = new Func<Wanjia, int>[] {
+        o => o.level, o => o.towerDay == DateTime.Today ? o.towerToday : 0, o => o.towerBest, o => o.kills, o => o.score };
+    foreach (var v in boards)
     {
-        lines.AddRange(players.Values.Where(o => v(o) > 0).OrderByDescending(v).Take(10)
+        // The level board lists every player; the others those with a figure above 0.
+        lines.AddRange(players.Values.Where(o => v == boards[0] || v(o) > 0).OrderByDescending(v).Take(10)
             .Select(o => Show(o.name) + "," + v(o)).Concat(Enumerable.Repeat(",", 10)).Take(10));
     }
     return string.Join("\r\n", lines) + "\r\n-" + string.Join("\r\n", reports) + "-";
