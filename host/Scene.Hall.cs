@@ -202,6 +202,7 @@ public partial class Scene
         for (int i = 0; i < 13; i++)
         {
             var row = UI("技能" + i, ps.transform);
+            row.SetActive(false);
             ps.gameObjects[i] = row;
             ps.skillTmps[i] = UI("skillTmp" + i, row.transform, typeof(TextMeshProUGUI)).GetComponent<TMP_Text>();
             var b = UI("SkillLongDown" + i, row.transform, typeof(Button));
@@ -226,6 +227,12 @@ public partial class Scene
         var sell = UI("长按出售全部卡组", lian.transform, typeof(Image)).AddComponent<DownButton>();
         sell.Ping = 1f;
         sell.lian = lian;
+
+        // The reroll panel is the XCT object; the level-up button shows only with points to spend.
+        ui.词条洗练UI = (RectTransform)Get<XCT>().transform;
+        ui.upLevelButton = UI("upLevelButton", canvas.transform);
+        ui.upLevelButton.SetActive(false);
+        Get<PlayerHPUI>().speed = 0.5f;
 
         var dies = Get<PlayerDies>();
         dies.ADRST = UI("ADRST", dies.transform, typeof(CanvasGroup)).GetComponent<CanvasGroup>();

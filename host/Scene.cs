@@ -39,6 +39,7 @@ public partial class Scene
         foreach (var c in s.singles.Values.ToList()) s.Fill(c);
         s.ClosePanels();
         s.Handlers();
+        s.AfterHandlers();
         Engine.EndLoad();
         return s;
     }
@@ -48,8 +49,7 @@ public partial class Scene
     /// <summary>A scene object holding one script of its kind, named after the class.</summary>
     T Single<T>(Transform parent = null) where T : MonoBehaviour
     {
-        var g = new GameObject(typeof(T).Name);
-        if (parent != null) g.transform.SetParent(parent);
+        var g = parent != null ? UI(typeof(T).Name, parent) : new GameObject(typeof(T).Name);
         var c = g.AddComponent<T>();
         singles[typeof(T)] = c;
         return c;

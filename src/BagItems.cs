@@ -3,51 +3,12 @@ using UnityEngine.UI;
 using TMPro;
 
 /// <summary>
-/// 背包里的一格: 点按查看 (ShowBagItem), 长按出售 (ButtonLongBag)
+/// 背包里的一格: 显示同卡牌 (Crad.UpdateCard), 点按查看 (ShowBagItem), 长按出售 (ButtonLongBag)
 /// </summary>
-public class BagItems : MonoBehaviour
+public class BagItems : Crad
 {
-    public TMP_Text cradTextS;
-    public Image cradSprite;
-    public Image cradColor;
-
-    public EquiAttribute cradEqui;
-
-    public void UpdateCard()
-    {
-        // 同 Crad.UpdateCard: 品质 1–6 对应 D, C, B, A, S, SSR
-        ColorUtility.TryParseHtmlString(cradEqui.SX访问器_装备颜色, out Color _color);
-        cradSprite.sprite = cradEqui.equiSprite;
-        cradTextS.color = _color;
-        cradColor.color = _color;
-        if (cradEqui.SX访问器_装备品质 == 1)
-        {
-            cradTextS.text = "品质D[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-        else if (cradEqui.SX访问器_装备品质 == 2)
-        {
-            cradTextS.text = "品质C[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-        else if (cradEqui.SX访问器_装备品质 == 3)
-        {
-            cradTextS.text = "品质B[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-        else if (cradEqui.SX访问器_装备品质 == 4)
-        {
-            cradTextS.text = "品质A[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-        else if (cradEqui.SX访问器_装备品质 == 5)
-        {
-            cradTextS.text = "品质S[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-        else if (cradEqui.SX访问器_装备品质 == 6)
-        {
-            cradTextS.text = "品质SSR[" + cradEqui.SX访问器_装备等级.ToString() + "]  词条" + cradEqui.SX访问器_词条数量.ToString();
-        }
-    }
-
     //点按: 打开装备面板, 同时记下献祭要销毁的格子
-    public void ShowEqui()
+    public new void ShowEqui()
     {
         UIManager.instance.showBagItem.gameObject.SetActive(true);
         UIManager.instance.showBagItem.bagItem = this;

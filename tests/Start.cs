@@ -10,12 +10,14 @@ using Xunit;
 public class Start
 {
     public readonly Play play = new Play();
-    public readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+    public readonly string data;
     public readonly List<string> screen;
 
-    public Start(string server = "127.0.0.1:1")
+    /// <summary>A new start; given the data folder of an earlier one, it plays on from its save.</summary>
+    public Start(string server = "127.0.0.1:1", string data = null)
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", data);
+        this.data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", this.data);
         Environment.SetEnvironmentVariable("GAME_SERVER", server);
         screen = play.Start().ToList();
     }
