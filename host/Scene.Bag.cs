@@ -8,7 +8,7 @@ public partial class Scene
 {
     partial void AfterHandlers();
 
-    TMP_Text Text(string name, Transform parent, string text = "")
+    TMP_Text Label(string name, Transform parent, string text = "")
     {
         var t = UI(name, parent, typeof(TextMeshProUGUI)).GetComponent<TMP_Text>();
         t.text = text;
@@ -23,9 +23,9 @@ public partial class Scene
         // The bag panel: entries under content, the count; the PB centre's capacity offer.
         ui.背包UI = UI("背包UI", canvas.transform).GetComponent<RectTransform>();
         bag.content = UI("content", ui.背包UI).transform;
-        bag.BagCoutTMP = Text("BagCoutTMP", ui.背包UI);
+        bag.BagCoutTMP = Label("BagCoutTMP", ui.背包UI);
         ui.PB服务中心UI = ui.PB服务中心UI ?? UI("PB服务中心UI", canvas.transform).GetComponent<RectTransform>();
-        bag.PBBagCoutTMP = Text("PBBagCoutTMP", ui.PB服务中心UI);
+        bag.PBBagCoutTMP = Label("PBBagCoutTMP", ui.PB服务中心UI);
 
         // A bag entry: tap to view (ShowBagItem), hold to sell.
         var item = Engine.NewPrefab("BagItems", typeof(RectTransform), typeof(Image), typeof(Button));
@@ -39,7 +39,6 @@ public partial class Scene
 
         // The bag item and card views, opened by tapping an entry or a card.
         var showBag = Get<ShowBagItem>();
-        ui.showBagItem = showBag;
         Fill(showBag, showBag.transform);
         showBag.gameObject.SetActive(false);
         bag.nowPanel = showBag.gameObject;
@@ -59,20 +58,19 @@ public partial class Scene
         }
         var sell = lian.transform.Find("长按出售全部卡组").gameObject;
         lian.sellButton = sell.AddComponent<Button>();
-        lian.sellTmp = Text("sellTmp", sell.transform);
+        lian.sellTmp = Label("sellTmp", sell.transform);
         sell.SetActive(false);
         lian.lianButton = UI("lianButton", lian.transform);
         lian.dropdown.transform.SetParent(lian.lianButton.transform);
         lian.stratAutoButton = UI("stratAutoButton", lian.lianButton.transform, typeof(Button)).GetComponent<Button>();
         lian.stratAutoButton.onClick.AddListener(lian.StartAuto);
-        Text("stratAutoButtonTMP", lian.stratAutoButton.transform, "点击开始自动连抽");
+        Label("stratAutoButtonTMP", lian.stratAutoButton.transform, "点击开始自动连抽");
 
         // The sacrifice panel (XianJiQH) with the slot view.
         ui.献祭强化UI = UI("献祭强化UI", canvas.transform).GetComponent<RectTransform>();
         var xj = Get<Panel_info_XJQH>();
         xj.transform.SetParent(ui.献祭强化UI);
         Fill(xj, xj.transform);
-        ui.panel_Info_XJQH = xj;
         ui.献祭强化UI.gameObject.SetActive(false);
         ui.确认出售装备UI2 = UI("确认出售装备UI2", canvas.transform).GetComponent<RectTransform>();
         ui.确认出售装备UI2.gameObject.SetActive(false);
@@ -93,16 +91,16 @@ public partial class Scene
     {
         // The panels' own buttons, tappable while their panel is open.
         var ui = Get<UIManager>();
-        Buttons(Get<ShowAllCard>(), "ExChange", "ExChangeBag", "ClassEqui");
-        Buttons(Get<ShowBagItem>(), "ShowBagItem.ExChange", "ShowBagItem.ClassEqui");
-        Buttons(ui.确认出售装备UI2, "SellOKCallBackButton(true)", "SellOKCallBackButton(false)");
-        Buttons(ui.献祭强化UI, "XuanZeWUQI(0)", "XuanZeWUQI(1)", "XuanZeWUQI(2)", "XuanZeWUQI(3)", "UseXianJiQH");
+        PanelButtons(Get<ShowAllCard>(), "ExChange", "ExChangeBag", "ClassEqui");
+        PanelButtons(Get<ShowBagItem>(), "ShowBagItem.ExChange", "ShowBagItem.ClassEqui");
+        PanelButtons(ui.确认出售装备UI2, "SellOKCallBackButton(true)", "SellOKCallBackButton(false)");
+        PanelButtons(ui.献祭强化UI, "XuanZeWUQI(0)", "XuanZeWUQI(1)", "XuanZeWUQI(2)", "XuanZeWUQI(3)", "UseXianJiQH");
         // The sacrifice button shows once a slot is chosen (XuanZeWUQI).
         ui.XJbuttonOBJ = ui.献祭强化UI.Find("UseXianJiQH").gameObject;
         ui.XJbuttonOBJ.SetActive(false);
     }
 
-    void Buttons(Component panel, params string[] names)
+    void PanelButtons(Component panel, params string[] names)
     {
         foreach (var n in names) buttons.transform.Find(n).SetParent(panel.transform);
     }

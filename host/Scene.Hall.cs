@@ -92,7 +92,6 @@ public partial class Scene
         anim.AddEvent("Player_SkillSowd", 0.5f, "ResetMoveBack");
         anim.AddEvent("Player_SkillBow", 0.3f, "CallSkillBow");
         anim.AddEvent("Player_SkillBow", 0.5f, "ResetMoveBack");
-        anim.AddEvent("Player_SkillAttack", 0.3f, "CallMstTakeSkillDamage");
         anim.AddEvent("Player_SkillAttack", 0.5f, "ResetMoveBack");
         g.AddComponent<ZBSHOW>();
         var p = g.AddComponent<Player>();
@@ -122,7 +121,8 @@ public partial class Scene
         var arrow = Engine.NewPrefab("shotOBJ", typeof(BoxCollider2D), typeof(Rigidbody2D));
         arrow.GetComponent<BoxCollider2D>().isTrigger = true;
         arrow.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
-        arrow.AddComponent<ShotOBJ>();
+        // Launch speed (it homes at three times this).
+        arrow.AddComponent<ShotOBJ>().moveSpeed = 5;
         p.shotOBJ = arrow;
 
         // The starting stats and gear, as the inspector sets them.

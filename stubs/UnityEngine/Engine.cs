@@ -74,7 +74,13 @@ namespace UnityEngine
             {
                 var o = t.gameObject;
                 if (o != g && !o.active) continue;
-                if (now) { if (o.activeInHierarchy) Wake(o); }
+                if (now)
+                {
+                    if (!o.activeInHierarchy) continue;
+                    // A re-enabled animator plays its state from the start.
+                    foreach (var a in o.components.OfType<Animator>()) a.Play(a.state);
+                    Wake(o);
+                }
                 else
                     foreach (var c in o.components.ToList())
                         if (c is MonoBehaviour mb && mb.awoken)
@@ -186,6 +192,9 @@ namespace UnityEngine
         /// <summary>One frame of Time.deltaTime.</summary>
         public static void Step()
         {
+            // Destroy calls made between frames (the start's taps and holds stand for input handled
+            // in the last frame) take effect before the next frame, as at the end of that frame.
+            foreach (var d in destroys.Where(d => d.at <= Time.time + 1e-4f).ToList()) { destroys.Remove(d); DestroyNow(d.o); }
             Time.frameCount++;
             Time.time += Time.deltaTime;
             foreach (var mb in Behaviours())
