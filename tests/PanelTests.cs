@@ -157,6 +157,7 @@ public class PanelTests
     public void EnhanceCostsRollsAndCap()
     {
         var s = new Start();
+        s.Do("wait 2.5"); // after the start's QHReset, which recomputes the gear
         var w = p.weaponAttribute;
         Grade(w, 6, 10);
         w.SX访问器_强化次数 = 85; w.SX访问器_装备武器种类 = 1; w.QHEquiDamage = 10;
