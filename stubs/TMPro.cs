@@ -11,7 +11,6 @@ namespace TMPro
         public string text { get { return t; } set { if (t == value) return; t = value; Changed(value); } }
     }
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 
     public class TMP_InputField : UnityEngine.UI.Selectable
     {

@@ -71,12 +71,11 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         float v;
-        public float minValue, maxValue = 1f;
         public SliderEvent onValueChanged = new SliderEvent();
         public float value
         {
             get { return v; }
-            set { float n = Mathf.Clamp(value, minValue, maxValue); if (n == v) return; v = n; onValueChanged.Invoke(v); }
+            set { float n = Mathf.Clamp(value, 0f, 1f); if (n == v) return; v = n; onValueChanged.Invoke(v); }
         }
     }
     public class Toggle : Selectable

@@ -126,10 +126,6 @@ namespace UnityEngine
         }
 
         internal static void AddInvoke(MonoBehaviour mb, string method, float t) { invokes.Add((mb, method, Time.time + t)); }
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(i => i.mb == (object)mb && (method == null || i.method == method));
-        }
 
         internal static void StepCoroutine(Coroutine co)
         {

@@ -57,7 +57,6 @@ namespace UnityEngine
         string goName;
         public override string name { get { return goName; } set { goName = value; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             goName = name;
@@ -107,23 +106,13 @@ namespace UnityEngine
             return transform.Walk().Where(t => includeInactive || t.gameObject.activeInHierarchy)
                 .Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
         }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return transform.Walk().Where(t => includeInactive || t.gameObject.activeInHierarchy)
-                .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
-        }
 
         public void SendMessage(string method) { Engine.Send(this, method); }
 
-        public static GameObject Find(string name)
-        {
-            return Engine.AllObjects.FirstOrDefault(g => g.activeInHierarchy && g.name == name);
-        }
         public static GameObject FindGameObjectWithTag(string t)
         {
             return Engine.AllObjects.FirstOrDefault(g => g.activeInHierarchy && g.tag == t);
         }
-        public static GameObject FindWithTag(string t) { return FindGameObjectWithTag(t); }
         public static GameObject[] FindGameObjectsWithTag(string t)
         {
             return Engine.AllObjects.Where(g => g.activeInHierarchy && g.tag == t).ToArray();
@@ -142,11 +131,10 @@ namespace UnityEngine
         public Component GetComponent(Type t) { return go.GetComponent(t); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string method) { go.SendMessage(method); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -155,7 +143,6 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return parentT; } set { SetParent(value); } }
-        public Transform root { get { return parentT == null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
 
@@ -169,9 +156,7 @@ namespace UnityEngine
             get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
             set { localRotation = value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -188,12 +173,6 @@ namespace UnityEngine
             if (worldPositionStays) position = world;
             bool now = gameObject.activeInHierarchy;
             if (was != now) Engine.ActiveChanged(gameObject, now);
-        }
-        public void SetAsLastSibling()
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Add(this);
         }
 
         public Transform Find(string path)
@@ -213,7 +192,6 @@ namespace UnityEngine
             foreach (var c in children.ToArray())
                 foreach (var d in c.Walk()) yield return d;
         }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 
     public class Behaviour : Component
@@ -253,11 +231,8 @@ namespace UnityEngine
             Engine.StepCoroutine(co);
             return co;
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) { co.done = true; coroutines.Remove(co); } }
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
         public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
         public static void print(object o) { Debug.Log(o); }
     }
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Rigidbody2D attachedRigidbody
         {
             get
@@ -53,11 +53,9 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1f;
-        public float gravityScale;
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
         {
-            velocity += mode == ForceMode2D.Impulse ? force / mass : force * Time.deltaTime / mass;
+            velocity += mode == ForceMode2D.Impulse ? force : force * Time.deltaTime;
         }
     }
 

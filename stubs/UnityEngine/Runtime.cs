@@ -143,7 +143,6 @@ namespace UnityEngine
         /// <summary>Log lines go to standard error: the screen is standard output.</summary>
         public static void Log(object o) { Console.Error.WriteLine(o); }
         public static void LogWarning(object o) { Console.Error.WriteLine(o); }
-        public static void LogError(object o) { Console.Error.WriteLine(o); }
         public static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
 
@@ -184,7 +183,6 @@ namespace UnityEngine
     public struct AnimatorStateInfo
     {
         internal string state;
-        public float normalizedTime;
         public bool IsName(string name) { return state == name; }
     }
 
@@ -192,13 +190,10 @@ namespace UnityEngine
     /// when the clip reaches their time. The scene (the start) names the states and events.</summary>
     public class Animator : Behaviour
     {
-        public float speed = 1f;
         internal string state = "";
         internal float t;
         internal int fired;
-        public Dictionary<string, float> lengths = new Dictionary<string, float>();
         public Dictionary<string, List<(float time, string method)>> events = new Dictionary<string, List<(float, string)>>();
-        public void AddState(string state, float length) { lengths[state] = length; }
         public void AddEvent(string state, float time, string method)
         {
             if (!events.TryGetValue(state, out var l)) events[state] = l = new List<(float, string)>();
@@ -210,12 +205,11 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
-            float len = lengths.TryGetValue(state, out var l) ? l : 0.5f;
-            return new AnimatorStateInfo { state = state, normalizedTime = t / len };
+            return new AnimatorStateInfo { state = state };
         }
         internal void Advance(float dt)
         {
-            t += dt * speed;
+            t += dt;
             if (!events.TryGetValue(state, out var l)) return;
             string playing = state;
             while (fired < l.Count && l[fired].time <= t + 1e-4f && state == playing)
