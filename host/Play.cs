@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Plays the scene from commands (wait, key, tap, hold, set) and reports each UI text whose
-/// content changed since the last command, as "NAME: text".
+/// content changed since the last command, as "NAME: text" ("NAME: ...added" for a text that grew).
 /// </summary>
 public class Play
 {
@@ -112,7 +112,9 @@ public class Play
         {
             if (shown.TryGetValue(c, out var old) && old == text) continue;
             shown[c] = text;
-            list.Add(c.gameObject.name + ": " + text.Replace("\r\n", " / ").Replace("\n", " / "));
+            // A text that grew at its end (the combat log) shows only what was added.
+            string shownText = !string.IsNullOrEmpty(old) && text.StartsWith(old) ? "..." + text.Substring(old.Length) : text;
+            list.Add(c.gameObject.name + ": " + shownText.Replace("\r\n", " / ").Replace("\n", " / "));
         }
         changes.Clear();
         return list;
