@@ -55,7 +55,7 @@ public class Play
                 break;
             case "tap":
                 var b = Find<Button>(arg);
-                if (b == null) { output.Add("no button " + arg); break; }
+                if (b == null || OffScreen(b.transform)) { output.Add("no button " + arg); break; }
                 if (b.interactable) b.onClick.Invoke();
                 Engine.Step();
                 break;
@@ -81,6 +81,14 @@ public class Play
         }
         output.AddRange(Changes());
         return output;
+    }
+
+    /// <summary>Inside a panel moved to its closed place, off the screen.</summary>
+    static bool OffScreen(Transform t)
+    {
+        for (; t != null; t = t.parent)
+            if (t is RectTransform r && Mathf.Abs(r.anchoredPosition.x) >= 1000) return true;
+        return false;
     }
 
     static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -95,6 +95,7 @@ public partial class Scene
         PanelButtons(Get<ShowBagItem>(), "ShowBagItem.ExChange", "ShowBagItem.ClassEqui");
         PanelButtons(ui.确认出售装备UI2, "SellOKCallBackButton(true)", "SellOKCallBackButton(false)");
         PanelButtons(ui.献祭强化UI, "XuanZeWUQI(0)", "XuanZeWUQI(1)", "XuanZeWUQI(2)", "XuanZeWUQI(3)", "UseXianJiQH");
+        PanelButtons(ui.playerDieUI, "Resurrection", "ResurrectionInSituG", "ShowVideoFH");
         // The sacrifice button shows once a slot is chosen (XuanZeWUQI).
         ui.XJbuttonOBJ = ui.献祭强化UI.Find("UseXianJiQH").gameObject;
         ui.XJbuttonOBJ.SetActive(false);

@@ -106,16 +106,18 @@ public partial class Scene
         }
     }
 
-    /// <summary>Panels start at their closed places, so the scripts' toggles open them.</summary>
+    /// <summary>Panels start at their closed places, so the scripts' toggles open them (those the
+    /// scripts show and hide by their active flag stay in place).</summary>
     void ClosePanels()
     {
+        var shownByActive = new[] { "献祭强化UI", "难度选择UI", "排行榜UI2", "排行榜读取UI" };
         var closed = new Dictionary<string, Vector2>
         {
             ["提示小框框本体"] = new Vector2(-1000, 0), ["Y提示小框框本体"] = new Vector2(590, 0), ["upLevelKK"] = new Vector2(1422, 0),
             ["稻草人UI"] = new Vector2(799, 1139), ["刷塔倍数UI"] = new Vector2(799, 1501),
         };
         foreach (var c in new Component[] { Get<UIManager>(), Get<UIinfoSize>() })
-            foreach (var f in Serialized(c.GetType()).Where(f => f.FieldType == typeof(RectTransform)))
+            foreach (var f in Serialized(c.GetType()).Where(f => f.FieldType == typeof(RectTransform) && !shownByActive.Contains(f.Name)))
             {
                 var r = (RectTransform)f.GetValue(c);
                 r.anchoredPosition = closed.TryGetValue(f.Name, out var p) ? p : new Vector2(-5000, 0);
