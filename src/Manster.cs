@@ -1772,7 +1772,7 @@ public class Manster : MonoBehaviour
                     _player.HP -= ((int)(pKData.amor * 0.1f));
                     if (_player.HP <= 0)
                     {
-                        _player.IsPlayerDie = true;
+                        _player.PKDie();
                     }
                 }
             }
