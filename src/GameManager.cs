@@ -73,6 +73,20 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
+    /// 大厅的关卡入口 开到 TotalGameLevel, 其余关闭
+    /// </summary>
+    private void Update()
+    {
+        for (int i = 0; i < levelOBJ.Length; i++)
+        {
+            if (levelOBJ[i].activeSelf != i <= TotalGameLevel)
+            {
+                levelOBJ[i].SetActive(i <= TotalGameLevel);
+            }
+        }
+    }
+
+    /// <summary>
     /// 玩家撞到怪物: 一个战斗回合. 双方速度条每回合加 SpeedMax, 每满 1 出手一次 (玩家至少一次),
     /// 玩家先手 交替出手, 一方倒下即止. 技能动画中 (skillRound) 不进行
     /// </summary>

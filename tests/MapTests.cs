@@ -105,6 +105,7 @@ public class MapTests
     public void EveryFloorIsConnected()
     {
         var s = Dungeon.Enter();
+        gm.TotalGameLevel = 29;
         foreach (int level in new[] { 0, 4, 21, 29 })
         {
             gm.nowLevelMapLayer = -1;
@@ -189,6 +190,7 @@ public class MapTests
     public void StairsLeadToTheBossAndBackToTheHall()
     {
         var s = Dungeon.Enter();
+        Assert.False(gm.levelOBJ[1].activeSelf);
         for (int floor = 2; floor <= 5; floor++)
         {
             p.transform.position = MapManager.instance.stairs.transform.position;
@@ -210,6 +212,11 @@ public class MapTests
         Assert.Equal(new Vector3(13, -200, 0), p.transform.position);
         Assert.Empty(GameObject.FindGameObjectsWithTag("ground"));
         Assert.Empty(Dungeon.Monsters());
+        // The boss kill opens the next level's entrance, kept by the save.
+        Assert.Contains("UseButtonTMP: 关卡 2", TowerTests.To(s, 15));
+        s.Do("wait 3");
+        new Start(data: s.data);
+        Assert.True(gm.levelOBJ[1].activeSelf);
     }
 
     [Fact]
