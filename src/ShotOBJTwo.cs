@@ -27,7 +27,7 @@ public class ShotOBJTwo : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.CompareTag("Player"))
+        if (other.CompareTag("Player") && !Over())
         {
             player.HP -= damage;
             UIManager.instance.ShowText(player.transform,
@@ -42,8 +42,20 @@ public class ShotOBJTwo : MonoBehaviour
             Destroy(gameObject);
         }
     }
+    /// <summary>
+    /// 挑战已结束: 对手或玩家倒下 或玩家离场
+    /// </summary>
+    bool Over()
+    {
+        return !GameManager.instance.IsPKC || player.IsPKDie;
+    }
     void Update()
     {
+        if (Over())
+        {
+            Destroy(gameObject);
+            return;
+        }
         dalytime += Time.deltaTime;
         if (dalytime > stotime)
         {
