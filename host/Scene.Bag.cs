@@ -6,8 +6,6 @@ using UnityEngine.UI;
 // sacrifice panel, the menu's tabs, the kill targets and the floating-text toggle.
 public partial class Scene
 {
-    partial void AfterHandlers();
-
     TMP_Text Label(string name, Transform parent, string text = "")
     {
         var t = UI(name, parent, typeof(TextMeshProUGUI)).GetComponent<TMP_Text>();
@@ -85,24 +83,5 @@ public partial class Scene
 
         var show = canvas.transform.Find("ClossTextShow").GetComponent<ClossTextShow>();
         show.GetComponent<Toggle>().onValueChanged.AddListener(_ => show.ClossText());
-    }
-
-    partial void AfterHandlers()
-    {
-        // The panels' own buttons, tappable while their panel is open.
-        var ui = Get<UIManager>();
-        PanelButtons(Get<ShowAllCard>(), "ExChange", "ExChangeBag", "ClassEqui");
-        PanelButtons(Get<ShowBagItem>(), "ShowBagItem.ExChange", "ShowBagItem.ClassEqui");
-        PanelButtons(ui.确认出售装备UI2, "SellOKCallBackButton(true)", "SellOKCallBackButton(false)");
-        PanelButtons(ui.献祭强化UI, "XuanZeWUQI(0)", "XuanZeWUQI(1)", "XuanZeWUQI(2)", "XuanZeWUQI(3)", "UseXianJiQH");
-        PanelButtons(ui.playerDieUI, "Resurrection", "ResurrectionInSituG", "ShowVideoFH");
-        // The sacrifice button shows once a slot is chosen (XuanZeWUQI).
-        ui.XJbuttonOBJ = ui.献祭强化UI.Find("UseXianJiQH").gameObject;
-        ui.XJbuttonOBJ.SetActive(false);
-    }
-
-    void PanelButtons(Component panel, params string[] names)
-    {
-        foreach (var n in names) buttons.transform.Find(n).SetParent(panel.transform);
     }
 }

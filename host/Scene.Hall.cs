@@ -185,16 +185,17 @@ public partial class Scene
 
     void BuildUI()
     {
-        // The move and use buttons (pointer down / up), named after their direction.
+        // The move and use buttons (pointer down / up), named after their direction, in the group
+        // the scripts block during entries and dialogs.
+        var ui = Get<UIManager>();
+        ui.movePanel = UI("movePanel", canvas.transform, typeof(CanvasGroup)).GetComponent<CanvasGroup>();
         foreach (MOVEDIC d in Enum.GetValues(typeof(MOVEDIC)))
         {
-            var b = UI(d.ToString(), canvas.transform, typeof(Image)).AddComponent<ButtonSC>();
+            var b = UI(d.ToString(), ui.movePanel.transform, typeof(Image)).AddComponent<ButtonSC>();
             b.mOVEDIC = d;
             b.Ping = 0.5f; b.moveSpeedJianGe = 0.15f; b.oneMinMoveCount = 4;
         }
-        var ui = Get<UIManager>();
         ui.mainCanvas = Get<CanvasReg>();
-        ui.movePanel = UI("movePanel", canvas.transform, typeof(CanvasGroup)).GetComponent<CanvasGroup>();
 
         // The passive skill rows, each bought by tap or hold.
         var ps = Get<PlayerSkill>();

@@ -1,9 +1,8 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 // The PK arena: the arena room, the opponent (a stored player, Manster GameMode 999) with its
-// arrow, and the PK panel's match and challenge buttons.
+// arrow.
 public partial class Scene
 {
     partial void BuildPK()
@@ -35,13 +34,5 @@ public partial class Scene
         anim.AddEvent("Player_SkillBow", 0.5f, "ResetMoveBack");
         map.PKplayerOBJ = g;
 
-        // The PK panel with its challenge and match buttons (the editor's onClick).
-        var ui = Get<UIManager>();
-        var pk = Get<PKDATARED>();
-        ui.PKUI = (RectTransform)UI("PKUI", canvas.transform).transform;
-        ui.PKtiaozhanButton = UI("PKtiaozhanButton", ui.PKUI, typeof(Button)).GetComponent<Button>();
-        ui.PKtiaozhanButton.onClick.AddListener(() => pk.StartPK(true));
-        ui.PKpipeiButton = UI("PKpipeiButton", ui.PKUI, typeof(Button)).GetComponent<Button>();
-        ui.PKpipeiButton.onClick.AddListener(pk.PiPei);
     }
 }

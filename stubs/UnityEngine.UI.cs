@@ -42,15 +42,18 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        /// <summary>For the start: called with each text component whose text changes.</summary>
-        public static System.Action<Graphic, string> TextChanged;
+        /// <summary>For the start: called with each text whose text changes, and each fill or slider
+        /// whose value changes (as a percentage).</summary>
+        public static System.Action<Component, string> TextChanged;
         internal void Changed(string text) { TextChanged?.Invoke(this, text); }
+        internal static string Percent(float v) { return Mathf.RoundToInt(v * 100) + "%"; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        float fill = 1f;
+        public float fillAmount { get { return fill; } set { float n = Mathf.Clamp(value, 0f, 1f); if (n == fill) return; fill = n; Changed(Percent(n)); } }
         public float alphaHitTestMinimumThreshold;
     }
     public class Text : Graphic
@@ -75,7 +78,7 @@ namespace UnityEngine.UI
         public float value
         {
             get { return v; }
-            set { float n = Mathf.Clamp(value, 0f, 1f); if (n == v) return; v = n; onValueChanged.Invoke(v); }
+            set { float n = Mathf.Clamp(value, 0f, 1f); if (n == v) return; v = n; Graphic.TextChanged?.Invoke(this, Graphic.Percent(n)); onValueChanged.Invoke(v); }
         }
     }
     public class Toggle : Selectable

@@ -124,16 +124,18 @@ public class BagTests
         ToBag(5, 1, 40);
         s.Do("tap ShowBagUI", "hold BagItems(Clone) 0.5");
         Assert.Equal(2, p.bag.Count);
-        var sold = s.Do("hold BagItems(Clone) 1.2");
-        Assert.Contains("DamageText: 金币 + 10", sold);
-        Assert.Contains("BagCoutTMP: 1/20", sold);
-        s.Do("hold BagItems(Clone) 1.2");
+        // The second entry, the S item: viewed, then sold after a question.
+        Assert.Contains("品质S", s.Do("tap BagItems(Clone)#2").Single(l => l.StartsWith("getTMP")));
+        s.Do("tap ShowBagItem.ClassEqui", "hold BagItems(Clone)#2 1.2");
         Assert.True(ui.确认出售装备UI2.gameObject.activeSelf);
         s.Do("tap SellOKCallBackButton(false)");
-        Assert.Single(p.bag);
-        var yes = s.Do("hold BagItems(Clone) 1.2", "tap SellOKCallBackButton(true)");
+        Assert.Equal(2, p.bag.Count);
+        var yes = s.Do("hold BagItems(Clone)#2 1.2", "tap SellOKCallBackButton(true)");
         Assert.Contains("DamageText: 金币 + 40", yes);
-        Assert.Contains("BagCoutTMP: 0/20", yes);
+        Assert.Contains("BagCoutTMP: 1/20", yes);
+        var sold = s.Do("hold BagItems(Clone) 1.2");
+        Assert.Contains("DamageText: 金币 + 10", sold);
+        Assert.Contains("BagCoutTMP: 0/20", sold);
         Assert.Equal(150, p.Gold);
     }
 

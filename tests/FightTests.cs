@@ -126,17 +126,17 @@ public class FightTests
         Assert.Equal(hp, m.HP);
         var screen = s.Do("tap ResurrectionInSituG");
         Assert.Contains("goldTMP: 金币 50", screen);
-        Assert.Contains("GLODST: 剩余次数 0", screen);
         Assert.False(p.IsPlayerDie);
         Assert.Equal(100, p.HP);
 
-        Die();
+        // The one gold revive is spent: PlayerDies closes its group.
+        Assert.Contains("GLODST: 剩余次数 0", Die());
+        Assert.Contains("no button ResurrectionInSituG", s.Do("tap ResurrectionInSituG"));
         screen = s.Do("tap ShowVideoFH");
         Assert.Contains("提示小框框底部TMP: 原地复活!", screen);
-        Assert.Contains("ADST: 剩余次数 1", screen);
         Assert.False(p.IsPlayerDie);
 
-        Die();
+        Assert.Contains("ADST: 剩余次数 1", Die());
         screen = s.Do("tap Resurrection");
         Assert.Contains("mapLayerTMP: F -1/0", screen);
         Assert.Contains("goldTMP: 金币 45", screen);

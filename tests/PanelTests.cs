@@ -50,6 +50,7 @@ public class PanelTests
     public void PotionRefusalsAndCaps()
     {
         var s = new Start();
+        UseZone(s, 7);
         s.Do("tap UseHPItem");
         Assert.Equal(3, p.HPItem);
         p.HPItem = 9; p.Gold = 99;
@@ -90,7 +91,7 @@ public class PanelTests
         Assert.Contains("playerInfoTMP:  / 攻 3.0 / 防 2.0 / 暴 5.0 / 闪 5.0 / 速 0.0", spent);
         Assert.Equal(110, p.HPMax);
         Assert.False(ui.upLevelButton.activeSelf);
-        s.Do("tap ShowUpLevelUI2");
+        s.Do("tap ShowUpLevelUI(false)");
         Assert.Equal(1422, ui.upLevelKK.anchoredPosition.x);
         Assert.True(ui.movePanel.blocksRaycasts);
     }
@@ -100,6 +101,7 @@ public class PanelTests
     public void PotionUseLevelsASkillThatGoldThenAdvances()
     {
         var s = new Start();
+        s.Do("tap changeSize_SkillTrue");
         p.HPItem = 10; p.Gold = 1000;
         var screen = new List<string>();
         for (int i = 0; i < 10; i++) { p.HP = 1; screen.AddRange(s.Do("tap UseHPItem")); }
@@ -118,6 +120,7 @@ public class PanelTests
     {
         var s = new Start();
         var ps = GameManager.instance.playerSkill;
+        s.Do("tap changeSize_SkillTrue");
         ps.YG = 51; ps.int药罐BT = 2; p.Gold = 9;
         s.Do("hold SkillLongDown7 0.1");
         Assert.Equal(9, p.Gold);
@@ -162,6 +165,7 @@ public class PanelTests
         Grade(w, 6, 10);
         w.SX访问器_强化次数 = 85; w.SX访问器_装备武器种类 = 1; w.QHEquiDamage = 10;
         Assert.Contains("QHWPTMP: 强化135金币 / (成功率10%)", s.Do("wait 0.1"));
+        s.Do("tap ShowPlayerItemInfoUI(true)");
         p.Gold = 134;
         Assert.Contains("DamageText: 需要 135 金币", s.Do("tap QHwp"));
         Assert.Equal(134, p.Gold);
@@ -259,8 +263,7 @@ public class PanelTests
         Assert.Equal(695.53f, ((RectTransform)info.transform).sizeDelta.y);
         var bar = s.play.scene.Get<PlayerHPUI>();
         p.HP = 50;
-        s.Do("wait 0.1");
-        Assert.Equal(0.5f, bar.upHP.fillAmount);
+        Assert.Contains("upHP: 50%", s.Do("wait 0.1"));
         Assert.True(bar.dowmHP.fillAmount > 0.9f);
         s.Do("wait 1");
         Assert.Equal(0.5f, bar.dowmHP.fillAmount);
@@ -270,7 +273,7 @@ public class PanelTests
         Assert.Equal(0.6f, yl.audioSources[1].volume, 3);
         s.Do("tap NanDuTiaoZheng(1)");
         Assert.Equal(1, GameManager.instance.NanD);
-        s.Do("set ClossTextShow 0");
+        s.Do("tap ShowBuyHPItemUI", "set ClossTextShow 0");
         Assert.DoesNotContain(s.Do("tap AddHP"), l => l.StartsWith("DamageText"));
         s.Do("set ClossTextShow 1");
         Assert.Contains("DamageText: 你不需要这个", s.Do("tap AddHP"));

@@ -30,9 +30,9 @@ public class ServerTests
         var s = Named(srv);
         srv.Send("CPB2|" + Start.player.PlayerName + "|5660");
         Assert.Contains("PB数量UI: 5660", s.Do("tap ShowPBUI"));
-        Assert.Contains("DamageText: 购买了蓝药水 5个", s.Do("tap Buy5MPItem"));
+        Assert.Contains("DamageText: 购买了蓝药水 5个", s.Do("tap ShowBuyHPItemUI", "tap Buy5MPItem"));
         Assert.Contains("PB数量UI: 5555", s.Do("tap XiDian"));
-        Assert.Contains("兑换了一个随机SSR", s.Do("tap DHJP").Last(l => l.StartsWith("attackInfoTMP")));
+        Assert.Contains("兑换了一个随机SSR", s.Do("tap ShowPBUI", "tap DHJP").Last(l => l.StartsWith("attackInfoTMP")));
         Assert.Contains("DamageText: PB不足", s.Do("tap Buy5MPItem"));
         srv.Send("CPB2|" + Start.player.PlayerName + "|100");
         s.Do("tap NewName", "wait 0.1", "set nameInput Bob", "tap OKName");
@@ -45,10 +45,10 @@ public class ServerTests
     {
         using var srv = new Server();
         var s = Named(srv);
+        Assert.Contains("xuanzeTiShi: 竞猜失败,PB不足,或网络问题,请重试", s.Do("tap ShowPBUI", "tap ZDShowFalse", "wait 2.5", "tap LSelcesJC"));
         srv.Send("CPB2|" + Start.player.PlayerName + "|5");
-        var screen = s.Do("tap ZDShowFalse", "wait 2.5", "tap LSelcesJC");
-        Assert.Contains("xuanzeTiShi: 竞猜成功", screen);
-        Assert.Contains("xuanzeTiShi: 竞猜失败,PB不足,或网络问题,请重试", s.Do("tap RSelcesJC"));
+        Assert.Contains("xuanzeTiShi: 竞猜成功", s.Do("tap LSelcesJC"));
+        Assert.Contains("no button RSelcesJC", s.Do("tap RSelcesJC")); // one bet a round
     }
 
     [Fact]
@@ -66,8 +66,8 @@ public class ServerTests
     {
         var s = new Start();
         s.Do("set nameInput Alice", "tap OKName");
-        Assert.Contains("DamageText: PB不足", s.Do("tap Buy5MPItem"));
+        Assert.Contains("DamageText: PB不足", s.Do("tap ShowBuyHPItemUI", "tap Buy5MPItem"));
         Assert.Equal(3, Start.player.MPItem);
-        Assert.DoesNotContain(s.Do("tap XiDian"), l => l.StartsWith("sxDianText"));
+        Assert.DoesNotContain(s.Do("tap ShowPBUI", "tap XiDian"), l => l.StartsWith("sxDianText"));
     }
 }
