@@ -65,6 +65,8 @@ public partial class Scene
         PanelButtons(ui.upLevelKK, "AddShuXin(0)", "AddShuXin(1)", "AddShuXin(2)", "AddShuXin(3)", "ShowUpLevelUI(false)");
         Texts(ui.upLevelKK, ui.sxDianText);
         PanelButtons(ui.upLevelButton.transform, "ShowUpLevelUI2");
+        // The reward panel: watch an ad for gold and PB (the reward closes it).
+        PanelButtons(ui.needGoldUI, "ShowVideo");
 
         // The spin button is dimmed and blocked in the slime tower (ButtonTF).
         var spin = buttons.transform.Find("YYBox").gameObject;

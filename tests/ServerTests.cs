@@ -17,7 +17,7 @@ public class ServerTests
     {
         using var srv = new Server();
         var s = Named(srv);
-        var screen = s.Do("tap ShowVideo");
+        var screen = s.Do("tap ShowNeedGoldUI", "tap ShowVideo");
         Assert.Contains("提示小框框底部TMP: 获得200金币 1PB", screen);
         Assert.Contains("goldTMP: 金币 300", screen);
         Assert.Contains("PB数量UI: 1", screen);
