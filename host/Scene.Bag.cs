@@ -60,9 +60,6 @@ public partial class Scene
         sell.SetActive(false);
         lian.lianButton = UI("lianButton", lian.transform);
         lian.dropdown.transform.SetParent(lian.lianButton.transform);
-        lian.stratAutoButton = UI("stratAutoButton", lian.lianButton.transform, typeof(Button)).GetComponent<Button>();
-        lian.stratAutoButton.onClick.AddListener(lian.StartAuto);
-        Label("stratAutoButtonTMP", lian.stratAutoButton.transform, "点击开始自动连抽");
 
         // The sacrifice panel (XianJiQH) with the slot view.
         ui.献祭强化UI = UI("献祭强化UI", canvas.transform).GetComponent<RectTransform>();

@@ -10,7 +10,8 @@ public partial class Scene
 {
     partial void AfterHandlers();
 
-    partial void AfterHandlers()
+    /// <summary>The Button fields, set to their handlers' buttons before the placeholders fill.</summary>
+    void ButtonFields()
     {
         var ui = Get<UIManager>();
         // The HUD's buttons, turned off for a PK fight (PKDATARED) and on again after it.
@@ -20,9 +21,19 @@ public partial class Scene
         ui.jiangliButton = Button("ShowNeedGoldUI");
         ui.SetButton = Button("changeSize_Muen");
         ui.SkillButton = Button("UesSkill");
-        var pk = PanelButtons(ui.PKUI, "StartPK(true)", "PiPei");
-        ui.PKtiaozhanButton = pk[0];
-        ui.PKpipeiButton = pk[1];
+        ui.PKtiaozhanButton = Button("StartPK(true)");
+        ui.PKpipeiButton = Button("PiPei");
+        var pb = Get<PBFuWuZhongXin>();
+        pb.Abutton = Button("LSelcesJC");
+        pb.Bbutton = Button("RSelcesJC");
+        pb.getJLButton = Button("LQJL");
+        Get<LianCard>().stratAutoButton = Button("StartAuto");
+    }
+
+    partial void AfterHandlers()
+    {
+        var ui = Get<UIManager>();
+        PanelButtons(ui.PKUI, "StartPK(true)", "PiPei");
 
         // The card and bag item views, the sale confirmations, the sacrifice panel.
         PanelButtons(Get<ShowAllCard>(), "ExChange", "ExChangeBag", "ClassEqui");
@@ -57,16 +68,20 @@ public partial class Scene
         PanelButtons(ui.PB服务中心UI, "XiDian", "NewName", "BuyBagCount", "DHJP", "ZDShowFalse");
         var pb = Get<PBFuWuZhongXin>();
         pb.ZD.transform.SetParent(ui.PB服务中心UI);
-        var quiz = PanelButtons(pb.ZD.transform, "LSelcesJC", "RSelcesJC", "LQJL", "ZDFalse(true)", "ZDFalse(false)");
-        pb.Abutton = quiz[0];
-        pb.Bbutton = quiz[1];
-        pb.getJLButton = quiz[2];
+        PanelButtons(pb.ZD.transform, "LSelcesJC", "RSelcesJC", "LQJL", "ZDFalse(true)", "ZDFalse(false)");
         Texts(pb.ZD.transform, pb.Atmp, pb.Btmp, pb.UPtmp, pb.AxuanzeTMP, pb.BxuanzeTMP, pb.getJLTMP, pb.xuanzeTiShi);
         PanelButtons(ui.upLevelKK, "AddShuXin(0)", "AddShuXin(1)", "AddShuXin(2)", "AddShuXin(3)", "ShowUpLevelUI(false)");
         Texts(ui.upLevelKK, ui.sxDianText);
         PanelButtons(ui.upLevelButton.transform, "ShowUpLevelUI2");
         // The reward panel: watch an ad for gold and PB (the reward closes it).
         PanelButtons(ui.needGoldUI, "ShowVideo");
+
+        // The card draw's auto button with its label, in the auto-draw group; the passive skill
+        // rows' own buttons.
+        var lian = Get<LianCard>();
+        PanelButtons(lian.lianButton.transform, "StartAuto");
+        Label("stratAutoButtonTMP", lian.stratAutoButton.transform, "点击开始自动连抽");
+        for (int i = 0; i < 4; i++) PanelButtons(Get<PlayerSkill>().gameObjects[i].transform, "AddPlayerSkill(" + i + ")");
 
         // The spin button is dimmed and blocked in the slime tower (ButtonTF).
         var spin = buttons.transform.Find("YYBox").gameObject;
@@ -81,11 +96,10 @@ public partial class Scene
 
     Button Button(string name) { return buttons.transform.Find(name).GetComponent<Button>(); }
 
-    /// <summary>Moves the handlers' buttons into the panel; their buttons.</summary>
-    Button[] PanelButtons(Component panel, params string[] names)
+    /// <summary>Moves the handlers' buttons into the panel.</summary>
+    void PanelButtons(Component panel, params string[] names)
     {
         foreach (var n in names) buttons.transform.Find(n).SetParent(panel.transform);
-        return names.Select(n => panel.transform.Find(n).GetComponent<Button>()).ToArray();
     }
 
     /// <summary>A CanvasGroup in its panel, holding its text and its handler's button.</summary>

@@ -36,9 +36,10 @@ public partial class Scene
         s.BuildUI();
         s.BuildTower();
         s.BuildPK();
+        s.Handlers();
+        s.ButtonFields();
         foreach (var c in s.singles.Values.ToList()) s.Fill(c);
         s.ClosePanels();
-        s.Handlers();
         s.AfterHandlers();
         Engine.EndLoad();
         return s;

@@ -83,13 +83,13 @@ public class BagTests
         p.Gold = 700;
         Assert.Contains("sellTmp: [长按]关闭退出 / ", AtYYL(s, "hold 触发 1"));
         s.Do("set dropdown 8");
-        Assert.Contains("stratAutoButtonTMP: 点击停止", s.Do("tap stratAutoButton"));
+        Assert.Contains("stratAutoButtonTMP: 点击停止", s.Do("tap StartAuto"));
         Assert.EndsWith("金币不够233,已停止自动摇摇乐", Log(s.Do("wait 3")));
         Assert.True(p.Gold < 233);
 
         Random.InitState(1);
         p.Gold = 100000;
-        s.Do("tap stratAutoButton", "set dropdown 0", "tap stratAutoButton");
+        s.Do("tap StartAuto", "set dropdown 0", "tap StartAuto");
         var label = lian.stratAutoButton.GetComponentInChildren<TMPro.TMP_Text>();
         for (int i = 0; i < 60 && label.text == "点击停止"; i++) s.Do("wait 1");
         Assert.Equal("点击开始自动连抽", label.text);
