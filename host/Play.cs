@@ -110,7 +110,7 @@ public class Play
     /// <summary>The shown object of that name holding a T; "NAME#N" is the N-th of them.</summary>
     static T Find<T>(string name, Func<GameObject, bool> also = null) where T : Component
     {
-        int n = 1, hash = name.LastIndexOf('#');
+        int n, hash = name.LastIndexOf('#');
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
         else n = 1;
         return Engine.AllObjects.Where(g => g.name == name && g.activeInHierarchy && (also == null || also(g)))

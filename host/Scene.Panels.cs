@@ -15,19 +15,19 @@ public partial class Scene
     {
         var ui = Get<UIManager>();
         // The HUD's buttons, turned off for a PK fight (PKDATARED) and on again after it.
-        ui.HPButton = Button("UseHPItem");
-        ui.MPButton = Button("UseMPItem");
-        ui.BagButton = Button("ShowBagUI");
-        ui.jiangliButton = Button("ShowNeedGoldUI");
-        ui.SetButton = Button("changeSize_Muen");
-        ui.SkillButton = Button("UesSkill");
-        ui.PKtiaozhanButton = Button("StartPK(true)");
-        ui.PKpipeiButton = Button("PiPei");
+        ui.HPButton = HandlerButton("UseHPItem");
+        ui.MPButton = HandlerButton("UseMPItem");
+        ui.BagButton = HandlerButton("ShowBagUI");
+        ui.jiangliButton = HandlerButton("ShowNeedGoldUI");
+        ui.SetButton = HandlerButton("changeSize_Muen");
+        ui.SkillButton = HandlerButton("UesSkill");
+        ui.PKtiaozhanButton = HandlerButton("StartPK(true)");
+        ui.PKpipeiButton = HandlerButton("PiPei");
         var pb = Get<PBFuWuZhongXin>();
-        pb.Abutton = Button("LSelcesJC");
-        pb.Bbutton = Button("RSelcesJC");
-        pb.getJLButton = Button("LQJL");
-        Get<LianCard>().stratAutoButton = Button("StartAuto");
+        pb.Abutton = HandlerButton("LSelcesJC");
+        pb.Bbutton = HandlerButton("RSelcesJC");
+        pb.getJLButton = HandlerButton("LQJL");
+        Get<LianCard>().stratAutoButton = HandlerButton("StartAuto");
     }
 
     partial void AfterHandlers()
@@ -94,7 +94,7 @@ public partial class Scene
         foreach (var r in info.mansterJSCounts.Concat(info.mansterBossJSCounts)) r.transform.SetParent(info.CJInfo);
     }
 
-    Button Button(string name) { return buttons.transform.Find(name).GetComponent<Button>(); }
+    Button HandlerButton(string name) { return buttons.transform.Find(name).GetComponent<Button>(); }
 
     /// <summary>Moves the handlers' buttons into the panel.</summary>
     void PanelButtons(Component panel, params string[] names)
