@@ -24,6 +24,7 @@ public class LianCard : MonoBehaviour
 
 
     bool isAuto = true;
+    Coroutine autoCoroutine;
     int qe;
     int leve;
 
@@ -36,10 +37,10 @@ public class LianCard : MonoBehaviour
     public void SatrComeb()
     {
         
-        lianButton.SetActive(false);
         // The full 233 cost must be covered before anything is shown or deducted.
         if(GameManager.instance.player.Gold - 233 >= 0)
         {
+            lianButton.SetActive(false);
             GameManager.instance.player.Gold -= 233;
             this.gameObject.SetActive(true);
             for (int i = 0; i < crad.Length; i++)
@@ -150,7 +151,10 @@ public class LianCard : MonoBehaviour
 
             sellButton.gameObject.SetActive(false);
 
-            StartCoroutine(AutoSatrtCardCombe());
+            // A loop stopped in the middle of its pass would go on with the new one: it is
+            // ended first.
+            if (autoCoroutine != null) StopCoroutine(autoCoroutine);
+            autoCoroutine = StartCoroutine(AutoSatrtCardCombe());
         }
         else if(stratAutoButton.GetComponentInChildren<TMP_Text>().text == "点击停止")
         {
@@ -251,8 +255,11 @@ public class LianCard : MonoBehaviour
                 if (isTure)
                 {
                     // With no card meeting the target, the roll is sold at once by refunding the
-                    // computed sale value, so the cards are never kept.
+                    // computed sale value, so the cards are never kept and the sell button pays
+                    // nothing more for them.
                     GameManager.instance.player.Gold += sumGoldCount;
+                    sumGoldCount = 0;
+                    sellTmp.text = "[长按]关闭退出\r\n";
                 }
                   
             }

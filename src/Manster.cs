@@ -1667,7 +1667,7 @@ public class Manster : MonoBehaviour
                 myAmor -= (myAmor * (GameManager.instance.playerSkill.PF * 0.5F / 100));
                 // Cirt here holds the armour removed by the debuff and the ignore-defence roll. It
                 // is subtracted from the target's armour below.
-                Cirt = myAmor;
+                Cirt = pKData.amor - myAmor;
             }
 
 
@@ -1687,10 +1687,9 @@ public class Manster : MonoBehaviour
             if (UnityEngine.Random.Range(0, 100) < _player.Cirt)
             {
 
-                // The resistance is divided by 100 before the 69 cap, so the cap only matters for
-                // stored values above 6900.
+                // The resistance is divided by 100, so the 69% cap is 0.69.
                 float remTakeCirtDamage = pKData.remTakeCirtDamage / 100f;
-                if (remTakeCirtDamage > 69f) remTakeCirtDamage = 69f;
+                if (remTakeCirtDamage > 0.69f) remTakeCirtDamage = 0.69f;
 
 
                 float temdamage = ((_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f) / 100 - remTakeCirtDamage);
@@ -2022,6 +2021,7 @@ public class Manster : MonoBehaviour
                 if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_吸血 + GameManager.instance.player.helmetAttibute.SX访问器_吸血 + GameManager.instance.player.handAttibute.SX访问器_吸血 + GameManager.instance.player.eyeAttibute.SX访问器_吸血)
                 {
                     healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)mpaohhh * 0.01f, (int)mpaohhh * 0.03f));
+                    GameManager.instance.player.HP += healSelf;
                     UIManager.instance.ShowText(_player.transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + healSelf.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
 
                 }

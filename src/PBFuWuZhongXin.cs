@@ -37,6 +37,12 @@ public class PBFuWuZhongXin : MonoBehaviour
         }
 
         string[] vs = Key.instance.SeverJCC("JCC1|" + GameManager.instance.player.PlayerName, true).Split('|');
+        if (vs.Length < 5)
+        {
+            dlay.gameObject.SetActive(false);
+            UIManager.instance.attackInfoTMP.text += "\r\n\r\n网络请求失败";
+            yield break;
+        }
         UPtmp.text = vs[0];
         Atmp.text = vs[1];
         Btmp.text = vs[2];

@@ -1,3 +1,4 @@
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 
@@ -31,25 +32,25 @@ public class PKDATARED : MonoBehaviour
         PKData pKData = GameManager.instance.pKData;
         pKData.jifen = int.Parse(strArr[1]);
         pKData.pkName = sj[0];
-        pKData.hpMax = float.Parse(sj[1]);
-        pKData.mpMax = float.Parse(sj[2]);
-        pKData.damage = float.Parse(sj[3]);
-        pKData.amor = float.Parse(sj[4]);
-        pKData.cirt = float.Parse(sj[5]);
-        pKData.miss = float.Parse(sj[6]);
-        pKData.speedMax = float.Parse(sj[7]);
-        pKData.level = float.Parse(sj[8]);
-        pKData.hit = float.Parse(sj[9]);
-        pKData.skillLM = float.Parse(sj[10]);//鲁莽
-        pKData.skillPZ = float.Parse(sj[11]);//破防
-        pKData.skillHL = float.Parse(sj[12]);//回蓝
-        pKData.noMiss = float.Parse(sj[13]);
-        pKData.noArmor = float.Parse(sj[14]);
-        pKData.xixue = float.Parse(sj[15]);
-        pKData.remTakeDamage = float.Parse(sj[16]);
-        pKData.addcirtDamage = float.Parse(sj[17]);
-        pKData.remTakeCirtDamage = float.Parse(sj[18]);
-        pKData.zzDamage = float.Parse(sj[19]);
+        pKData.hpMax = float.Parse(sj[1], CultureInfo.InvariantCulture);
+        pKData.mpMax = float.Parse(sj[2], CultureInfo.InvariantCulture);
+        pKData.damage = float.Parse(sj[3], CultureInfo.InvariantCulture);
+        pKData.amor = float.Parse(sj[4], CultureInfo.InvariantCulture);
+        pKData.cirt = float.Parse(sj[5], CultureInfo.InvariantCulture);
+        pKData.miss = float.Parse(sj[6], CultureInfo.InvariantCulture);
+        pKData.speedMax = float.Parse(sj[7], CultureInfo.InvariantCulture);
+        pKData.level = float.Parse(sj[8], CultureInfo.InvariantCulture);
+        pKData.hit = float.Parse(sj[9], CultureInfo.InvariantCulture);
+        pKData.skillLM = float.Parse(sj[10], CultureInfo.InvariantCulture);//鲁莽
+        pKData.skillPZ = float.Parse(sj[11], CultureInfo.InvariantCulture);//破防
+        pKData.skillHL = float.Parse(sj[12], CultureInfo.InvariantCulture);//回蓝
+        pKData.noMiss = float.Parse(sj[13], CultureInfo.InvariantCulture);
+        pKData.noArmor = float.Parse(sj[14], CultureInfo.InvariantCulture);
+        pKData.xixue = float.Parse(sj[15], CultureInfo.InvariantCulture);
+        pKData.remTakeDamage = float.Parse(sj[16], CultureInfo.InvariantCulture);
+        pKData.addcirtDamage = float.Parse(sj[17], CultureInfo.InvariantCulture);
+        pKData.remTakeCirtDamage = float.Parse(sj[18], CultureInfo.InvariantCulture);
+        pKData.zzDamage = float.Parse(sj[19], CultureInfo.InvariantCulture);
         pKData.ZBpz = int.Parse(sj[20]);
         pKData.ZBpz1 = int.Parse(sj[21]);
         pKData.ZBpz2 = int.Parse(sj[22]);
@@ -58,7 +59,7 @@ public class PKDATARED : MonoBehaviour
         pKData.ZBdj1 = int.Parse(sj[25]);
         pKData.ZBdj2 = int.Parse(sj[26]);
         pKData.ZBdj3 = int.Parse(sj[27]);
-        pKData.wqDamage = float.Parse(sj[28]);
+        pKData.wqDamage = float.Parse(sj[28], CultureInfo.InvariantCulture);
         pKData.wqzl = int.Parse(sj[29]);
         pKData.wg = int.Parse(sj[30]);
         pKData.hp = pKData.hpMax;

@@ -28,7 +28,7 @@ public class PickItemSC : MonoBehaviour
           //扔掉存档内这个点
           MapManager.instance.saveGoldPiont.Remove(transform.position);
           //UI提示
-          UIManager.instance.PickItem("金币 + 2 (幸运)", new Color(255f / 255f, 215f / 255f, 0f / 255f, 1));
+          UIManager.instance.PickItem("金币 + " + (GameManager.instance.player.scletgerorr > 0 ? GameManager.instance.player.scletgerorr + 1 : 2) + " (幸运)", new Color(255f / 255f, 215f / 255f, 0f / 255f, 1));
         }
         else
         {
@@ -43,7 +43,7 @@ public class PickItemSC : MonoBehaviour
           //扔掉存档内这个点
           MapManager.instance.saveGoldPiont.Remove(transform.position);
           //UI提示
-          UIManager.instance.PickItem("金币 + 1", new Color(255f / 255f, 215f / 255f, 0f / 255f, 1));
+          UIManager.instance.PickItem("金币 + " + (GameManager.instance.player.scletgerorr > 0 ? GameManager.instance.player.scletgerorr : 1), new Color(255f / 255f, 215f / 255f, 0f / 255f, 1));
         }
 
         GameManager.instance.playerSkill.intXY += 1;

@@ -3314,7 +3314,7 @@ public class Player : MonoBehaviour
                 // A guard-break debuff removes skillPZ/2 percent of armor. The removed armor is
                 // counted as ignored through isnotAmor.
                 defAmor -= defAmor * ((_manster.pKData.skillPZ * 0.5f) / 100f);
-                isnotAmor = defAmor;
+                isnotAmor = Amor - defAmor;
             }
 
             // A crit roll here halves the remaining armor and adds that half to the ignored armor.
@@ -3331,12 +3331,12 @@ public class Player : MonoBehaviour
 
             if (Random.Range(0, 100) < _manster.pKData.cirt)
             {
-                // The player's crit resistance is the sum of gear plus HLP × 0.2, divided by 100
-                // before the 69 limit is checked.
+                // The player's crit resistance is the sum of gear plus HLP × 0.2, divided by 100,
+                // so the 69% limit is 0.69.
                 float Jianshang = (weaponAttribute.SX访问器_受暴击伤害 + helmetAttibute.SX访问器_受暴击伤害 + handAttibute.SX访问器_受暴击伤害 + eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f) / 100f;
-                if (Jianshang > 69.0f)
+                if (Jianshang > 0.69f)
                 {
-                    Jianshang = 69.0f;
+                    Jianshang = 0.69f;
                 }
                 //怪物暴击因子
                 float BB = (float)_manster.pKData.addcirtDamage / 100.0f - Jianshang;
@@ -3513,7 +3513,7 @@ public class Player : MonoBehaviour
                 else
                 {
                     UIManager.instance.attackInfoTMP.text += _manster.masterName + " 对你使用 [炎爆剑击] 你被打的奄奄一息 口吐鲜血\r\n\r\n";
-                    UIManager.instance.ShowText(transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, (HP - (HP - 1)).ToString(), Color.red);
+                    UIManager.instance.ShowText(transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, ((int)(HP - 1)).ToString(), Color.red);
                     if (HP <= 1)
                     {
                         Die();

@@ -405,12 +405,15 @@ public class PlayerSkill : MonoBehaviour
             buttons[10].interactable = false;
             buttonTmp[10].text = "90级以上无法增加进度";
         }
-        // The 迅捷 button (slot 12) has no level-90 block here. AddPlayerSkill still refuses 迅捷
-        // clicks at 90 or above.
         if (ML >= 90)
         {
             buttons[11].interactable = false;
             buttonTmp[11].text = "90级以上无法增加进度";
+        }
+        if (XJ >= 90)
+        {
+            buttons[12].interactable = false;
+            buttonTmp[12].text = "90级以上无法增加进度";
         }
     }
     //增加玩家拥有的技能

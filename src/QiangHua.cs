@@ -11,15 +11,17 @@ public class QiangHua : MonoBehaviour
     public int _indx;
 
     /// <summary>
-    /// Editor-only helper: pays and rolls until the helmet reaches level 99; it stops sooner only
-    /// if gold runs out, otherwise it loops forever.
+    /// Editor-only helper: pays and rolls until the helmet reaches level 99; it stops sooner once
+    /// an upgrade can't be paid.
     /// </summary>
     [ContextMenu("zz")]
     public void TestQHHH()
     {
         while (GameManager.instance.player.helmetAttibute.SX访问器_强化次数 < 99)
         {
+            float gold = GameManager.instance.player.Gold;
             QHhlm();
+            if (GameManager.instance.player.Gold == gold) break;
         }
 
 

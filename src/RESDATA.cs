@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 [System.Serializable]
@@ -59,13 +60,13 @@ public class RESDATA : MonoBehaviour
         TextAsset txtDataBoss = Resources.Load<TextAsset>("MansterBossData");
 
 
-        // Rows split on newline only; a trailing empty line or a Windows carriage return reaches
-        // the parser.
+        // Rows split on newline only; a Windows carriage return reaches the parser, and blank
+        // lines (a trailing newline) are skipped.
         string[] lines = txtData.text.Split('\n');
         for (int i = 0; i < lines.Length; i++)
         {
             // Row 0 is the header and is skipped.
-            if (i != 0)
+            if (i != 0 && lines[i].Trim() != "")
             {
                 // Each cell holds up to four variants separated by '|'; column 1 is dropped, and
                 // variant k of all columns joins into record k.
@@ -96,9 +97,8 @@ public class RESDATA : MonoBehaviour
                 }
                 for (int j = 0; j < OneMan.Length; j++)
                 {
-                    // All four slots are added even if a row had fewer variants, leaving partial
-                    // records.
-                    mansterDataAll.Add(OneMan[j]);
+                    // Slots that a row with fewer variants left empty are not added.
+                    if (OneMan[j] != "") mansterDataAll.Add(OneMan[j]);
                 }
             }
         }
@@ -106,20 +106,20 @@ public class RESDATA : MonoBehaviour
         {
             MstData data = new MstData();
             string[] items = mansterDataAll[x].Split(',');
-            // Parse uses the current culture, so comma-decimal locales may misread values.
+            // Numbers are written with '.' decimals whatever the device's locale.
             data.mansterIndx = int.Parse(items[0]);
-            data.hp = float.Parse(items[1]);
+            data.hp = float.Parse(items[1], CultureInfo.InvariantCulture);
             // Hp starts full, equal to max hp.
-            data.maxHP = float.Parse(items[1]);
-            data.damage = float.Parse(items[2]);
-            data.amor = float.Parse(items[3]);
-            data.cirt = float.Parse(items[4]);
-            data.miss = float.Parse(items[5]);
-            data.speed = float.Parse(items[6]);
-            data.speedMax = float.Parse(items[7]);
-            data.outExp = float.Parse(items[8]);
-            data.outBox = float.Parse(items[9]);
-            data.outItemProb = float.Parse(items[10]);
+            data.maxHP = float.Parse(items[1], CultureInfo.InvariantCulture);
+            data.damage = float.Parse(items[2], CultureInfo.InvariantCulture);
+            data.amor = float.Parse(items[3], CultureInfo.InvariantCulture);
+            data.cirt = float.Parse(items[4], CultureInfo.InvariantCulture);
+            data.miss = float.Parse(items[5], CultureInfo.InvariantCulture);
+            data.speed = float.Parse(items[6], CultureInfo.InvariantCulture);
+            data.speedMax = float.Parse(items[7], CultureInfo.InvariantCulture);
+            data.outExp = float.Parse(items[8], CultureInfo.InvariantCulture);
+            data.outBox = float.Parse(items[9], CultureInfo.InvariantCulture);
+            data.outItemProb = float.Parse(items[10], CultureInfo.InvariantCulture);
             mansterDatas.Add(data);
         }
 
@@ -129,22 +129,22 @@ public class RESDATA : MonoBehaviour
         for (int i = 0; i < lines1.Length; i++)
         {
             // Boss rows skip the header and column 1, taking stats from column 2 on.
-            if (i >= 1)
+            if (i >= 1 && lines1[i].Trim() != "")
             {
                 string[] items = lines1[i].Split(',');
                 MstBossData data = new MstBossData();
                 data.mansterIndx = int.Parse(items[0]);
-                data.hp = float.Parse(items[2]);
-                data.maxHP = float.Parse(items[2]);
-                data.damage = float.Parse(items[3]);
-                data.amor = float.Parse(items[4]);
-                data.cirt = float.Parse(items[5]);
-                data.miss = float.Parse(items[6]);
-                data.speed = float.Parse(items[7]);
-                data.speedMax = float.Parse(items[8]);
-                data.outExp = float.Parse(items[9]);
-                data.outBox = float.Parse(items[10]);
-                data.outItemProb = float.Parse(items[11]);
+                data.hp = float.Parse(items[2], CultureInfo.InvariantCulture);
+                data.maxHP = float.Parse(items[2], CultureInfo.InvariantCulture);
+                data.damage = float.Parse(items[3], CultureInfo.InvariantCulture);
+                data.amor = float.Parse(items[4], CultureInfo.InvariantCulture);
+                data.cirt = float.Parse(items[5], CultureInfo.InvariantCulture);
+                data.miss = float.Parse(items[6], CultureInfo.InvariantCulture);
+                data.speed = float.Parse(items[7], CultureInfo.InvariantCulture);
+                data.speedMax = float.Parse(items[8], CultureInfo.InvariantCulture);
+                data.outExp = float.Parse(items[9], CultureInfo.InvariantCulture);
+                data.outBox = float.Parse(items[10], CultureInfo.InvariantCulture);
+                data.outItemProb = float.Parse(items[11], CultureInfo.InvariantCulture);
                 mansterBossDatas.Add(data);
             }
         }

@@ -507,11 +507,28 @@ public class Save :MonoBehaviour
         bf.Binder = new StringOnlyBinder();
         if (File.Exists(Application.persistentDataPath + "/TelnoliaGame.Telnolia"))
         {
-            FileStream file = File.Open(Application.persistentDataPath + "/TelnoliaGame.Telnolia", FileMode.Open);
-            // FromJsonOverwrite fills the existing saveDate in place. Fields that are missing from
-            // an older file keep their current values instead of being reset.
-            JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), this.saveDate);
-            file.Close();
+            try
+            {
+                using (FileStream file = File.Open(Application.persistentDataPath + "/TelnoliaGame.Telnolia", FileMode.Open))
+                {
+                    // FromJsonOverwrite fills the existing saveDate in place. Fields that are missing
+                    // from an older file keep their current values instead of being reset.
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), this.saveDate);
+                }
+            }
+            catch (System.Exception)
+            {
+                // A save cut off or broken (e.g. by a crash during the autosave) is read from the
+                // backup; without one nothing is loaded, as for a new player.
+                if (!File.Exists(Application.persistentDataPath + "/TelnoliaGameBK.Telnolia"))
+                {
+                    return;
+                }
+                using (FileStream file = File.Open(Application.persistentDataPath + "/TelnoliaGameBK.Telnolia", FileMode.Open))
+                {
+                    JsonUtility.FromJsonOverwrite((string)bf.Deserialize(file), this.saveDate);
+                }
+            }
         }
         SaveDateLoad();
         // This runs after SaveDateLoad, so it overwrites the loaded tower layers, once per device.

@@ -42,14 +42,14 @@ public class SkillButton : MonoBehaviour
             }
             else if (GameManager.instance.player.weaponAttribute.SX访问器_装备武器种类 == 3)
             {
-                // Same range as the heal in UesSkill, e.g. EquiDamage 50, quality 6 shows 25~56.
-                // The shown floor is 25 but the heal's floor is 20, so the two can differ.
+                // Same range as the heal in UesSkill, floored at 20 like it, e.g. EquiDamage 50,
+                // quality 6 shows 20~56.
                 int z1 = (int)(GameManager.instance.player.weaponAttribute.EquiDamage / 2.5f);
                 int z2 = (int)(GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.weaponAttribute.SX访问器_装备品质);
-                if (z1 < 25)
-                    z1 = 25;
-                if (z2 < 25)
-                    z2 = 25;
+                if (z1 < 20)
+                    z1 = 20;
+                if (z2 < 20)
+                    z2 = 20;
                 UIManager.instance.技能说明TMP.text = $"[魔盾]\r\n回复自身生命值 <color=#95E061>{z1}</color>~<color=#95E061>{z2}</color> 并增加一层魔盾\r\n魔盾可抵挡一次任意伤害的攻击 可叠加至9层\r\n在进出塔丶进出地牢丶切换武器时 魔盾会消失\r\n抵挡<炎爆剑击>时会消耗所有层数";
                 textTMP.text = "魔盾\r\n20MP\r\n<size=28>(长按说明)</size>";
             }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
@@ -1713,6 +1714,7 @@ public class UIManager : MonoBehaviour
         UPDATAPlayer.interactable = false;
         UPDATAPlayer.blocksRaycasts = false;
         UPDATAPlayer.alpha = 0;
+        upTime = 0f;
         string[] playerName;
         float playerHpMax, playerMpMax, playerDamage, playerAmor, playerCirt, playerMiss, playerSpeedMax, playerLevel;
         int weaponQuality, helmetQuality, handQuality, eyeQuality;
@@ -1754,28 +1756,28 @@ public class UIManager : MonoBehaviour
         weaponEquiDamage = player.weaponAttribute.EquiDamage;
 
         // Comma-separated in a fixed field order. The reader of this record depends on positions,
-        // so fields must not be reordered or dropped. Floats are formatted with the current
-        // culture.
+        // so fields must not be reordered or dropped. Floats are written with '.' decimals in
+        // every locale.
         string PKShuJuStr = playerName[0] + "," +
-        playerHpMax + "," +
-        playerMpMax + "," +
-        playerDamage + "," +
-        playerAmor + "," +
-        playerCirt + "," +
-        playerMiss + "," +
-        playerSpeedMax + "," +
-        playerLevel + "," +
-        equiMiss + "," +
+        playerHpMax.ToString(CultureInfo.InvariantCulture) + "," +
+        playerMpMax.ToString(CultureInfo.InvariantCulture) + "," +
+        playerDamage.ToString(CultureInfo.InvariantCulture) + "," +
+        playerAmor.ToString(CultureInfo.InvariantCulture) + "," +
+        playerCirt.ToString(CultureInfo.InvariantCulture) + "," +
+        playerMiss.ToString(CultureInfo.InvariantCulture) + "," +
+        playerSpeedMax.ToString(CultureInfo.InvariantCulture) + "," +
+        playerLevel.ToString(CultureInfo.InvariantCulture) + "," +
+        equiMiss.ToString(CultureInfo.InvariantCulture) + "," +
         cs + "," +
         pf + "," +
         hL + "," +
-        ignorePlayerMiss + "," +
-        ignorePlayerArmor + "," +
-        bloodSuckingAttack + "," +
-        lowDemagePercentage + "," +
-        finalCritDamagePercentage + "," +
-        takenCritDamagePercentage + "," +
-        finalDamagePercentage + "," +
+        ignorePlayerMiss.ToString(CultureInfo.InvariantCulture) + "," +
+        ignorePlayerArmor.ToString(CultureInfo.InvariantCulture) + "," +
+        bloodSuckingAttack.ToString(CultureInfo.InvariantCulture) + "," +
+        lowDemagePercentage.ToString(CultureInfo.InvariantCulture) + "," +
+        finalCritDamagePercentage.ToString(CultureInfo.InvariantCulture) + "," +
+        takenCritDamagePercentage.ToString(CultureInfo.InvariantCulture) + "," +
+        finalDamagePercentage.ToString(CultureInfo.InvariantCulture) + "," +
         weaponQuality + "," +
         helmetQuality + "," +
         handQuality + "," +
@@ -1784,7 +1786,7 @@ public class UIManager : MonoBehaviour
         helmetLevel + "," +
         handLevel + "," +
         eyeLevel + "," +
-        weaponEquiDamage + "," +
+        weaponEquiDamage.ToString(CultureInfo.InvariantCulture) + "," +
         GameManager.instance.player.weaponAttribute.SX访问器_装备武器种类 + "," +
         GameManager.instance.player.weaponAttribute.S_wg;//武器系数，不要扣
 

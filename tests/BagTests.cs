@@ -86,6 +86,10 @@ public class BagTests
         Assert.Contains("stratAutoButtonTMP: 点击停止", s.Do("tap StartAuto"));
         Assert.EndsWith("金币不够233,已停止自动摇摇乐", Log(s.Do("wait 3")));
         Assert.True(p.Gold < 233);
+        float left = p.Gold; // the last roll missed the target and was sold at once
+        s.Do("hold 长按出售全部卡组 1.2");
+        Assert.Equal(left, p.Gold);
+        s.Do("hold 触发 1");
 
         Random.InitState(1);
         p.Gold = 100000;
@@ -95,6 +99,17 @@ public class BagTests
         Assert.Equal("点击开始自动连抽", label.text);
         Assert.Contains(lian.crad, c => c.cradEqui.SX访问器_装备品质 >= 5);
         Assert.True(lian.sellButton.gameObject.activeSelf);
+
+        // Stopped and started again in the middle of a roll: one loop goes on, one charge a roll.
+        s.Do("set dropdown 8", "tap StartAuto", "wait 0.06", "tap StartAuto", "tap StartAuto");
+        int charges = 0;
+        for (int i = 0; i < 44; i++)
+        {
+            float before = p.Gold;
+            s.Do("wait 0.02");
+            if (p.Gold < before) charges++;
+        }
+        Assert.InRange(charges, 3, 5);
     }
 
     // Job 19

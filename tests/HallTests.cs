@@ -19,12 +19,28 @@ public class HallTests
     [Fact]
     public void MonsterTablesLoadForEveryPrefab()
     {
-        new Start();
+        // The tables as an editor leaves them, a newline after the last row and a last row of two
+        // monsters, read on a device whose decimal mark is a comma.
+        string dir = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+        var tables = new[] { "MansterData", "MansterBossData" }.Select(n => Path.Combine(dir, n + ".txt")).ToArray();
+        var texts = tables.Select(File.ReadAllText).ToArray();
+        try
+        {
+            File.WriteAllText(tables[0], texts[0] + "\n999|999,x,1|1,1|1,0.5|0.5,1|1,1|1,1|1,1|1,1|1,0|0,1|1\n");
+            File.WriteAllText(tables[1], texts[1] + "\n");
+            Start.CommaDecimals(() => new Start());
+        }
+        finally
+        {
+            for (int i = 0; i < 2; i++) File.WriteAllText(tables[i], texts[i]);
+        }
         var res = GameManager.instance.resData;
         Assert.True(res.mansterDatas.Count >= 120);
         Assert.True(res.mansterBossDatas.Count >= 30);
-        for (int i = 0; i < res.mansterDatas.Count; i++) Assert.Equal(i, res.mansterDatas[i].mansterIndx);
+        for (int i = 0; i < res.mansterDatas.Count - 2; i++) Assert.Equal(i, res.mansterDatas[i].mansterIndx);
+        Assert.Equal(999, res.mansterDatas.Last().mansterIndx);
         Assert.True(res.mansterDatas[119].hp > res.mansterDatas[0].hp);
+        Assert.Equal(0.5f, res.mansterDatas[0].amor);
     }
 
     [Fact]

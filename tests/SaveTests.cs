@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // The name entry (1), quit and start again in the same data folder (2, 25: settings kept) and
-// the backup after three hours of play.
+// the backup after three hours of play, read when the save is broken.
 public class SaveTests
 {
     static Player p { get { return Start.player; } }
@@ -46,12 +46,18 @@ public class SaveTests
     }
 
     [Fact]
-    public void BackupAfterThreeHoursOfPlay()
+    public void BackupAfterThreeHoursOfPlayIsReadWhenTheSaveIsBroken()
     {
         var s = new Start();
         gm.bkSave = 10799;
+        p.Gold = 500;
         s.Do("wait 2.5");
         Assert.True(File.Exists(Path.Combine(s.data, "TelnoliaGameBK.Telnolia")));
         Assert.True(gm.bkSave < 2);
+        p.Gold = 900;
+        s.Do("wait 1.5");
+        string save = Path.Combine(s.data, "TelnoliaGame.Telnolia");
+        File.WriteAllBytes(save, File.ReadAllBytes(save)[..100]); // cut off mid-write
+        Assert.Contains("goldTMP: 金币 500", new Start(data: s.data).screen);
     }
 }

@@ -69,5 +69,7 @@ public class ServerTests
         Assert.Contains("DamageText: PB不足", s.Do("tap ShowBuyHPItemUI", "tap Buy5MPItem"));
         Assert.Equal(3, Start.player.MPItem);
         Assert.DoesNotContain(s.Do("tap ShowPBUI", "tap XiDian"), l => l.StartsWith("sxDianText"));
+        Assert.EndsWith("网络请求失败", s.Do("tap ZDShowFalse", "wait 2.5").Last(l => l.StartsWith("attackInfoTMP")));
+        Assert.False(s.play.scene.Get<PBFuWuZhongXin>().dlay.activeSelf);
     }
 }

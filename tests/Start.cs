@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -31,4 +32,16 @@ public class Start
     }
 
     public static Player player { get { return GameManager.instance.player; } }
+
+    /// <summary>Runs the action on a device whose decimal mark is a comma.</summary>
+    public static void CommaDecimals(Action action)
+    {
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try { action(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+    }
 }

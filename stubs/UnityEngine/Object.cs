@@ -231,6 +231,7 @@ namespace UnityEngine
             Engine.StepCoroutine(co);
             return co;
         }
+        public void StopCoroutine(Coroutine c) { c.done = true; coroutines.Remove(c); }
         public void StopAllCoroutines() { foreach (var c in coroutines) c.done = true; coroutines.Clear(); }
         public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time); }
         public static void print(object o) { Debug.Log(o); }
