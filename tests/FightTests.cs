@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7, 8, 11 and the training dummy of job 3: bumping a monster, the weapon skills, death and
-// revival.
+// The training dummy, bumping a monster, the weapon skills, death and revival.
 public class FightTests
 {
     static Player p { get { return Start.player; } }
