@@ -73,7 +73,7 @@ public static class Dungeon
     }
 }
 
-// Jobs 4, 5, 6, 9, 10: the dungeon floors, moving, pickups, stairs and chests.
+// The dungeon floors, moving, pickups, stairs and chests.
 public class MapTests
 {
     static Player p { get { return Start.player; } }
