@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Job 20, the slime tower: enter from the hall, clear a floor and open the chest, take the door
+// The slime tower: enter from the hall, clear a floor and open the chest, take the door
 // to the next floor, die in the tower, leave.
 public class TowerTests
 {
