@@ -1,7 +1,7 @@
 using System.Linq;
 using Xunit;
 
-// Jobs that go through Key and the server stand-in: the ad, the PB centre, the quiz, the
+// What goes through Key and the server stand-in: the ad, the PB centre, the quiz, the
 // leaderboards, and the failure texts with the server stopped.
 public class ServerTests
 {
