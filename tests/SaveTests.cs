@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The name entry (1), quit and start again in the same data folder (2, 25: settings kept) and
+// The name entry, quit and start again in the same data folder (settings kept) and
 // the backup after three hours of play, read when the save is broken.
 public class SaveTests
 {
