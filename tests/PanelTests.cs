@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Hall and UI jobs: potions (12), the level-up panel (13), passive skills (14), enhancement (15),
-// rerolls (16) and the panels of 25 (stat sheet, equipment, menu, kill statistics, HP bar,
+// The hall and UI: potions, the level-up panel, passive skills, enhancement, rerolls and the
+// panels (stat sheet, equipment, menu, kill statistics, HP bar,
 // volume, difficulty, floating-text toggle). Gold, HP and found gear are set where a dungeon
 // would give them.
 public class PanelTests
@@ -24,7 +24,6 @@ public class PanelTests
         e.SX访问器_装备品质 = quality; e.SX访问器_装备等级 = level; e.SX访问器_文本 = "";
     }
 
-    // Job 12
     [Fact]
     public void HealingZoneSellsAndUsesPotions()
     {
@@ -71,7 +70,6 @@ public class PanelTests
         Assert.Contains("DamageText: 你不需要这个", s.Do("tap AddHP"));
     }
 
-    // Job 13
     [Fact]
     public void LevelUpPointsAreSpentInThePanel()
     {
@@ -96,7 +94,7 @@ public class PanelTests
         Assert.True(ui.movePanel.blocksRaycasts);
     }
 
-    // Job 14: ten potions raise 药罐 to level 1, which opens ten paid clicks.
+    // Ten potions raise 药罐 to level 1, which opens ten paid clicks.
     [Fact]
     public void PotionUseLevelsASkillThatGoldThenAdvances()
     {
@@ -132,7 +130,7 @@ public class PanelTests
         Assert.False(ps.buttons[7].interactable);
     }
 
-    // Job 15: found D-grade gear on every slot, enhanced at the 强化 zone.
+    // Found D-grade gear on every slot, enhanced at the 强化 zone.
     [Fact]
     public void EnhanceZoneUpgradesEachWornItem()
     {
@@ -187,7 +185,7 @@ public class PanelTests
         Assert.EndsWith("强化次数达到上限</color> /  / ", s.Do("tap QHwp").Last(l => l.StartsWith("attackInfoTMP")));
     }
 
-    // Job 16: C-grade gear on every slot, rerolled from the 强化 zone.
+    // C-grade gear on every slot, rerolled from the 强化 zone.
     [Fact]
     public void RerollReplacesTheBonusLinesOfEachSlot()
     {
@@ -227,7 +225,7 @@ public class PanelTests
         }
     }
 
-    // Job 25: the stat sheet and the equipment panel.
+    // The stat sheet and the equipment panel.
     [Fact]
     public void StatSheetAndEquipmentPanelToggle()
     {
@@ -244,7 +242,7 @@ public class PanelTests
         Assert.False(ui.武器详情UI.gameObject.activeSelf);
     }
 
-    // Job 25: menu, skill and kill-statistics panels, log size, HP bar, volume, difficulty,
+    // Menu, skill and kill-statistics panels, log size, HP bar, volume, difficulty,
     // floating-text toggle.
     [Fact]
     public void MenuStatisticsHPBarVolumeDifficultyAndTextToggle()
