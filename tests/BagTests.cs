@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// The ten-card draw at 摇摇乐 (18), the bag (19) and the sacrifice enhancement (17). Gold and
+// The ten-card draw at 摇摇乐, the bag and the sacrifice enhancement. Gold and
 // found gear are set where play would give them; bag items go in as a drawn card does.
 public class BagTests
 {
@@ -35,7 +35,6 @@ public class BagTests
 
     static string Log(List<string> screen) { return screen.Last(l => l.StartsWith("attackInfoTMP")); }
 
-    // Job 18
     [Fact]
     public void DrawWithTooLittleGoldTakesNothing()
     {
@@ -112,7 +111,6 @@ public class BagTests
         Assert.InRange(charges, 3, 5);
     }
 
-    // Job 19
     [Fact]
     public void BagListsViewsAndSwapsWithWorn()
     {
@@ -169,7 +167,6 @@ public class BagTests
         Assert.Equal(21, Bag.instance.bagCountMax);
     }
 
-    // Job 17
     [Fact]
     public void SacrificeAnSItemIntoTheChosenSlot()
     {
