@@ -476,9 +476,9 @@ public class XCT : MonoBehaviour
 		_equiAttribute.SX访问器_全属性 = 0f;
 		_equiAttribute.SX访问器_忽视防御 = 0f;
 		_equiAttribute.SX访问器_忽视闪避 = 0f;
-		// If the quality is outside 2..6, num stays 0. The line count then becomes -1 and the loop
+		// If the quality is outside 2..6, lineEnd stays 0. The line count then becomes -1 and the loop
 		// adds no lines.
-		int num = 0;
+		int lineEnd = 0;
 		if (_equiAttribute.SX访问器_装备品质 == 2)
 		{
 			// A 13% chance raises the upper bound. The integer Random.Range excludes its maximum,
@@ -486,63 +486,63 @@ public class XCT : MonoBehaviour
 			// the lucky roll. For quality 6 it gives 7–8 normally and 7–9 on the lucky roll.
 			if (UnityEngine.Random.Range(0f, 100f) < 13f)
 			{
-				num = UnityEngine.Random.Range(2, 4);
+				lineEnd = UnityEngine.Random.Range(2, 4);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(2, 3);
+				lineEnd = UnityEngine.Random.Range(2, 3);
 			}
 		}
 		else if (_equiAttribute.SX访问器_装备品质 == 3)
 		{
 			if (UnityEngine.Random.Range(0f, 100f) < 13f)
 			{
-				num = UnityEngine.Random.Range(2, 5);
+				lineEnd = UnityEngine.Random.Range(2, 5);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(2, 4);
+				lineEnd = UnityEngine.Random.Range(2, 4);
 			}
 		}
 		else if (_equiAttribute.SX访问器_装备品质 == 4)
 		{
 			if (UnityEngine.Random.Range(0f, 100f) < 13f)
 			{
-				num = UnityEngine.Random.Range(3, 6);
+				lineEnd = UnityEngine.Random.Range(3, 6);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(3, 5);
+				lineEnd = UnityEngine.Random.Range(3, 5);
 			}
 		}
 		else if (_equiAttribute.SX访问器_装备品质 == 5)
 		{
 			if (UnityEngine.Random.Range(0f, 100f) < 13f)
 			{
-				num = UnityEngine.Random.Range(5, 10);
+				lineEnd = UnityEngine.Random.Range(5, 10);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(5, 8);
+				lineEnd = UnityEngine.Random.Range(5, 8);
 			}
 		}
 		else if (_equiAttribute.SX访问器_装备品质 == 6)
 		{
 			if (UnityEngine.Random.Range(0f, 100f) < 13f)
 			{
-				num = UnityEngine.Random.Range(8, 11);
+				lineEnd = UnityEngine.Random.Range(8, 11);
 			}
 			else
 			{
-				num = UnityEngine.Random.Range(8, 10);
+				lineEnd = UnityEngine.Random.Range(8, 10);
 			}
 		}
-		// The line count is num - 1 because the loop starts at 1.
-		_equiAttribute.SX访问器_词条数量 = num - 1;
+		// The line count is lineEnd - 1 because the loop starts at 1.
+		_equiAttribute.SX访问器_词条数量 = lineEnd - 1;
 		string text = "";
 		// Each iteration adds one line wrapped in the item's colour tag. The same stat can come up
 		// more than once, and repeats add together.
-		for (int i = 1; i < num; i++)
+		for (int i = 1; i < lineEnd; i++)
 		{
 			if (i == 1)
 			{
