@@ -552,23 +552,23 @@ public class XCT : MonoBehaviour
 			{
 				text = text + "\r\n<color=" + _equiAttribute.SX访问器_装备颜色 + ">";
 			}
-			int num2 = 0;
+			int kind = 0;
 			// Picks the stat kind. Below 6.6 gives 13 or 14, which is speed or all stats. Below
 			// 15.5 gives 10–12, about 8.9%. Everything else gives 1–9, about 84.5%.
-			float num3 = UnityEngine.Random.Range(0f, 100f);
-			if (num3 < 6.6f)
+			float kindRoll = UnityEngine.Random.Range(0f, 100f);
+			if (kindRoll < 6.6f)
 			{
-				num2 = UnityEngine.Random.Range(13, 15);
+				kind = UnityEngine.Random.Range(13, 15);
 			}
-			else if (num3 < 15.5f)
+			else if (kindRoll < 15.5f)
 			{
-				num2 = UnityEngine.Random.Range(10, 13);
+				kind = UnityEngine.Random.Range(10, 13);
 			}
 			else
 			{
-				num2 = UnityEngine.Random.Range(1, 10);
+				kind = UnityEngine.Random.Range(1, 10);
 			}
-			if (num2 == 1)
+			if (kind == 1)
 			{
 				// The integer Random.Range rolls from quality up to, but not including, level +
 				// quality + a nested roll. The nested roll's upper bound scales with quality ×
@@ -584,7 +584,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_血量加成 += num4;
 				text = text + "生命     +" + num4 + "%";
 			}
-			else if (num2 == 2)
+			else if (kind == 2)
 			{
 				float num5 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num5 = ((num5 <= 19f) ? num5 : 19f);
@@ -595,7 +595,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_攻击加成 += num5;
 				text = text + "攻击     +" + num5 + "%";
 			}
-			else if (num2 == 3)
+			else if (kind == 3)
 			{
 				float num6 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num6 = ((num6 <= 19f) ? num6 : 19f);
@@ -606,7 +606,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_防御加成 += num6;
 				text = text + "防御     +" + num6 + "%";
 			}
-			else if (num2 == 4)
+			else if (kind == 4)
 			{
 				float num7 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num7 = ((num7 <= 19f) ? num7 : 19f);
@@ -617,7 +617,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_暴击率增加 += num7;
 				text = text + "暴击率   +" + num7 + "%";
 			}
-			else if (num2 == 5)
+			else if (kind == 5)
 			{
 				// This formula, and the ones for kinds 7, 8, 9, 11 and 12, bounds the nested roll
 				// by level / 2.5 alone, without multiplying by quality. These stats therefore grow
@@ -631,7 +631,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_闪避加成 += num8;
 				text = text + "闪避     +" + num8 + "%";
 			}
-			else if (num2 == 6)
+			else if (kind == 6)
 			{
 				float num9 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num9 = ((num9 <= 19f) ? num9 : 19f);
@@ -642,7 +642,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_暴击伤害加成 += num9;
 				text = text + "暴击伤害 +" + num9 + "%";
 			}
-			else if (num2 == 7)
+			else if (kind == 7)
 			{
 				float num10 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num10 = ((num10 <= 19f) ? num10 : 19f);
@@ -653,7 +653,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_受暴击伤害 += num10;
 				text = text + "受到暴伤 -" + num10 + "%";
 			}
-			else if (num2 == 8)
+			else if (kind == 8)
 			{
 				float num11 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num11 = ((num11 <= 19f) ? num11 : 19f);
@@ -664,7 +664,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_忽视防御 += num11;
 				text = text + num11 + "% 无视50%防";
 			}
-			else if (num2 == 9)
+			else if (kind == 9)
 			{
 				float num12 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num12 = ((num12 <= 19f) ? num12 : 19f);
@@ -675,7 +675,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_忽视闪避 += num12;
 				text = text + num12 + "% 无视闪避";
 			}
-			else if (num2 == 10)
+			else if (kind == 10)
 			{
 				float num13 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num13 = ((num13 <= 19f) ? num13 : 19f);
@@ -686,7 +686,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_最终伤害加成 += num13;
 				text = text + "最终伤害 +" + num13 + "%";
 			}
-			else if (num2 == 11)
+			else if (kind == 11)
 			{
 				float num14 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num14 = ((num14 <= 19f) ? num14 : 19f);
@@ -697,7 +697,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_吸血 += num14;
 				text = text + num14 + "%吸取1-3%HP";
 			}
-			else if (num2 == 12)
+			else if (kind == 12)
 			{
 				float num15 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
 				num15 = ((num15 <= 19f) ? num15 : 19f);
@@ -708,7 +708,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_减伤加成 += num15;
 				text = text + "受到伤害 -" + num15 + "%";
 			}
-			else if (num2 == 13)
+			else if (kind == 13)
 			{
 				// Speed uses float ranges and divides by 12, then caps at 1. It is displayed with
 				// one decimal place and has no percent sign.
@@ -721,7 +721,7 @@ public class XCT : MonoBehaviour
 				_equiAttribute.SX访问器_速度增加 += num16;
 				text = text + "速度     +" + num16.ToString("f1");
 			}
-			else if (num2 == 14)
+			else if (kind == 14)
 			{
 				float num17 = 0f;
 				// The all-stats roll ranges from 5 to 7 at quality 6. Otherwise it runs from
