@@ -574,175 +574,175 @@ public class XCT : MonoBehaviour
 				// quality + a nested roll. The nested roll's upper bound scales with quality ×
 				// level / 2.5. For example, quality 3 and level 10 gives an inner range of 3..14
 				// (exclusive) and an outer range starting at 3. The result is then capped at 19.
-				float num4 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num4 = ((num4 <= 19f) ? num4 : 19f);
+				float hp = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				hp = ((hp <= 19f) ? hp : 19f);
 				// Item kinds above 1 get half the value, so a capped 19 becomes 9.5.
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num4 /= 2f;
+					hp /= 2f;
 				}
-				_equiAttribute.SX访问器_血量加成 += num4;
-				text = text + "生命     +" + num4 + "%";
+				_equiAttribute.SX访问器_血量加成 += hp;
+				text = text + "生命     +" + hp + "%";
 			}
 			else if (kind == 2)
 			{
-				float num5 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num5 = ((num5 <= 19f) ? num5 : 19f);
+				float att = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				att = ((att <= 19f) ? att : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num5 /= 2f;
+					att /= 2f;
 				}
-				_equiAttribute.SX访问器_攻击加成 += num5;
-				text = text + "攻击     +" + num5 + "%";
+				_equiAttribute.SX访问器_攻击加成 += att;
+				text = text + "攻击     +" + att + "%";
 			}
 			else if (kind == 3)
 			{
-				float num6 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num6 = ((num6 <= 19f) ? num6 : 19f);
+				float amor = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				amor = ((amor <= 19f) ? amor : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num6 /= 2f;
+					amor /= 2f;
 				}
-				_equiAttribute.SX访问器_防御加成 += num6;
-				text = text + "防御     +" + num6 + "%";
+				_equiAttribute.SX访问器_防御加成 += amor;
+				text = text + "防御     +" + amor + "%";
 			}
 			else if (kind == 4)
 			{
-				float num7 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num7 = ((num7 <= 19f) ? num7 : 19f);
+				float cirt = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				cirt = ((cirt <= 19f) ? cirt : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num7 /= 2f;
+					cirt /= 2f;
 				}
-				_equiAttribute.SX访问器_暴击率增加 += num7;
-				text = text + "暴击率   +" + num7 + "%";
+				_equiAttribute.SX访问器_暴击率增加 += cirt;
+				text = text + "暴击率   +" + cirt + "%";
 			}
 			else if (kind == 5)
 			{
 				// This formula, and the ones for kinds 7, 8, 9, 11 and 12, bounds the nested roll
 				// by level / 2.5 alone, without multiplying by quality. These stats therefore grow
 				// more slowly with quality.
-				float num8 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num8 = ((num8 <= 19f) ? num8 : 19f);
+				float miss = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				miss = ((miss <= 19f) ? miss : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num8 /= 2f;
+					miss /= 2f;
 				}
-				_equiAttribute.SX访问器_闪避加成 += num8;
-				text = text + "闪避     +" + num8 + "%";
+				_equiAttribute.SX访问器_闪避加成 += miss;
+				text = text + "闪避     +" + miss + "%";
 			}
 			else if (kind == 6)
 			{
-				float num9 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num9 = ((num9 <= 19f) ? num9 : 19f);
+				float cirtDamage = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				cirtDamage = ((cirtDamage <= 19f) ? cirtDamage : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num9 /= 2f;
+					cirtDamage /= 2f;
 				}
-				_equiAttribute.SX访问器_暴击伤害加成 += num9;
-				text = text + "暴击伤害 +" + num9 + "%";
+				_equiAttribute.SX访问器_暴击伤害加成 += cirtDamage;
+				text = text + "暴击伤害 +" + cirtDamage + "%";
 			}
 			else if (kind == 7)
 			{
-				float num10 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num10 = ((num10 <= 19f) ? num10 : 19f);
+				float remCirtDamage = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				remCirtDamage = ((remCirtDamage <= 19f) ? remCirtDamage : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num10 /= 2f;
+					remCirtDamage /= 2f;
 				}
-				_equiAttribute.SX访问器_受暴击伤害 += num10;
-				text = text + "受到暴伤 -" + num10 + "%";
+				_equiAttribute.SX访问器_受暴击伤害 += remCirtDamage;
+				text = text + "受到暴伤 -" + remCirtDamage + "%";
 			}
 			else if (kind == 8)
 			{
-				float num11 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num11 = ((num11 <= 19f) ? num11 : 19f);
+				float notArmor = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				notArmor = ((notArmor <= 19f) ? notArmor : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num11 /= 2f;
+					notArmor /= 2f;
 				}
-				_equiAttribute.SX访问器_忽视防御 += num11;
-				text = text + num11 + "% 无视50%防";
+				_equiAttribute.SX访问器_忽视防御 += notArmor;
+				text = text + notArmor + "% 无视50%防";
 			}
 			else if (kind == 9)
 			{
-				float num12 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num12 = ((num12 <= 19f) ? num12 : 19f);
+				float notMiss = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				notMiss = ((notMiss <= 19f) ? notMiss : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num12 /= 2f;
+					notMiss /= 2f;
 				}
-				_equiAttribute.SX访问器_忽视闪避 += num12;
-				text = text + num12 + "% 无视闪避";
+				_equiAttribute.SX访问器_忽视闪避 += notMiss;
+				text = text + notMiss + "% 无视闪避";
 			}
 			else if (kind == 10)
 			{
-				float num13 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num13 = ((num13 <= 19f) ? num13 : 19f);
+				float endDamage = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备品质 * _equiAttribute.SX访问器_装备等级 / 2.5f)));
+				endDamage = ((endDamage <= 19f) ? endDamage : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num13 /= 2f;
+					endDamage /= 2f;
 				}
-				_equiAttribute.SX访问器_最终伤害加成 += num13;
-				text = text + "最终伤害 +" + num13 + "%";
+				_equiAttribute.SX访问器_最终伤害加成 += endDamage;
+				text = text + "最终伤害 +" + endDamage + "%";
 			}
 			else if (kind == 11)
 			{
-				float num14 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num14 = ((num14 <= 19f) ? num14 : 19f);
+				float drinkHp = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				drinkHp = ((drinkHp <= 19f) ? drinkHp : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num14 /= 2f;
+					drinkHp /= 2f;
 				}
-				_equiAttribute.SX访问器_吸血 += num14;
-				text = text + num14 + "%吸取1-3%HP";
+				_equiAttribute.SX访问器_吸血 += drinkHp;
+				text = text + drinkHp + "%吸取1-3%HP";
 			}
 			else if (kind == 12)
 			{
-				float num15 = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
-				num15 = ((num15 <= 19f) ? num15 : 19f);
+				float remDamage = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + (int)(_equiAttribute.SX访问器_装备等级 / 2.5f)));
+				remDamage = ((remDamage <= 19f) ? remDamage : 19f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num15 /= 2f;
+					remDamage /= 2f;
 				}
-				_equiAttribute.SX访问器_减伤加成 += num15;
-				text = text + "受到伤害 -" + num15 + "%";
+				_equiAttribute.SX访问器_减伤加成 += remDamage;
+				text = text + "受到伤害 -" + remDamage + "%";
 			}
 			else if (kind == 13)
 			{
 				// Speed uses float ranges and divides by 12, then caps at 1. It is displayed with
 				// one decimal place and has no percent sign.
-				float num16 = UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质 + 0f, (float)(_equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质) + UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质, (float)_equiAttribute.SX访问器_装备品质 + (float)_equiAttribute.SX访问器_装备等级 / 2.5f)) / 12f;
-				num16 = ((num16 <= 1f) ? num16 : 1f);
+				float speed = UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质 + 0f, (float)(_equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质) + UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质, (float)_equiAttribute.SX访问器_装备品质 + (float)_equiAttribute.SX访问器_装备等级 / 2.5f)) / 12f;
+				speed = ((speed <= 1f) ? speed : 1f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num16 /= 2f;
+					speed /= 2f;
 				}
-				_equiAttribute.SX访问器_速度增加 += num16;
-				text = text + "速度     +" + num16.ToString("f1");
+				_equiAttribute.SX访问器_速度增加 += speed;
+				text = text + "速度     +" + speed.ToString("f1");
 			}
 			else if (kind == 14)
 			{
-				float num17 = 0f;
+				float allAtt = 0f;
 				// The all-stats roll ranges from 5 to 7 at quality 6. Otherwise it runs from
 				// quality − 1 up to 6, then is clamped into 4..7, so low qualities sit at 4 more
 				// often.
 				if (_equiAttribute.SX访问器_装备品质 == 6)
 				{
-					num17 = UnityEngine.Random.Range(5f, 7f);
+					allAtt = UnityEngine.Random.Range(5f, 7f);
 				}
 				else
 				{
-					num17 = UnityEngine.Random.Range((float)(_equiAttribute.SX访问器_装备品质 - 1), 6f);
+					allAtt = UnityEngine.Random.Range((float)(_equiAttribute.SX访问器_装备品质 - 1), 6f);
 				}
-				num17 = ((num17 >= 4f) ? num17 : 4f);
-				num17 = ((num17 <= 7f) ? num17 : 7f);
+				allAtt = ((allAtt >= 4f) ? allAtt : 4f);
+				allAtt = ((allAtt <= 7f) ? allAtt : 7f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
-					num17 /= 2f;
+					allAtt /= 2f;
 				}
-				_equiAttribute.SX访问器_全属性 += num17;
-				text = text + "全属性  +" + num17.ToString("f1") + "%";
+				_equiAttribute.SX访问器_全属性 += allAtt;
+				text = text + "全属性  +" + allAtt.ToString("f1") + "%";
 			}
 			text += "</color>";
 		}
