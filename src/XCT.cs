@@ -712,7 +712,7 @@ public class XCT : MonoBehaviour
 			{
 				// Speed uses float ranges and divides by 12, then caps at 1. It is displayed with
 				// one decimal place and has no percent sign.
-				float speed = UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质 + 0f, (float)(_equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质) + UnityEngine.Random.Range((float)_equiAttribute.SX访问器_装备品质, (float)_equiAttribute.SX访问器_装备品质 + (float)_equiAttribute.SX访问器_装备等级 / 2.5f)) / 12f;
+				float speed = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质 + 0f, _equiAttribute.SX访问器_装备等级 + _equiAttribute.SX访问器_装备品质 + UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质, _equiAttribute.SX访问器_装备品质 + _equiAttribute.SX访问器_装备等级 / 2.5f)) / 12f;
 				speed = ((speed <= 1f) ? speed : 1f);
 				if (_equiAttribute.SX访问器_装备种类 > 1)
 				{
@@ -733,7 +733,7 @@ public class XCT : MonoBehaviour
 				}
 				else
 				{
-					allAtt = UnityEngine.Random.Range((float)(_equiAttribute.SX访问器_装备品质 - 1), 6f);
+					allAtt = UnityEngine.Random.Range(_equiAttribute.SX访问器_装备品质 - 1, 6f);
 				}
 				allAtt = ((allAtt >= 4f) ? allAtt : 4f);
 				allAtt = ((allAtt <= 7f) ? allAtt : 7f);
