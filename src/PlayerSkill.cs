@@ -768,7 +768,7 @@ public class PlayerSkill : MonoBehaviour
     private void UpdateSkillText()
     {
         // Counts the visible skill cards to size the panel.
-        int num = 0;
+        int cardCount = 0;
         // Cleared first because every skill appends to this text. Without the clear, each refresh
         // would repeat all the entries.
         UIManager.instance.playerSkillTMP.text = "";
@@ -781,7 +781,7 @@ public class PlayerSkill : MonoBehaviour
             // [120/400] at level 3.
             skillTmps[0].text = "究极残忍史莱姆杀手 (等级" + WL.ToString("00") + ")  [" + intWL.ToString() + "/" + ((WL + 1) * 100).ToString() + "]\r\n\r\n击杀史莱姆时 <color=#00f00f>" + WL.ToString() + "% </color>概率额外增加1-3经验值";
             gameObjects[0].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (耐打 > 0)
         {
@@ -790,14 +790,14 @@ public class PlayerSkill : MonoBehaviour
             // rounded to one decimal place.
             skillTmps[1].text ="坚韧 (等级" + ND.ToString("00") + ")  [" + intND.ToString() + "/" + ((ND + 1) * 100).ToString() + "]\r\n\r\n血量+<color=#00f00f>" + (ND/3f).ToString("f1") + "%</color>丶防御 + <color=#00f00f>" + (ND/5f).ToString("f1") + "%</color>";
             gameObjects[1].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (碾压 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "碾压(等级" + NY.ToString("00") + ")  ";
             skillTmps[2].text = "碾压 (等级" + NY.ToString("00") + ")  [" + intNY.ToString() + "/" + ((NY + 1) * 100).ToString() + "]\r\n\r\n攻击 + <color=#00f00f>" + (NY/2f).ToString("f1") + "%</color> 弱小的怪物已不是你一合之敌!\r\n\r\n";
             gameObjects[2].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (破防 > 0)
         {
@@ -806,21 +806,21 @@ public class PlayerSkill : MonoBehaviour
             // the defence cut is 10.0%.
             skillTmps[3].text = "破绽 (等级" + PF.ToString("00") + ")  [" + intPF.ToString() + "/" + ((PF + 1) * 50).ToString() + "]\r\n\r\n暴击概率增加 + <color=#00f00f>" + (PF * 0.1f).ToString("f1") + "</color> 攻击时<color=#00f00f>" + (PF * 0.25f + 10f).ToString("f1") + "%</color>概率减少敌方防御<color=#00f00f>" + (PF * 0.5f).ToString("f1") + "%</color>";
             gameObjects[3].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (回蓝 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "回蓝(等级" + HL.ToString("00") + ")  ";
             skillTmps[4].text = "回蓝 (等级" + HL.ToString("00") + ")  [" + intHL.ToString() + "/" + ((HL + 1) * 10).ToString() + "]\r\n\r\n攻击时 <color=#00f00f>" + (HL*0.5f).ToString("f1") + "%</color> 概率多加1回蓝";
             gameObjects[4].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (幸运 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "幸运(等级" + XY.ToString("00") + ")  ";
             skillTmps[5].text = "幸运 (等级" + XY.ToString("00") + ")  [" + intXY.ToString() + "/" + ((XY + 1) * 50).ToString() + "]\r\n\r\n拾取金币 <color=#00f00f>" + XY.ToString() + "%</color> 概率多加1金币";
             gameObjects[5].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (重生 > 0)
         {
@@ -828,28 +828,28 @@ public class PlayerSkill : MonoBehaviour
             // The 7.5% life threshold is fixed. Only the chance scales: level 10 gives 5.0%.
             skillTmps[6].text = "鲁莽 (等级" + CS.ToString("00") + ")  [" + intCS.ToString() + "/" + ((CS+1)*10).ToString() + "]\r\n\r\n生命低于7.5%时<color=#00f00f>" + (CS*0.5f).ToString("f1") + "%</color> 概率免疫本次伤害并反伤2-6倍伤害";
             gameObjects[6].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (药罐 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "药罐(等级" + YG.ToString("00") + ")  ";
             skillTmps[7].text = "药罐 (等级" + YG.ToString("00") + ")  [" + intYG.ToString() + "/" + ((YG + 1) * 10).ToString() + "]\r\n\r\n药瓶回复量已<color=#00f00f>+" + YG.ToString() + "%</color>";
             gameObjects[7].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (厚脸皮 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "厚脸(等级" + HLP.ToString("00") + ")  ";
             skillTmps[8].text = "厚脸皮(等级" + HLP.ToString("00") + ")  [" + intHLP.ToString() + "/" + ((HLP + 1) * 10).ToString() + "]\r\n\r\n你发现用脸硬接伤害时会特别疼痛，于是对脸皮进行了针对性锻炼受到爆伤减少<color=#00f00f>+" + (HLP*0.2f).ToString("f1") + "%</color>";
             gameObjects[8].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (打脸 > 0)
         {
             UIManager.instance.playerSkillTMP.text += "打脸(等级" + DL.ToString("00") + ")  ";
             skillTmps[9].text = "打脸(等级" + DL.ToString("00") + ")  [" + intDL.ToString() + "/" + ((DL + 1) * 40).ToString() + "]\r\n\r\n当你发现对怪物面部造成伤害会增加快感之后，就一发不可收拾了爆伤增加<color=#00f00f>+" +(DL*0.2f).ToString("f1") + "%</color>";
             gameObjects[9].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (瞄准 > 0)
         {
@@ -857,7 +857,7 @@ public class PlayerSkill : MonoBehaviour
             // Shown with two decimals because each level adds 0.05. Level 3 shows 0.15.
             skillTmps[10].text = "瞄准(等级" + MZ.ToString("00") + ")  [" + intMZ.ToString() + "/" + ((MZ + 1) * 100).ToString() + "]\r\n\r\n挥空了的感觉使你感到挫败感,你对自己的精准度有了更高的要求 命中<color=#00f00f>+" + (MZ * 0.05f).ToString("f2") + "</color>";
             gameObjects[10].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (魔力 > 0)
         {
@@ -865,7 +865,7 @@ public class PlayerSkill : MonoBehaviour
             // Even level 0 would give a value of 0.5. Level 3 shows 2.0.
             skillTmps[11].text = "魔力(等级" + ML.ToString("00") + ")  [" + intML.ToString() + "/" + ((ML + 1) * 100).ToString() + "]\r\n\r\n娴熟的使用技能,增加了魔力上限 <color=#00f00f>+" + (ML * 0.5f + 0.5f).ToString("f1") + "</color>";
             gameObjects[11].SetActive(true);
-            num++;
+            cardCount++;
         }
         if (迅捷 > 0)
         {
@@ -874,10 +874,10 @@ public class PlayerSkill : MonoBehaviour
             // away. Level 1 shows 0.0 (0.04), and level 4 shows 0.1 (0.10).
             skillTmps[12].text = "迅捷(等级" + XJ.ToString("00") + ")  [" + intXJ.ToString() + "/" + ((XJ + 1) * 160).ToString() + "]\r\n\r\n频繁的连击使你掌握了一些秘诀,速度 <color=#00f00f>+" + (XJ * 0.02f + 0.02f).ToString("f1") + "</color>";
             gameObjects[12].SetActive(true);
-            num++;
+            cardCount++;
         }
         // 184 units per visible card. Five skills give a height of 920.
-        panel.sizeDelta = new Vector2(0f, num * 184);
+        panel.sizeDelta = new Vector2(0f, cardCount * 184);
         //技能进度状态
         UpdateButtonTmp();
     }
