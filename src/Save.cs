@@ -645,43 +645,43 @@ public class Save :MonoBehaviour
             }
             // The stairs are moved aside first and placed at their saved point later.
             mapManager.stairs.transform.position = new Vector3(-5, -1, 0);
-            GameObject[] GomgZD = GameObject.FindGameObjectsWithTag("ground");
-            GameObject[] WomgZD = GameObject.FindGameObjectsWithTag("wall");
-            GameObject[] DomgZD = GameObject.FindGameObjectsWithTag("door");
-            GameObject[] MomgZD = GameObject.FindGameObjectsWithTag("manster");
-            GameObject[] WZDomgZD = GameObject.FindGameObjectsWithTag("wallZD");
+            GameObject[] oldGround = GameObject.FindGameObjectsWithTag("ground");
+            GameObject[] oldWall = GameObject.FindGameObjectsWithTag("wall");
+            GameObject[] oldDoor = GameObject.FindGameObjectsWithTag("door");
+            GameObject[] oldManster = GameObject.FindGameObjectsWithTag("manster");
+            GameObject[] oldWallZD = GameObject.FindGameObjectsWithTag("wallZD");
 
             // Tiles and monsters already in the scene are removed before the saved layout is
             // instantiated. Destroy takes effect at the end of the frame.
             Destroy(GameObject.FindGameObjectWithTag("Box"));
 
-            for (int i = 0; i < WomgZD.Length; i++)
+            for (int i = 0; i < oldWall.Length; i++)
             {
-                Destroy(WomgZD[i].gameObject);
+                Destroy(oldWall[i].gameObject);
             }
-            for (int i = 0; i < GomgZD.Length; i++)
+            for (int i = 0; i < oldGround.Length; i++)
             {
-                Destroy(GomgZD[i].gameObject);
+                Destroy(oldGround[i].gameObject);
             }
-            for (int i = 0; i < DomgZD.Length; i++)
+            for (int i = 0; i < oldDoor.Length; i++)
             {
-                Destroy(DomgZD[i].gameObject);
+                Destroy(oldDoor[i].gameObject);
             }
-            for (int i = 0; i < MomgZD.Length; i++)
+            for (int i = 0; i < oldManster.Length; i++)
             {
                 // Monsters with GameMode 9 or mansterIndx -1 survive the clear.
-                if (MomgZD[i].GetComponent<Manster>().GameMode != 9)
+                if (oldManster[i].GetComponent<Manster>().GameMode != 9)
                 {
-                    if (MomgZD[i].GetComponent<Manster>().mansterIndx != -1)
+                    if (oldManster[i].GetComponent<Manster>().mansterIndx != -1)
                     {
-                        Destroy(MomgZD[i].gameObject);
+                        Destroy(oldManster[i].gameObject);
                     }
                 }
 
             }
-            for (int i = 0; i < WZDomgZD.Length; i++)
+            for (int i = 0; i < oldWallZD.Length; i++)
             {
-                Destroy(WZDomgZD[i].gameObject);
+                Destroy(oldWallZD[i].gameObject);
             }
 
 
