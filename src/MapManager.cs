@@ -116,7 +116,7 @@ public class MapManager : MonoBehaviour
             UIManager.instance.mainCanvas.animator.Play("UIanimPanel");
         }
         GameManager.instance.player.transform.position = new Vector3(-2f, -2f, 0f);
-        GameObject[] oldgord = GameObject.FindGameObjectsWithTag("ground");
+        GameObject[] oldGround = GameObject.FindGameObjectsWithTag("ground");
         GameObject[] oldwall = GameObject.FindGameObjectsWithTag("wall");
         GameObject[] oldDoor = GameObject.FindGameObjectsWithTag("door");
         GameObject[] oldManster = GameObject.FindGameObjectsWithTag("manster");
@@ -127,9 +127,9 @@ public class MapManager : MonoBehaviour
         {
             Destroy(oldwall[i]);
         }
-        for (int i = 0; i < oldgord.Length; i++)
+        for (int i = 0; i < oldGround.Length; i++)
         {
-            Destroy(oldgord[i]);
+            Destroy(oldGround[i]);
         }
         for (int i = 0; i < oldDoor.Length; i++)
         {
