@@ -691,7 +691,7 @@ public class Save :MonoBehaviour
             {
                 try
                 {
-                    GameObject.Instantiate(mapManager.wall[gameManager.gameLevel], (Vector3)mapManager.saveWallPonit[i], Quaternion.identity);
+                    GameObject.Instantiate(mapManager.wall[gameManager.gameLevel], mapManager.saveWallPonit[i], Quaternion.identity);
 
                 }
                 catch
@@ -705,29 +705,29 @@ public class Save :MonoBehaviour
             for (int i = 0; i < mapManager.saveGroundPiont.Count; i++)
             {
                 // Ground rotation is not saved. Each load gives the tiles a fresh random rotation.
-                GameObject.Instantiate(mapManager.ground[gameManager.gameLevel], (Vector3)mapManager.saveGroundPiont[i], Quaternion.Euler(0, 0, mapManager.RandomRot()));
+                GameObject.Instantiate(mapManager.ground[gameManager.gameLevel], mapManager.saveGroundPiont[i], Quaternion.Euler(0, 0, mapManager.RandomRot()));
             }
             for (int i = 0; i < mapManager.saveDoorPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.door[gameManager.gameLevel], (Vector3)mapManager.saveDoorPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.door[gameManager.gameLevel], mapManager.saveDoorPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveZDPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.wallZD, (Vector3)mapManager.saveZDPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.wallZD, mapManager.saveZDPiont[i], Quaternion.identity);
             }
 
-            player.transform.position = (Vector3)mapManager.savePlayerPiont;
+            player.transform.position = mapManager.savePlayerPiont;
             // The marker objects are repositioned only when exactly 4 points were saved. Their
             // order matches saveZDOBJ.
             if (mapManager.saveZDOBJPiont.Count == 4)
             {
                 for (int i = 0; i < mapManager.saveZDOBJ.Length; i++)
                 {
-                    mapManager.saveZDOBJ[i].transform.position = (Vector3)mapManager.saveZDOBJPiont[i];
+                    mapManager.saveZDOBJ[i].transform.position = mapManager.saveZDOBJPiont[i];
                 }
             }
 
-            mapManager.stairs.transform.position = (Vector3)mapManager.saveStairsPiont;
+            mapManager.stairs.transform.position = mapManager.saveStairsPiont;
 
 
 
@@ -736,33 +736,33 @@ public class Save :MonoBehaviour
 
             for (int i = 0; i < mapManager.saveGoldPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.items[0], (Vector3)mapManager.saveGoldPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.items[0], mapManager.saveGoldPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveHPItemPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.items[1], (Vector3)mapManager.saveHPItemPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.items[1], mapManager.saveHPItemPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveMPItemPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.items[2], (Vector3)mapManager.saveMPItemPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.items[2], mapManager.saveMPItemPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveHMPItemPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.items[3], (Vector3)mapManager.saveHMPItemPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.items[3], mapManager.saveHMPItemPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveBoxPiont.Count; i++)
             {
-                GameObject.Instantiate(mapManager.box, (Vector3)mapManager.saveBoxPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.box, mapManager.saveBoxPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveMansterPiont.Count; i++)
             {
                 // saveMansterIndx runs parallel to saveMansterPiont. Entry i gives the prefab
                 // index for point i, so both lists must have the same count.
-                GameObject.Instantiate(mapManager.saveInsManster[mapManager.saveMansterIndx[i]], (Vector3)mapManager.saveMansterPiont[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.saveInsManster[mapManager.saveMansterIndx[i]], mapManager.saveMansterPiont[i], Quaternion.identity);
             }
             for (int i = 0; i < mapManager.saveBossPoint.Count; i++)
             {
-                GameObject.Instantiate(mapManager.boss[GameManager.instance.gameLevel], (Vector3)mapManager.saveBossPoint[i], Quaternion.identity);
+                GameObject.Instantiate(mapManager.boss[GameManager.instance.gameLevel], mapManager.saveBossPoint[i], Quaternion.identity);
             }
 
 
