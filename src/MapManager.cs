@@ -386,7 +386,7 @@ public class MapManager : MonoBehaviour
             {
                 if (j == 0 || j == 8 || i == 0 || i == 4 || i == 2 || j == 1 && i == 3 || j == 2 && i == 3 || j == 3 && i == 3)
                 {
-                    GameObject ws = Instantiate(wall[GameManager.instance.gameLevel], new Vector3((float)j, (float)i, 0f), Quaternion.identity);
+                    GameObject ws = Instantiate(wall[GameManager.instance.gameLevel], new Vector3(j, i, 0f), Quaternion.identity);
                     ws.transform.SetParent(this.transform);
                     saveWallPonit.Add(ws.transform.position);
                 }
@@ -394,36 +394,36 @@ public class MapManager : MonoBehaviour
                 {
                     if (j != 8)
                     {
-                        GameObject gr = Instantiate(ground[GameManager.instance.gameLevel], new Vector3((float)j, (float)i, 0f), Quaternion.identity);
+                        GameObject gr = Instantiate(ground[GameManager.instance.gameLevel], new Vector3(j, i, 0f), Quaternion.identity);
                         gr.transform.SetParent(this.transform);
                         saveGroundPiont.Add(gr.transform.position);
                     }
                     if (j == 4)
                     {
-                        GameObject bx = Instantiate(boss[GameManager.instance.gameLevel], new Vector3((float)j, (float)i, 0f), Quaternion.identity);
+                        GameObject bx = Instantiate(boss[GameManager.instance.gameLevel], new Vector3(j, i, 0f), Quaternion.identity);
                         bx.transform.SetParent(this.transform);
                         saveBossPoint.Add(bx.transform.position);
                     }
                     if (j == 7)
                     {
-                        stairs.transform.position = new Vector3((float)j, (float)i, 0f);
+                        stairs.transform.position = new Vector3(j, i, 0f);
                         saveStairsPiont = stairs.transform.position;
                     }
                 }
                 if (i == 2 && j == 5)
                 {
-                    GameObject dr = Instantiate(door[GameManager.instance.gameLevel], new Vector3((float)j, (float)i, 0f), Quaternion.identity);
+                    GameObject dr = Instantiate(door[GameManager.instance.gameLevel], new Vector3(j, i, 0f), Quaternion.identity);
                     dr.transform.SetParent(this.transform);
                     saveDoorPiont.Add(dr.transform.position);
                 }
                 if ((i == 3 && j > 3 && j != 8))
                 {
-                    GameObject gr = Instantiate(ground[GameManager.instance.gameLevel], new Vector3((float)j, (float)i, 0f), Quaternion.identity);
+                    GameObject gr = Instantiate(ground[GameManager.instance.gameLevel], new Vector3(j, i, 0f), Quaternion.identity);
                     gr.transform.SetParent(this.transform);
                     saveGroundPiont.Add(gr.transform.position);
                     if (j == 4)
                     {
-                        GameObject bx = Instantiate(box, new Vector3((float)(j - 1), (float)i, 0f), Quaternion.identity);
+                        GameObject bx = Instantiate(box, new Vector3(j - 1, i, 0f), Quaternion.identity);
                         bx.transform.SetParent(this.transform);
                         saveBoxPiont.Add(bx.transform.position);
                         continue;
