@@ -71,15 +71,15 @@ public class QiangHua : MonoBehaviour
 
         // Failure chance in percent is level + quality + gear level, capped at 92.3, so success
         // never drops below about 7.7 percent.
-        float tempnum = tepm.weaponAttribute.SX访问器_强化次数 + tepm.weaponAttribute.SX访问器_装备品质
+        float failChance = tepm.weaponAttribute.SX访问器_强化次数 + tepm.weaponAttribute.SX访问器_装备品质
             + tepm.weaponAttribute.SX访问器_装备等级;
-        if (tempnum > 92.3f)
+        if (failChance > 92.3f)
         {
-            tempnum = 92.3f;
+            failChance = 92.3f;
         }
 
         // Succeeds when the roll is above the failure chance, e.g. 40 means 60 percent success.
-        if (Random.Range(0, 100f) > tempnum)
+        if (Random.Range(0, 100f) > failChance)
         {
             // Weapon kind picks which stats grow; any other kind still gains the level with no
             // stat change.
@@ -189,13 +189,13 @@ public class QiangHua : MonoBehaviour
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
-        float tempnum = tepm.helmetAttibute.SX访问器_强化次数 + tepm.helmetAttibute.SX访问器_装备品质
+        float failChance = tepm.helmetAttibute.SX访问器_强化次数 + tepm.helmetAttibute.SX访问器_装备品质
             + tepm.helmetAttibute.SX访问器_装备等级;
-        if (tempnum > 92.3f)
+        if (failChance > 92.3f)
         {
-            tempnum = 92.3f;
+            failChance = 92.3f;
         }
-        if (Random.Range(0, 100f) > tempnum)
+        if (Random.Range(0, 100f) > failChance)
         {
             // Helmet raises armour, hp, miss and max speed together.
             tepm.helmetAttibute.EquiAmor += tepm.helmetAttibute.QHEquiAmor * ((xishu / 100 + tepm.helmetAttibute.SX访问器_装备品质 / 1000f));
@@ -264,13 +264,13 @@ public class QiangHua : MonoBehaviour
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
-        float tempnum = tepm.handAttibute.SX访问器_强化次数 + tepm.handAttibute.SX访问器_装备品质
+        float failChance = tepm.handAttibute.SX访问器_强化次数 + tepm.handAttibute.SX访问器_装备品质
             + tepm.handAttibute.SX访问器_装备等级;
-        if (tempnum > 92.3f)
+        if (failChance > 92.3f)
         {
-            tempnum = 92.3f;
+            failChance = 92.3f;
         }
-        if (Random.Range(0, 100f) > tempnum)
+        if (Random.Range(0, 100f) > failChance)
         {
             tepm.handAttibute.EquiCirt += tepm.handAttibute.QHEquiCirt * ((xishu / 100 + tepm.handAttibute.SX访问器_装备品质 / 1000f));
             UIManager.instance.attackInfoTMP.text += "装备 <color=#7CF182>强化成功</color>" + "\r\n\r\n";
@@ -331,13 +331,13 @@ public class QiangHua : MonoBehaviour
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
-        float tempnum = tepm.eyeAttibute.SX访问器_强化次数 + tepm.eyeAttibute.SX访问器_装备品质
+        float failChance = tepm.eyeAttibute.SX访问器_强化次数 + tepm.eyeAttibute.SX访问器_装备品质
             + tepm.eyeAttibute.SX访问器_装备等级;
-        if (tempnum > 92.3f)
+        if (failChance > 92.3f)
         {
-            tempnum = 92.3f;
+            failChance = 92.3f;
         }
-        if (Random.Range(0, 100f) > tempnum)
+        if (Random.Range(0, 100f) > failChance)
         {
             tepm.eyeAttibute.EquiHit += tepm.eyeAttibute.QHEquiHit * ((xishu / 100 + tepm.eyeAttibute.SX访问器_装备品质 / 1000f));
             UIManager.instance.attackInfoTMP.text += "装备 <color=#7CF182>强化成功</color>" + "\r\n\r\n";
