@@ -39,33 +39,33 @@ public class QiangHua : MonoBehaviour
             return;
         }
         // Surcharge by level: +25 gold from level 80, +40 from level 90.
-        int temp = 0;
+        int surcharge = 0;
         if (tepm.weaponAttribute.SX访问器_强化次数 >= 90)
         {
-            temp = 40;
+            surcharge = 40;
         }
         else if (tepm.weaponAttribute.SX访问器_强化次数 >= 80)
         {
-            temp = 25;
+            surcharge = 25;
         }
         else
         {
-            temp = 0;
+            surcharge = 0;
         }
 
         // Cost is 25 + level + surcharge, e.g. level 85 costs 25 + 85 + 25 = 135 gold; exact gold
         // is enough.
-        if (GameManager.instance.player.Gold - (25 + tepm.weaponAttribute.SX访问器_强化次数 + temp) < 0)
+        if (GameManager.instance.player.Gold - (25 + tepm.weaponAttribute.SX访问器_强化次数 + surcharge) < 0)
         {
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.weaponAttribute.SX访问器_强化次数 + temp).ToString() + " 金币",
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.weaponAttribute.SX访问器_强化次数 + surcharge).ToString() + " 金币",
                 new Color(1, 215 / 255f, 0, 1), 0f);
             return;
         }
         else
         {
             // Gold is spent before the roll, so a failed upgrade still costs the full price.
-            GameManager.instance.player.Gold -= 25 + tepm.weaponAttribute.SX访问器_强化次数 + +temp;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.weaponAttribute.SX访问器_强化次数 + +temp).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.weaponAttribute.SX访问器_强化次数 + +surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.weaponAttribute.SX访问器_强化次数 + +surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -162,30 +162,30 @@ public class QiangHua : MonoBehaviour
             UIManager.instance.attackInfoTMP.text += "无法强化 <color=#7CF182>强化次数达到上限</color>" + "\r\n\r\n";
             return;
         }
-        int temp = 0;
+        int surcharge = 0;
         if (tepm.helmetAttibute.SX访问器_强化次数 >= 90)
         {
-            temp = 40;
+            surcharge = 40;
         }
         else if (tepm.helmetAttibute.SX访问器_强化次数 >= 80)
         {
-            temp = 25;
+            surcharge = 25;
         }
         else
         {
-            temp = 0;
+            surcharge = 0;
         }
 
-        if (GameManager.instance.player.Gold - (25 + tepm.helmetAttibute.SX访问器_强化次数 + temp) < 0)
+        if (GameManager.instance.player.Gold - (25 + tepm.helmetAttibute.SX访问器_强化次数 + surcharge) < 0)
         {
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.helmetAttibute.SX访问器_强化次数 + temp).ToString() + " 金币",
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.helmetAttibute.SX访问器_强化次数 + surcharge).ToString() + " 金币",
                 new Color(1, 215 / 255f, 0, 1), 0f);
             return;
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.helmetAttibute.SX访问器_强化次数 + +temp;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.helmetAttibute.SX访问器_强化次数 + +temp).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.helmetAttibute.SX访问器_强化次数 + +surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.helmetAttibute.SX访问器_强化次数 + +surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -237,30 +237,30 @@ public class QiangHua : MonoBehaviour
             UIManager.instance.attackInfoTMP.text += "无法强化 <color=#7CF182>强化次数达到上限</color>" + "\r\n\r\n";
             return;
         }
-        int temp = 0;
+        int surcharge = 0;
         if (tepm.handAttibute.SX访问器_强化次数 >= 90)
         {
-            temp = 40;
+            surcharge = 40;
         }
         else if (tepm.handAttibute.SX访问器_强化次数 >= 80)
         {
-            temp = 25;
+            surcharge = 25;
         }
         else
         {
-            temp = 0;
+            surcharge = 0;
         }
 
-        if (GameManager.instance.player.Gold - (25 + tepm.handAttibute.SX访问器_强化次数 + temp) < 0)
+        if (GameManager.instance.player.Gold - (25 + tepm.handAttibute.SX访问器_强化次数 + surcharge) < 0)
         {
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.handAttibute.SX访问器_强化次数 + temp).ToString() + " 金币",
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.handAttibute.SX访问器_强化次数 + surcharge).ToString() + " 金币",
                 new Color(1, 215 / 255f, 0, 1), 0f);
             return;
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.handAttibute.SX访问器_强化次数 + +temp;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.handAttibute.SX访问器_强化次数 + +temp).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.handAttibute.SX访问器_强化次数 + +surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.handAttibute.SX访问器_强化次数 + +surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -303,31 +303,31 @@ public class QiangHua : MonoBehaviour
             UIManager.instance.attackInfoTMP.text += "无法强化 <color=#7CF182>强化次数达到上限</color>" + "\r\n\r\n";
             return;
         }
-        int temp = 0;
+        int surcharge = 0;
         if (tepm.eyeAttibute.SX访问器_强化次数 >= 90)
         {
-            temp = 40;
+            surcharge = 40;
         }
         else if (tepm.eyeAttibute.SX访问器_强化次数 >= 80)
         {
-            temp = 25;
+            surcharge = 25;
         }
         else
         {
-            temp = 0;
+            surcharge = 0;
         }
 
 
-        if (GameManager.instance.player.Gold - (25 + tepm.eyeAttibute.SX访问器_强化次数 + temp) < 0)
+        if (GameManager.instance.player.Gold - (25 + tepm.eyeAttibute.SX访问器_强化次数 + surcharge) < 0)
         {
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.eyeAttibute.SX访问器_强化次数 + temp).ToString() + " 金币",
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "需要 " + (25 + tepm.eyeAttibute.SX访问器_强化次数 + surcharge).ToString() + " 金币",
                 new Color(1, 215 / 255f, 0, 1), 0f);
             return;
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.eyeAttibute.SX访问器_强化次数 + +temp;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.eyeAttibute.SX访问器_强化次数 + +temp).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.eyeAttibute.SX访问器_强化次数 + +surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.eyeAttibute.SX访问器_强化次数 + +surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
