@@ -241,19 +241,19 @@ public class MapManager : MonoBehaviour
             }
         }
         int count = 2;
-        int count2 = 0;
-        int count3 = 1;
-        int count4 = 0;
-        bool bolsd = false;
+        int column = 0;
+        int row = 1;
+        int farWalls = 0;
+        bool wallNextCell = false;
         for (int i = 0; i < groundPiont.Count; i++)
         {
             count++;
-            count2++;
-            if (count2 == xCount - 2)
+            column++;
+            if (column == xCount - 2)
             {
                 cousDoor++;
-                count2 = 0;
-                count3++;
+                column = 0;
+                row++;
                 list2.Clear();
                 for (int j = 0; j < list1.Count; j++)
                 {
@@ -264,7 +264,7 @@ public class MapManager : MonoBehaviour
             }
             if (Random.value > 0.5f && count > Random.Range(5, 7))
             {
-                if (count3 == 1)
+                if (row == 1)
                 {
                     list1.Add(groundPiont[i]);
                     listNullPoint.Add(groundPiont[i]);
@@ -272,13 +272,13 @@ public class MapManager : MonoBehaviour
                     saveWallPonit.Add(groundPiont[i]);
                     if (groundPiont[i].x == xCount - 3)
                     {
-                        bolsd = true;
+                        wallNextCell = true;
                     }
                 }
                 count = 0;
-                if (count3 == 1)
+                if (row == 1)
                 {
-                    if (count2 >= xCount - 3)
+                    if (column >= xCount - 3)
                     {
                         continue;
                     }
@@ -290,21 +290,21 @@ public class MapManager : MonoBehaviour
                 {
                     for (int j = 0; j < list2.Count; j++)
                     {
-                        if (Mathf.Abs(list2[j].x - count2) > 2)
+                        if (Mathf.Abs(list2[j].x - column) > 2)
                         {
-                            count4++;
+                            farWalls++;
                         }
                     }
-                    if (count4 == list2.Count)
+                    if (farWalls == list2.Count)
                     {
-                        count4 = 0;
+                        farWalls = 0;
                         list1.Add(groundPiont[i]);
                         listNullPoint.Add(groundPiont[i]);
                         Instantiate(wall[GameManager.instance.gameLevel], groundPiont[i], Quaternion.identity);
                         saveWallPonit.Add(groundPiont[i]);
                         if (groundPiont[i].x == xCount - 3)
                         {
-                            bolsd = true;
+                            wallNextCell = true;
                         }
                         if (groundPiont[i].x == 2)
                         {
@@ -314,7 +314,7 @@ public class MapManager : MonoBehaviour
                             listNullPoint.Add(tempDes.transform.position);
                             Destroy(tempDes);
                         }
-                        if (count2 >= xCount - 3 || count2 <= 2)
+                        if (column >= xCount - 3 || column <= 2)
                         {
                             continue;
                         }
@@ -324,13 +324,13 @@ public class MapManager : MonoBehaviour
                     }
                     else
                     {
-                        count4 = 0;
+                        farWalls = 0;
                     }
                 }
             }
-            if (bolsd)
+            if (wallNextCell)
             {
-                bolsd = false;
+                wallNextCell = false;
                 listNullPoint.Add(groundPiont[i]);
                 Instantiate(wall[GameManager.instance.gameLevel], groundPiont[i], Quaternion.identity);
                 saveWallPonit.Add(groundPiont[i]);
