@@ -329,21 +329,21 @@ public class DoorInsScript : MonoBehaviour {
         // inside, so each pass still has at least one spot to draw from.
         for (int i = MapManager.instance.allPiont.Count, j = 0; j < i; j++) {
             //随机怪物的预制体做个判断
-            int rVaule = Random.Range(0, GameManager.instance.nowLevelMapLayer);
+            int prfIndx = Random.Range(0, GameManager.instance.nowLevelMapLayer);
             // An index past the end of this level's prefab array is redrawn from 1 upward; past
             // half of the maximum layer, the index is redrawn from 2, leaving out the first
             // prefabs.
-            if (rVaule >= MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length) {
-                rVaule = Random.Range(1, MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length);
+            if (prfIndx >= MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length) {
+                prfIndx = Random.Range(1, MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length);
             }
             if (GameManager.instance.nowLevelMapLayer > Mathf.CeilToInt(GameManager.instance.nowLevelMapMaxLayer / 2)) {
-                rVaule = Random.Range(2, MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length);
+                prfIndx = Random.Range(2, MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf.Length);
             }
             // Each pass has a 60% chance to place a monster, so about 60% of free spots end up
             // with one.
             if (Random.value < 0.6f) {
                 int rInt = Random.Range(0, MapManager.instance.allPiont.Count);
-                GameObject manster = Instantiate(MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf[rVaule], MapManager.instance.allPiont[rInt], Quaternion.identity);
+                GameObject manster = Instantiate(MapManager.instance.mansterPrf[GameManager.instance.gameLevel].levelMasterPrf[prfIndx], MapManager.instance.allPiont[rInt], Quaternion.identity);
                 MapManager.instance.saveMansterIndx.Add(manster.GetComponent<Manster>().mansterIndx);
                 MapManager.instance.saveMansterPiont.Add(manster.transform.position);
                 manster.transform.SetParent(MapManager.instance.transform);
