@@ -523,19 +523,19 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				float a = UnityEngine.Random.Range(0f, 100f);
-				if (a < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					// The species-0 level is bounded by weaponSwordSprite.Length, yet later
 					// indexes the scepter, bow or shield array. Those arrays need at least as many
 					// entries.
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 1);
 				}
-				else if (a < 10 + GameManager.instance.gameLevel)
+				else if (roll < 10 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 3);
 				}
-				else if (a < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, weaponSwordSprite.Length - 4);
 				}
@@ -546,16 +546,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float b = UnityEngine.Random.Range(0f, 100f);
-				if (b < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 1);
 				}
-				else if (b < 10 + GameManager.instance.gameLevel)
+				else if (roll < 10 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 3);
 				}
-				else if (b < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, helmetSprite.Length - 5);
 				}
@@ -568,16 +568,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float c = UnityEngine.Random.Range(0f, 100f);
-				if (c < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (c < 10 + GameManager.instance.gameLevel)
+				else if (roll < 10 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (c < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -588,16 +588,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float g = UnityEngine.Random.Range(0f, 100f);
-				if (g < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (g < 10 + GameManager.instance.gameLevel)
+				else if (roll < 10 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (g < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
@@ -611,16 +611,16 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				float i = UnityEngine.Random.Range(0f, 100f);
-				if (i < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, weaponSwordSprite.Length - 1);
 				}
-				else if (i < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 3);
 				}
-				else if (i < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 4);
 				}
@@ -631,16 +631,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float k = UnityEngine.Random.Range(0f, 100f);
-				if (k < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, helmetSprite.Length - 1);
 				}
-				else if (k < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 3);
 				}
-				else if (k < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 5);
 				}
@@ -651,16 +651,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float n = UnityEngine.Random.Range(0f, 100f);
-				if (n < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (n < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (n < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -671,16 +671,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float r = UnityEngine.Random.Range(0f, 100f);
-				if (r < 4f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 4f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (r < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (r < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
@@ -694,16 +694,16 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				float s = UnityEngine.Random.Range(0f, 100f);
-				if (s < 5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, weaponSwordSprite.Length - 1);
 				}
-				else if (s < 14 + GameManager.instance.gameLevel)
+				else if (roll < 14 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 3);
 				}
-				else if (s < 24 + GameManager.instance.gameLevel)
+				else if (roll < 24 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 4);
 				}
@@ -714,16 +714,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float v = UnityEngine.Random.Range(0f, 100f);
-				if (v < 5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, helmetSprite.Length - 1);
 				}
-				else if (v < 14 + GameManager.instance.gameLevel)
+				else if (roll < 14 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 3);
 				}
-				else if (v < 24 + GameManager.instance.gameLevel)
+				else if (roll < 24 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 5);
 				}
@@ -734,16 +734,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float w = UnityEngine.Random.Range(0f, 100f);
-				if (w < 5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (w < 14 + GameManager.instance.gameLevel)
+				else if (roll < 14 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (w < 24 + GameManager.instance.gameLevel)
+				else if (roll < 24 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -754,16 +754,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float x = UnityEngine.Random.Range(0f, 100f);
-				if (x < 5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (x < 14 + GameManager.instance.gameLevel)
+				else if (roll < 14 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (x < 24 + GameManager.instance.gameLevel)
+				else if (roll < 24 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
@@ -777,16 +777,16 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				float y = UnityEngine.Random.Range(0f, 100f);
-				if (y < 5.5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5.5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 1);
 				}
-				else if (y < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 3);
 				}
-				else if (y < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, weaponSwordSprite.Length - 4);
 				}
@@ -797,16 +797,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float z = UnityEngine.Random.Range(0f, 100f);
-				if (z < 5.5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5.5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, helmetSprite.Length - 1);
 				}
-				else if (z < 16 + GameManager.instance.gameLevel)
+				else if (roll < 16 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 3);
 				}
-				else if (z < 26 + GameManager.instance.gameLevel)
+				else if (roll < 26 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 5);
 				}
@@ -817,16 +817,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float aa = UnityEngine.Random.Range(0f, 100f);
-				if (aa < 5.5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5.5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (aa < 10 + GameManager.instance.gameLevel)
+				else if (roll < 10 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (aa < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -837,16 +837,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float _as = UnityEngine.Random.Range(0f, 100f);
-				if (_as < 5.5f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 5.5f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (_as < 16 + GameManager.instance.gameLevel)
+				else if (roll < 16 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (_as < 26 + GameManager.instance.gameLevel)
+				else if (roll < 26 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
@@ -860,16 +860,16 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				float bd = UnityEngine.Random.Range(0f, 100f);
-				if (bd < 6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, weaponSwordSprite.Length - 1);
 				}
-				else if (bd < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 3);
 				}
-				else if (bd < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 4);
 				}
@@ -880,16 +880,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float bs = UnityEngine.Random.Range(0f, 100f);
-				if (bs < 6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, helmetSprite.Length - 1);
 				}
-				else if (bs < 18 + GameManager.instance.gameLevel)
+				else if (roll < 18 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 3);
 				}
-				else if (bs < 28 + GameManager.instance.gameLevel)
+				else if (roll < 28 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 5);
 				}
@@ -900,16 +900,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float by = UnityEngine.Random.Range(0f, 100f);
-				if (by < 6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (by < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (by < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -920,16 +920,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float _do = UnityEngine.Random.Range(0f, 100f);
-				if (_do < 6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (_do < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (_do < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
@@ -944,16 +944,16 @@ public class EquiGet : MonoBehaviour
 
 			if (equiSpecies == 0)
 			{
-				float gl= UnityEngine.Random.Range(0f, 100f);
-				if (gl < 6.6f+GameManager.instance.gameLevel)
+				float roll= UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6.6f+GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, weaponSwordSprite.Length - 1);
 				}
-				else if (gl < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, weaponSwordSprite.Length - 3);
 				}
-				else if (gl < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, weaponSwordSprite.Length - 4);
 				}
@@ -964,16 +964,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				float gm = UnityEngine.Random.Range(0f, 100f);
-				if (gm < 6.6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6.6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(3, helmetSprite.Length - 1);
 				}
-				else if (gm < 20 + GameManager.instance.gameLevel)
+				else if (roll < 20 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, helmetSprite.Length - 3);
 				}
-				else if (gm < 30 + GameManager.instance.gameLevel)
+				else if (roll < 30 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, helmetSprite.Length - 5);
 				}
@@ -984,16 +984,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				float gn = UnityEngine.Random.Range(0f, 100f);
-				if (gn < 6.6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6.6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, handSprite.Length - 1);
 				}
-				else if (gn < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, handSprite.Length - 3);
 				}
-				else if (gn < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, handSprite.Length - 4);
 				}
@@ -1004,16 +1004,16 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				float go = UnityEngine.Random.Range(0f, 100f);
-				if (go < 6.6f + GameManager.instance.gameLevel)
+				float roll = UnityEngine.Random.Range(0f, 100f);
+				if (roll < 6.6f + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(2, eyeSprite.Length - 1);
 				}
-				else if (go < 12 + GameManager.instance.gameLevel)
+				else if (roll < 12 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(1, eyeSprite.Length - 3);
 				}
-				else if (go < 22 + GameManager.instance.gameLevel)
+				else if (roll < 22 + GameManager.instance.gameLevel)
 				{
 					equiLevel = UnityEngine.Random.Range(0, eyeSprite.Length - 4);
 				}
