@@ -1349,21 +1349,21 @@ public class EquiGet : MonoBehaviour
 			}
 			// A roll under 6.5 picks kind 13 or 14, under 16.9 picks 10 to 12, and anything else
 			// picks 1 to 9. The upper bounds are exclusive.
-			float g = UnityEngine.Random.Range(0, 100f);
-			int j = 0;
-			if (g < 6.5f)
+			float roll = UnityEngine.Random.Range(0, 100f);
+			int kind = 0;
+			if (roll < 6.5f)
 			{
-				j= UnityEngine.Random.Range(13, 15); //给特殊词条的权重
+				kind= UnityEngine.Random.Range(13, 15); //给特殊词条的权重
 			}
-			else if (g < 16.9f)
+			else if (roll < 16.9f)
 			{
-				j = UnityEngine.Random.Range(10, 13); //给战斗向词条的权重
+				kind = UnityEngine.Random.Range(10, 13); //给战斗向词条的权重
 			}
 			else 
 			{
-				j = UnityEngine.Random.Range(1, 10);//给防战向词条的权重
+				kind = UnityEngine.Random.Range(1, 10);//给防战向词条的权重
 			}
-			if (j==1)
+			if (kind==1)
 			{
 				// The inner roll sets a random ceiling and the outer roll picks within it. The
 				// result is then capped at 19 and halved for species 2 and 3. Level 4, quality 3
@@ -1381,7 +1381,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "生命     +" + hp.ToString() + "%";
 				getTMPDDD += "生命     +" + hp.ToString() + "%";
 			}
-			else if (j == 2)
+			else if (kind == 2)
 			{
 				float att = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiQuality * equiLevel / 2.5f)));
 				if(att>19)
@@ -1396,7 +1396,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "攻击     +" + att.ToString() + "%";
 				getTMPDDD += "攻击     +" + att.ToString() + "%";
 			}
-			else if (j == 3)
+			else if (kind == 3)
 			{
 				float amor = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiQuality * equiLevel / 2.5f)));
 				if(amor> 19f)
@@ -1411,7 +1411,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "防御     +" + amor.ToString() + "%";
 				getTMPDDD += "防御     +" + amor.ToString() + "%";
 			}
-			else if (j == 4)
+			else if (kind == 4)
 			{
 				float cirt = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiQuality * equiLevel / 2.5f)));
 				if(cirt>19f)
@@ -1426,7 +1426,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "暴击率   +" + cirt.ToString() + "%";
 				getTMPDDD += "暴击率   +" + cirt.ToString() + "%";
 			}
-			else if (j == 5)
+			else if (kind == 5)
 			{
 				// Here the inner span uses level / 2.5 without the quality factor, so these kinds
 				// grow more slowly than kinds 1 to 4, 6 and 12.
@@ -1443,7 +1443,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "闪避     +" + miss.ToString()+ "%";
 				getTMPDDD += "闪避   +" + miss.ToString() + "%";
 			}
-			else if (j == 6)
+			else if (kind == 6)
 			{
 				float cirt = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiQuality * equiLevel / 2.5f)));
 				if (cirt > 19f)
@@ -1458,7 +1458,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "暴击伤害 +" + cirt.ToString() + "%";
 				getTMPDDD += "暴击伤害 +" + cirt.ToString() + "%";
 			}
-			else if (j == 7)
+			else if (kind == 7)
 			{
 				float cirt = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiLevel / 2.5f)));
 				if(cirt>19f)
@@ -1473,7 +1473,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "受到暴伤 -" + cirt.ToString() + "%";
 				getTMPDDD += "受到暴伤 -" + cirt.ToString() + "%";
 			}
-			else if (j == 8)
+			else if (kind == 8)
 			{
 				float rm = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiLevel / 2.5f)));
 				if (rm > 19f)
@@ -1488,7 +1488,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += rm.ToString() + "% 无视50%防";
 				getTMPDDD += rm.ToString() + "% 无视50%防";
 			}
-			else if (j == 9)
+			else if (kind == 9)
 			{
 				float rm = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiLevel / 2.5f)));
 				if(rm>19f)
@@ -1503,7 +1503,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += rm.ToString() + "% 无视闪避";
 				getTMPDDD += rm.ToString() + "% 无视闪避";
 			}
-			else if (j == 10)
+			else if (kind == 10)
 			{
 				float rm = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiLevel / 2.5f)));
 				if (rm > 19f)
@@ -1518,7 +1518,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += rm.ToString() + "%吸取1-3%HP";
 				getTMPDDD += rm.ToString() + "%吸取1-3%HP";
 			}
-			else if (j == 11)
+			else if (kind == 11)
 			{
 				float rm = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiLevel / 2.5f)));
 				if (rm > 19f)
@@ -1533,7 +1533,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "受到伤害 -" + rm.ToString()+ "%";
 				getTMPDDD += "受到伤害 -" + rm.ToString() + "%";
 			}
-			else if (j == 12)
+			else if (kind == 12)
 			{
 				float rm = UnityEngine.Random.Range(equiQuality, equiLevel + equiQuality + UnityEngine.Random.Range(equiQuality, equiQuality + (int)(equiQuality * equiLevel / 2.5f)));
 				if (rm > 19f)
@@ -1548,7 +1548,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "最终伤害 +" + rm.ToString() + "%";
 				getTMPDDD += "最终伤害 +" + rm.ToString() + "%";
 			}
-			else if (j == 13)
+			else if (kind == 13)
 			{
 				// The float overloads are used here, so speed is fractional. It is divided by 12
 				// and capped at 1 before halving.
@@ -1565,7 +1565,7 @@ public class EquiGet : MonoBehaviour
 				getTMP.text += "速度     +" + rm.ToString("f1");
 				getTMPDDD += "速度     +" + rm.ToString("f1");
 			}
-			else if (j == 14)
+			else if (kind == 14)
 			{
 				float rm = 0;
 				if (equiQuality ==6)
