@@ -1119,12 +1119,12 @@ public class EquiGet : MonoBehaviour
 		{
 			// The weapon subtype is rolled 0 to 3 unless forced by the caller. It sets both which
 			// sprite array is used and equiWpSpecies (1 sword, 3 scepter, 2 bow, 4 shield).
-			int a = UnityEngine.Random.Range(0, 4);
+			int weaponType = UnityEngine.Random.Range(0, 4);
 			if(_bool)
 			{
-				a = wuleixing;
+				weaponType = wuleixing;
 			}
-			if(a==0) //老虎的剑
+			if(weaponType==0) //老虎的剑
 			{
 				if (equiQuality != 6)
 				{
@@ -1147,7 +1147,7 @@ public class EquiGet : MonoBehaviour
 					equiWpSpecies = 1;
 				}
 			}
-			else if(a==1)//魔法棒
+			else if(weaponType==1)//魔法棒
 			{
 				if (equiQuality != 6)
 				{
@@ -1170,7 +1170,7 @@ public class EquiGet : MonoBehaviour
 					equiWpSpecies = 3;
 				}
 			}
-			else if(a==2)//弓
+			else if(weaponType==2)//弓
 			{
 				if (equiQuality != 6)
 				{
@@ -1194,7 +1194,7 @@ public class EquiGet : MonoBehaviour
 					equiWpSpecies = 2;
 				}
 			}
-			else if (a == 3)//盾盔
+			else if (weaponType == 3)//盾盔
 			{
 				if (equiQuality != 6)
 				{
