@@ -2010,8 +2010,7 @@ public class EquiGet : MonoBehaviour
 	/// </summary>
 	public void SellItem()
 	{
-		int a = equiLevel + equiQuality * 2;
-		GameManager.instance.player.Gold += a;
+		GameManager.instance.player.Gold += equiLevel + equiQuality * 2;
 	}
 	void Update()
 	{
