@@ -1811,8 +1811,6 @@ public class EquiGet : MonoBehaviour
 		{
 			if (equiSpecies == 0)
 			{
-				int sellInt = _EquiAttribute.SX访问器_售卖价格;
-				float a = _EquiAttribute.SX访问器_强化次数;
 				//刷新数据
 				_EquiAttribute.equiSprite = equiSprite;
 				//属性刷新
@@ -1859,8 +1857,6 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 1)
 			{
-				int sellInt = _EquiAttribute.SX访问器_售卖价格;
-				float a = _EquiAttribute.SX访问器_强化次数;
 				//刷新数据
 				_EquiAttribute.equiSprite = equiSprite;
 				//属性刷新
@@ -1907,8 +1903,6 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 2)
 			{
-				int sellInt = _EquiAttribute.SX访问器_售卖价格;
-				float a = _EquiAttribute.SX访问器_强化次数;
 				//刷新数据
 				_EquiAttribute.equiSprite = equiSprite;
 				//属性刷新
@@ -1955,8 +1949,6 @@ public class EquiGet : MonoBehaviour
 			}
 			else if (equiSpecies == 3)
 			{
-				int sellInt = _EquiAttribute.SX访问器_售卖价格;
-				float a = _EquiAttribute.SX访问器_强化次数;
 				//刷新数据
 				_EquiAttribute.equiSprite = equiSprite;
 				//属性刷新
