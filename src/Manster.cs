@@ -1979,27 +1979,27 @@ public class Manster : MonoBehaviour
                 }
 
                 //伤害计算
-                int hj11 = 0;
+                int hjdamage = 0;
                 if (cirtINT > 0)
                 {
-                    hj11 = muldamage + cirtINT;
+                    hjdamage = muldamage + cirtINT;
 
                 }
                 else
                 {
-                    hj11 = muldamage;
+                    hjdamage = muldamage;
 
 
                 }
-                if (hj11 <= 0)
+                if (hjdamage <= 0)
                 {
-                    hj11 = 1;
+                    hjdamage = 1;
                 }
 
 
 
 
-                int HJaddDam = Mathf.CeilToInt((_player.weaponAttribute.SX访问器_最终伤害加成 + _player.helmetAttibute.SX访问器_最终伤害加成 + _player.handAttibute.SX访问器_最终伤害加成 + _player.eyeAttibute.SX访问器_最终伤害加成) / 100f * hj11);
+                int HJaddDam = Mathf.CeilToInt((_player.weaponAttribute.SX访问器_最终伤害加成 + _player.helmetAttibute.SX访问器_最终伤害加成 + _player.handAttibute.SX访问器_最终伤害加成 + _player.eyeAttibute.SX访问器_最终伤害加成) / 100f * hjdamage);
 
                 if (GameMode == 9)
                 {
@@ -2007,7 +2007,7 @@ public class Manster : MonoBehaviour
                     {
                         // In mode 9 the server decides HP from the damage sent. If the reply
                         // doesn't parse, the hit ends with no local effect.
-                        HP = float.Parse(Key.instance.SeverRetInfo("Boss|" + (hj11 + HJaddDam), true));
+                        HP = float.Parse(Key.instance.SeverRetInfo("Boss|" + (hjdamage + HJaddDam), true));
                     }
                     catch
                     {
@@ -2042,14 +2042,14 @@ public class Manster : MonoBehaviour
                 //受击效果
                 if (cirtINT != 0)
                 {
-                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hj11 + HJaddDam).ToString(), Color.red, 0f);
+                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.red, 0f);
                 }
                 else
                 {
-                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hj11 + HJaddDam).ToString(), Color.white, 0f);
+                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.white, 0f);
                 }
 
-                UIManager.instance.ShowUIInfoText("你", masterName, (int)hj11 + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                UIManager.instance.ShowUIInfoText("你", masterName, (int)hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
@@ -2204,33 +2204,33 @@ public class Manster : MonoBehaviour
                         }
 
                         //伤害计算
-                        int hj11 = 0;
+                        int hjdamage = 0;
                         if (cirtINT > 0)
                         {
-                            hj11 = muldamage + cirtINT;
+                            hjdamage = muldamage + cirtINT;
 
                         }
                         else
                         {
-                            hj11 = muldamage;
+                            hjdamage = muldamage;
 
 
                         }
-                        if (hj11 <= 0)
+                        if (hjdamage <= 0)
                         {
-                            hj11 = 1;
+                            hjdamage = 1;
                         }
 
 
 
 
-                        int HJaddDam = Mathf.CeilToInt((_player.weaponAttribute.SX访问器_最终伤害加成 + _player.helmetAttibute.SX访问器_最终伤害加成 + _player.handAttibute.SX访问器_最终伤害加成 + _player.eyeAttibute.SX访问器_最终伤害加成) / 100f * hj11);
+                        int HJaddDam = Mathf.CeilToInt((_player.weaponAttribute.SX访问器_最终伤害加成 + _player.helmetAttibute.SX访问器_最终伤害加成 + _player.handAttibute.SX访问器_最终伤害加成 + _player.eyeAttibute.SX访问器_最终伤害加成) / 100f * hjdamage);
 
                         if (GameMode == 9)
                         {
                             try
                             {
-                                HP = float.Parse(Key.instance.SeverRetInfo("Boss|" + (hj11 + HJaddDam), true));
+                                HP = float.Parse(Key.instance.SeverRetInfo("Boss|" + (hjdamage + HJaddDam), true));
                             }
                             catch
                             {
@@ -2238,7 +2238,7 @@ public class Manster : MonoBehaviour
                             }
                         }
 
-                        HP -= (int)hj11 + HJaddDam;
+                        HP -= (int)hjdamage + HJaddDam;
 
                         // Attack growth triggers when the roll exceeds the skill value. Example:
                         // 30 triggers about 70% of the time, adding 1% of missing HP to damage.
@@ -2252,7 +2252,7 @@ public class Manster : MonoBehaviour
                         }
 
                         // A single hit at least as large as max HP counts toward the NY skill.
-                        if ((int)hj11 + HJaddDam >= mansterData.maxHP)
+                        if ((int)hjdamage + HJaddDam >= mansterData.maxHP)
                         {
                             GameManager.instance.playerSkill.intNY++;
                         }
@@ -2287,14 +2287,14 @@ public class Manster : MonoBehaviour
                         //受击效果
                         if (cirtINT != 0)
                         {
-                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hj11 + HJaddDam).ToString(), Color.red, 0f);
+                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.red, 0f);
                         }
                         else
                         {
-                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hj11 + HJaddDam).ToString(), Color.white, 0f);
+                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.white, 0f);
                         }
 
-                        UIManager.instance.ShowUIInfoText("你", masterName, (int)hj11 + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                        UIManager.instance.ShowUIInfoText("你", masterName, (int)hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
