@@ -2042,14 +2042,14 @@ public class Manster : MonoBehaviour
                 //受击效果
                 if (cirtINT != 0)
                 {
-                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.red, 0f);
+                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.red, 0f);
                 }
                 else
                 {
-                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.white, 0f);
+                    UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.white, 0f);
                 }
 
-                UIManager.instance.ShowUIInfoText("你", masterName, (int)hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
@@ -2238,7 +2238,7 @@ public class Manster : MonoBehaviour
                             }
                         }
 
-                        HP -= (int)hjdamage + HJaddDam;
+                        HP -= hjdamage + HJaddDam;
 
                         // Attack growth triggers when the roll exceeds the skill value. Example:
                         // 30 triggers about 70% of the time, adding 1% of missing HP to damage.
@@ -2252,7 +2252,7 @@ public class Manster : MonoBehaviour
                         }
 
                         // A single hit at least as large as max HP counts toward the NY skill.
-                        if ((int)hjdamage + HJaddDam >= mansterData.maxHP)
+                        if (hjdamage + HJaddDam >= mansterData.maxHP)
                         {
                             GameManager.instance.playerSkill.intNY++;
                         }
@@ -2287,14 +2287,14 @@ public class Manster : MonoBehaviour
                         //受击效果
                         if (cirtINT != 0)
                         {
-                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.red, 0f);
+                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.red, 0f);
                         }
                         else
                         {
-                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, ((int)hjdamage + HJaddDam).ToString(), Color.white, 0f);
+                            UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.white, 0f);
                         }
 
-                        UIManager.instance.ShowUIInfoText("你", masterName, (int)hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                        UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
