@@ -1816,13 +1816,13 @@ public class Manster : MonoBehaviour
 
 
             pKData.hp -= hjdamage + addtakenone;
-            float mpb = _player.HPMax;
+            float playerHPMax = _player.HPMax;
             int healSelf = 0;
             if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_吸血 + GameManager.instance.player.helmetAttibute.SX访问器_吸血 + GameManager.instance.player.handAttibute.SX访问器_吸血 + GameManager.instance.player.eyeAttibute.SX访问器_吸血)
             {
                 // Life steal heals 1–3% of the player's max HP. Example: 1000 max HP heals 10 to
                 // 30.
-                healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)mpb * 0.01f, (int)mpb * 0.03f));
+                healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)playerHPMax * 0.01f, (int)playerHPMax * 0.03f));
                 _player.HP += healSelf;
                 UIManager.instance.ShowText(_player.transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + healSelf.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
 
@@ -2016,11 +2016,11 @@ public class Manster : MonoBehaviour
                 }
 
                 //吸血效果
-                float mpaohhh = _player.HPMax;
+                float playerHPMax = _player.HPMax;
                 int healSelf = 0;
                 if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_吸血 + GameManager.instance.player.helmetAttibute.SX访问器_吸血 + GameManager.instance.player.handAttibute.SX访问器_吸血 + GameManager.instance.player.eyeAttibute.SX访问器_吸血)
                 {
-                    healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)mpaohhh * 0.01f, (int)mpaohhh * 0.03f));
+                    healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)playerHPMax * 0.01f, (int)playerHPMax * 0.03f));
                     GameManager.instance.player.HP += healSelf;
                     UIManager.instance.ShowText(_player.transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + healSelf.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
 
@@ -2258,11 +2258,11 @@ public class Manster : MonoBehaviour
                         }
 
                         //吸血效果
-                        float mpaohhh = _player.HPMax;
+                        float playerHPMax = _player.HPMax;
                         int healSelf = 0;
                         if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_吸血 + GameManager.instance.player.helmetAttibute.SX访问器_吸血 + GameManager.instance.player.handAttibute.SX访问器_吸血 + GameManager.instance.player.eyeAttibute.SX访问器_吸血)
                         {
-                            healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)mpaohhh * 0.01f, (int)mpaohhh * 0.03f));
+                            healSelf = Mathf.CeilToInt(UnityEngine.Random.Range((int)playerHPMax * 0.01f, (int)playerHPMax * 0.03f));
                             GameManager.instance.player.HP += healSelf;
                             UIManager.instance.ShowText(_player.transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + healSelf.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
 
