@@ -1657,7 +1657,7 @@ public class Manster : MonoBehaviour
             }
 
             /////暴击伤害
-            float Cirt = 0f;
+            float isnotAmor = 0f;
 
             ///怪物防御力计算
             float myAmor = pKData.amor;
@@ -1665,9 +1665,9 @@ public class Manster : MonoBehaviour
             if (debuffPF)
             {
                 myAmor -= (myAmor * (GameManager.instance.playerSkill.PF * 0.5F / 100));
-                // Cirt here holds the armour removed by the debuff and the ignore-defence roll. It
+                // isnotAmor holds the armour removed by the debuff and the ignore-defence roll. It
                 // is subtracted from the target's armour below.
-                Cirt = pKData.amor - myAmor;
+                isnotAmor = pKData.amor - myAmor;
             }
 
 
@@ -1675,12 +1675,12 @@ public class Manster : MonoBehaviour
             if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_忽视防御 + GameManager.instance.player.helmetAttibute.SX访问器_忽视防御 + GameManager.instance.player.handAttibute.SX访问器_忽视防御 + GameManager.instance.player.eyeAttibute.SX访问器_忽视防御)
             {
                 myAmor = myAmor / 2;
-                Cirt += myAmor;
+                isnotAmor += myAmor;
             }
 
 
             //伤害计算
-            int takeDamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((pKData.amor - Cirt) / (100f + (pKData.amor - Cirt))));
+            int takeDamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((pKData.amor - isnotAmor) / (100f + (pKData.amor - isnotAmor))));
 
             float cirtDamage = 0f;
             ///暴击概率
@@ -1915,15 +1915,15 @@ public class Manster : MonoBehaviour
 
                 int cirtINT = 0;
 
-                float CirtMy = 0f;
+                float isnotAmor = 0f;
                 //防御计算
                 if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_忽视防御 + GameManager.instance.player.helmetAttibute.SX访问器_忽视防御 + GameManager.instance.player.handAttibute.SX访问器_忽视防御 + GameManager.instance.player.eyeAttibute.SX访问器_忽视防御)
                 {
                     // Ignore-defence halves the armour used in the curve. It does not change the
                     // stored stat.
-                    CirtMy = mansterData.amor / 2;
+                    isnotAmor = mansterData.amor / 2;
                 }
-                int muldamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((mansterData.amor - CirtMy) / (100f + (mansterData.amor - CirtMy))));
+                int muldamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((mansterData.amor - isnotAmor) / (100f + (mansterData.amor - isnotAmor))));
 
 
                 if (UnityEngine.Random.Range(0f, 100f) < _player.Cirt)
@@ -2049,7 +2049,7 @@ public class Manster : MonoBehaviour
                     UIManager.instance.ShowText(this.transform, new Vector3(0.99f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.white, 0f);
                 }
 
-                UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, isnotAmor, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
@@ -2144,13 +2144,13 @@ public class Manster : MonoBehaviour
 
                         int cirtINT = 0;
 
-                        float CirtMy = 0f;
+                        float isnotAmor = 0f;
                         //防御计算
                         if (UnityEngine.Random.Range(0f, 100f) < GameManager.instance.player.weaponAttribute.SX访问器_忽视防御 + GameManager.instance.player.helmetAttibute.SX访问器_忽视防御 + GameManager.instance.player.handAttibute.SX访问器_忽视防御 + GameManager.instance.player.eyeAttibute.SX访问器_忽视防御)
                         {
-                            CirtMy = mansterData.amor / 2;
+                            isnotAmor = mansterData.amor / 2;
                         }
-                        int muldamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((mansterData.amor - CirtMy) / (100f + (mansterData.amor - CirtMy))));
+                        int muldamage = Mathf.CeilToInt(_player.Damage - _player.Damage * ((mansterData.amor - isnotAmor) / (100f + (mansterData.amor - isnotAmor))));
 
 
 
@@ -2294,7 +2294,7 @@ public class Manster : MonoBehaviour
                             UIManager.instance.ShowText(this.transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, (hjdamage + HJaddDam).ToString(), Color.white, 0f);
                         }
 
-                        UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, CirtMy, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
+                        UIManager.instance.ShowUIInfoText("你", masterName, hjdamage + HJaddDam, muldamage, 0, cirtINT, cirtINT1, healSelf, isnotAmor, ignoreHit, "已增加", HJaddDam, "[最终伤害+", debuffPF);//攻击提示框
 
 
 
