@@ -1692,12 +1692,12 @@ public class Manster : MonoBehaviour
                 if (remTakeCirtDamage > 0.69f) remTakeCirtDamage = 0.69f;
 
 
-                float temdamage = ((_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f) / 100 - remTakeCirtDamage);
+                float cirtBonus = ((_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f) / 100 - remTakeCirtDamage);
 
 
                 // A crit adds 50% plus the bonus percentages, minus resistance. Example: 67 base
                 // with 30% bonus adds 53.6.
-                cirtDamage = takeDamage * (0.5f + temdamage);
+                cirtDamage = takeDamage * (0.5f + cirtBonus);
             }
 
             float hjdamage = cirtDamage + takeDamage;
@@ -1930,16 +1930,16 @@ public class Manster : MonoBehaviour
                 {
                     // Crit chance above 100 turns into extra crit damage. Example: 120 crit adds
                     // 20% on top of the other bonuses.
-                    float dlrg = _player.Cirt - 100f;
-                    if (dlrg < 0)
+                    float overCirt = _player.Cirt - 100f;
+                    if (overCirt < 0)
                     {
-                        dlrg = 0;
+                        overCirt = 0;
                     }
 
-                    float dlrgg = (_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f + dlrg) / 100f;
+                    float cirtBonus = (_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f + overCirt) / 100f;
 
-                    cirtINT = (int)(muldamage * (0.5f + dlrgg));
-                    cirtINT1 += (int)(muldamage * dlrgg);
+                    cirtINT = (int)(muldamage * (0.5f + cirtBonus));
+                    cirtINT1 += (int)(muldamage * cirtBonus);
                 }
 
                 if (debuffPFRonud > 0)
@@ -2158,16 +2158,16 @@ public class Manster : MonoBehaviour
                         {
                             GameManager.instance.playerSkill.intDL++;
 
-                            float dlrg = _player.Cirt - 100f;
-                            if (dlrg < 0)
+                            float overCirt = _player.Cirt - 100f;
+                            if (overCirt < 0)
                             {
-                                dlrg = 0;
+                                overCirt = 0;
                             }
 
-                            float dlrgg = (_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f + dlrg) / 100f;
+                            float cirtBonus = (_player.weaponAttribute.SX访问器_暴击伤害加成 + _player.helmetAttibute.SX访问器_暴击伤害加成 + _player.handAttibute.SX访问器_暴击伤害加成 + _player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f + overCirt) / 100f;
 
-                            cirtINT = (int)(muldamage * (0.5f + dlrgg));
-                            cirtINT1 += (int)(muldamage * dlrgg);
+                            cirtINT = (int)(muldamage * (0.5f + cirtBonus));
+                            cirtINT1 += (int)(muldamage * cirtBonus);
                         }
 
                         if (debuffPFRonud > 0)
