@@ -1307,19 +1307,19 @@ public class Manster : MonoBehaviour
         if (GameMode == 999)
         {
             Player _player = GameManager.instance.player;
-            float Equi = 0f;
+            float skillDamage = 0f;
             if (_player.weaponAttribute.SX访问器_装备武器种类 == 1)
             {
                 //装备攻击
-                float b = (_player.Damage + _player.weaponAttribute.EquiDamage) * (_player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.85f;
-                // The integer Random.Range excludes its upper bound. Example: EquiDamage 10 and b
+                float maxDamage = (_player.Damage + _player.weaponAttribute.EquiDamage) * (_player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.85f;
+                // The integer Random.Range excludes its upper bound. Example: EquiDamage 10 and maxDamage
                 // 25 give 10 to 24.
-                Equi = UnityEngine.Random.Range((int)_player.weaponAttribute.EquiDamage, (int)b);
+                skillDamage = UnityEngine.Random.Range((int)_player.weaponAttribute.EquiDamage, (int)maxDamage);
             }
             else if (_player.weaponAttribute.SX访问器_装备武器种类 == 0)
             {
                 //拳头攻击
-                Equi = UnityEngine.Random.Range(1, (int)_player.JC_damage);
+                skillDamage = UnityEngine.Random.Range(1, (int)_player.JC_damage);
             }
 
             GameManager.instance.player.PlayAudio(0);//受击音效
@@ -1339,10 +1339,10 @@ public class Manster : MonoBehaviour
 
 
 
-                UIManager.instance.ShowText(transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, Equi.ToString(), Color.white, 0f);
-                UIManager.instance.attackInfoTMP.text += "你 迅速的对 " + pKData.pkName + " 造成了 " + Equi.ToString() + "点伤害\r\n并且对方来不及反应\r\n\r\n";
+                UIManager.instance.ShowText(transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, skillDamage.ToString(), Color.white, 0f);
+                UIManager.instance.attackInfoTMP.text += "你 迅速的对 " + pKData.pkName + " 造成了 " + skillDamage.ToString() + "点伤害\r\n并且对方来不及反应\r\n\r\n";
 
-                pKData.hp -= Equi;
+                pKData.hp -= skillDamage;
                 if (pKData.hp <= 0f)
                 {
                     PKDIE();
@@ -1373,16 +1373,16 @@ public class Manster : MonoBehaviour
                 return;
             }
 
-            float Equi = 0f;
+            float skillDamage = 0f;
             if (_player.weaponAttribute.SX访问器_装备武器种类 == 1)
             {       //装备攻击
-                float b = (_player.Damage + _player.weaponAttribute.EquiDamage) * (_player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.85f;
-                Equi = UnityEngine.Random.Range((int)_player.weaponAttribute.EquiDamage, (int)b);
+                float maxDamage = (_player.Damage + _player.weaponAttribute.EquiDamage) * (_player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.85f;
+                skillDamage = UnityEngine.Random.Range((int)_player.weaponAttribute.EquiDamage, (int)maxDamage);
 
             }
             else if (_player.weaponAttribute.SX访问器_装备武器种类 == 0)
             {      //拳头攻击
-                Equi = UnityEngine.Random.Range(1, (int)_player.JC_damage);
+                skillDamage = UnityEngine.Random.Range(1, (int)_player.JC_damage);
             }
 
                 GameManager.instance.player.PlayAudio(0) ;//受击音效
@@ -1400,12 +1400,12 @@ public class Manster : MonoBehaviour
 
 
 
-                UIManager.instance.ShowText(transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, Equi.ToString(), Color.white, 0f);
-                UIManager.instance.attackInfoTMP.text += "你 迅速的对 " + masterName + " 造成了 " + Equi.ToString() + "点伤害\r\n并且对方来不及反应\r\n\r\n";
+                UIManager.instance.ShowText(transform, new Vector3(0.66f, -0.2f), 0.2f, 1.1f, skillDamage.ToString(), Color.white, 0f);
+                UIManager.instance.attackInfoTMP.text += "你 迅速的对 " + masterName + " 造成了 " + skillDamage.ToString() + "点伤害\r\n并且对方来不及反应\r\n\r\n";
 
                 // Goes through the HP setter, which refreshes the health bar and ignores writes
                 // when the index is -1.
-                HP -= Equi;
+                HP -= skillDamage;
                 UIManager.instance.MansterInfoTMPShow(true);
                 if (HP <= 0f)
                 {
