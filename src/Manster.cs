@@ -1147,13 +1147,13 @@ public class Manster : MonoBehaviour
         {
             // Boss chance to drop PB grows 3% per index above 2, capped at 99. Example: index 10
             // gives 24%. Indices 3 and below never drop it.
-            float stst = (mansterIndx - 2) * 3;
-            if (stst > 99f)
+            float pbProb = (mansterIndx - 2) * 3;
+            if (pbProb > 99f)
             {
-                stst = 99f;
+                pbProb = 99f;
             }
 
-            if (mansterIndx > 3 && stst > Random.Range(0f, 100f))
+            if (mansterIndx > 3 && pbProb > Random.Range(0f, 100f))
             {
                 Instantiate(PB, transform.position, Quaternion.identity);
             }
@@ -1165,13 +1165,13 @@ public class Manster : MonoBehaviour
             {
                 // One roll splits into bands: below outItemProb is a chest, the next 20 points are
                 // an item, and above that nothing drops.
-                float o = UnityEngine.Random.Range(0f, 100f);//宝箱生成概率
-                if (o < mansterData.outItemProb)
+                float roll = UnityEngine.Random.Range(0f, 100f);//宝箱生成概率
+                if (roll < mansterData.outItemProb)
                 {
                     Instantiate(MapManager.instance.box2, transform.position, Quaternion.identity);
 
                 }
-                else if (o < mansterData.outItemProb + 20f)
+                else if (roll < mansterData.outItemProb + 20f)
                 {
                     if (Random.Range(0f, 100f) < 10f)
                     {
@@ -1195,7 +1195,7 @@ public class Manster : MonoBehaviour
         {
             if (Random.Range(0f, 100f) < mansterData.outItemProb)
             {
-                float a = UnityEngine.Random.Range(0f, 100f);//宝箱生成概率
+                float roll = UnityEngine.Random.Range(0f, 100f);//宝箱生成概率
 
                 // For ordinary monsters, the chest band is half the drop chance, capped at 6. The
                 // potion band ends at 10 plus half, capped at 13. Example: outItemProb 8 gives a
@@ -1211,11 +1211,11 @@ public class Manster : MonoBehaviour
                     minPB = 13f;
                 }
 
-                if (a < minBOX2)                       //箱子概率小概率
+                if (roll < minBOX2)                       //箱子概率小概率
                 {
                     Instantiate(MapManager.instance.box2, transform.position, Quaternion.identity);
                 }
-                else if (a < minPB)                      //药水概率小概率
+                else if (roll < minPB)                      //药水概率小概率
                 {
                     Instantiate(MapManager.instance.items[Random.Range(1, 4)], transform.position, Quaternion.identity);
                 }
