@@ -1505,12 +1505,12 @@ public class Manster : MonoBehaviour
 
             // Heal rolls between 40% of weapon damage and weapon damage plus quality, with at
             // least 20 healed. This heal does not check hpMax.
-            int stst = (int)UnityEngine.Random.Range(pKData.wqDamage / 2.5f, (pKData.wqDamage + pKData.ZBpz));
-            if (stst < 20)
+            int addHP = (int)UnityEngine.Random.Range(pKData.wqDamage / 2.5f, (pKData.wqDamage + pKData.ZBpz));
+            if (addHP < 20)
             {
-                stst = 20;
+                addHP = 20;
             }
-            pKData.hp += stst;
+            pKData.hp += addHP;
 
             // Shield layers stop at 9. The setter redraws the icons, so mfdOBJ should hold at
             // least that many.
@@ -1520,8 +1520,8 @@ public class Manster : MonoBehaviour
             }
 
             animator.Play("Player_SkillAttack");
-            UIManager.instance.attackInfoTMP.text += pKData.pkName + " 使用技能 [魔盾]\r\n随机回复了" + stst.ToString() + "生命值 并增加一层魔盾\r\n\r\n";
-            UIManager.instance.ShowText(transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + stst.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
+            UIManager.instance.attackInfoTMP.text += pKData.pkName + " 使用技能 [魔盾]\r\n随机回复了" + addHP.ToString() + "生命值 并增加一层魔盾\r\n\r\n";
+            UIManager.instance.ShowText(transform, new Vector3(-1f, 0f), 0.2f, 1f, "+" + addHP.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1), 0f);
             return true;
         }
         else if (pKData.wqzl == 4 && pKData.mp > 10 && !pKData.dunFan)
