@@ -1429,7 +1429,7 @@ public class Manster : MonoBehaviour
         pKData.shotDamage = 0f;
         for (int i = 0; i < shotInt; i++)
         {
-            GameObject gg = null;
+            GameObject arrow = null;
             // Angles fan out around 55° alternating sides: i = 0 gives 55, i = 1 gives 70, i = 2
             // gives 25, i = 3 gives 100. Facing is mirrored by negating the angle and the spawn
             // side.
@@ -1441,25 +1441,25 @@ public class Manster : MonoBehaviour
             if (transform.localScale.x == 1)
             {
 
-                gg = Instantiate(shotOBJ, new Vector2(transform.position.x - 1, transform.position.y + 0.75f), Quaternion.Euler(0, 0, pKData.shotOBJRot));
+                arrow = Instantiate(shotOBJ, new Vector2(transform.position.x - 1, transform.position.y + 0.75f), Quaternion.Euler(0, 0, pKData.shotOBJRot));
             }
             else
             {
-                gg = Instantiate(shotOBJ, new Vector2(transform.position.x + 1, transform.position.y + 0.75f), Quaternion.Euler(0, 0, -pKData.shotOBJRot));
+                arrow = Instantiate(shotOBJ, new Vector2(transform.position.x + 1, transform.position.y + 0.75f), Quaternion.Euler(0, 0, -pKData.shotOBJRot));
 
             }
 
             if (shotInt - i == 1)
             {
-                UIManager.instance.attackInfoTMP.text += gg.GetComponent<ShotOBJTwo>().damage.ToString();
+                UIManager.instance.attackInfoTMP.text += arrow.GetComponent<ShotOBJTwo>().damage.ToString();
             }
             else
             {
-                UIManager.instance.attackInfoTMP.text += gg.GetComponent<ShotOBJTwo>().damage.ToString() + "-";
+                UIManager.instance.attackInfoTMP.text += arrow.GetComponent<ShotOBJTwo>().damage.ToString() + "-";
             }
             // The total is read from each spawned arrow's damage right after Instantiate, so
             // ShotOBJTwo must set damage in Awake or a field initialiser.
-            pKData.shotDamage += gg.GetComponent<ShotOBJTwo>().damage;
+            pKData.shotDamage += arrow.GetComponent<ShotOBJTwo>().damage;
         }
 
         UIManager.instance.attackInfoTMP.text += "\r\n技能总伤害 [" + pKData.shotDamage.ToString() + "]\r\n\r\n";
