@@ -727,8 +727,8 @@ public class Manster : MonoBehaviour
             // overwrites the earlier value instead of stacking.
             if (eNUM == MansterNameENUM.Boss && mansterIndx == 19)
             {
-                int Sidx = Random.Range(2, 7);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(2, 7);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -767,8 +767,8 @@ public class Manster : MonoBehaviour
             {
                 // Range(0, 7) can give zero rolls, so a boss in this band may end up with no
                 // skills at all.
-                int Sidx = Random.Range(0, 7);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 7);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -808,8 +808,8 @@ public class Manster : MonoBehaviour
             }  
             else if(mansterIndx >= 120)
             {
-                int Sidx = Random.Range(0, 2);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 2);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -839,8 +839,8 @@ public class Manster : MonoBehaviour
             // to 6 used on difficulty 0.
             if(eNUM == MansterNameENUM.Boss && mansterIndx < 20)
             {
-                int Sidx = Random.Range(0, 7);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 7);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -874,8 +874,8 @@ public class Manster : MonoBehaviour
 
                 // On this difficulty boss 20 also rolls the random skill loop on top of its fixed
                 // skills.
-                int Sidx = Random.Range(0, 7);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 7);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -900,8 +900,8 @@ public class Manster : MonoBehaviour
             }
             else if(eNUM == MansterNameENUM.Boss && mansterIndx > 20 && mansterIndx < 29)
             {
-                int Sidx = Random.Range(0, 7);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 7);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
@@ -939,8 +939,8 @@ public class Manster : MonoBehaviour
             }
             else if(mansterIndx <= 120)
             {
-                int Sidx = Random.Range(0, 3);
-                for (int i = 0; i < Sidx; i++)
+                int skillCount = Random.Range(0, 3);
+                for (int i = 0; i < skillCount; i++)
                 {
                     int idx = Random.Range(0, 4);
                     if (idx == 0)
