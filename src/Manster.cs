@@ -1745,7 +1745,7 @@ public class Manster : MonoBehaviour
 
 
 
-            int fandamage = 0;
+            int addLMChance = 0;
             float remtakenoneFan2 = 0f;
             // The defence stance drains 5 MP per hit taken, reflects 10% of armour to the player,
             // adds 15% damage reduction and raises the counter chance by 10.
@@ -1762,7 +1762,7 @@ public class Manster : MonoBehaviour
 
 
                 remtakenoneFan2 = 15;
-                fandamage = 10;
+                addLMChance = 10;
                 if (pKData.dunFan)
                 {
                     UIManager.instance.ShowText(_player.transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, ((int)(pKData.amor * 0.1f)).ToString(), Color.red, 0f);
@@ -1801,7 +1801,7 @@ public class Manster : MonoBehaviour
 
             // The counter only fires at or below 7.5% HP. It cancels the hit and returns 2 to 6
             // times the damage.
-            if (pKData.skillLM > 0 && Random.Range(0f, 100f) < pKData.skillLM * 0.5f + fandamage && pKData.hp <= Mathf.CeilToInt(pKData.hpMax * 0.075f))
+            if (pKData.skillLM > 0 && Random.Range(0f, 100f) < pKData.skillLM * 0.5f + addLMChance && pKData.hp <= Mathf.CeilToInt(pKData.hpMax * 0.075f))
             {
                 int bijiao = UnityEngine.Random.Range(2, 7);
                 UIManager.instance.attackInfoTMP.text += pKData.pkName + " 发动[鲁莽]免疫了 你 的 " + (int)hjdamage + " 伤害,并且反击造成了" + bijiao.ToString() + "倍伤害[共<color=#BF7113>" + (int)(hjdamage * bijiao) + "</color>]\r\n";
