@@ -845,33 +845,33 @@ public class UIManager : MonoBehaviour
         }
         #endregion
         #region 装备强化前置判断
-        // Upgrade preview. Each slot's rate drop is upgrade count plus quality plus level, capped
+        // Upgrade preview. Each slot's fail chance is upgrade count plus quality plus level, capped
         // at 90. The cap keeps the shown success rate at 10% or more.
-        int wP, hlM, hAND, eYE, JU, TU, CU, sDian;
-        int jcSDMax;
-        jcSDMax = 90;//上限
-        // wP is built from the helmet and hlM from the weapon. The labels below pair them the same
-        // way: QHHLMTMP with wP and QHWPTMP with hlM.
-        wP = (int)(player.helmetAttibute.SX访问器_强化次数 + player.helmetAttibute.SX访问器_装备品质 + player.helmetAttibute.SX访问器_装备等级);
-        hlM = (int)(player.weaponAttribute.SX访问器_强化次数 + player.weaponAttribute.SX访问器_装备品质 + player.weaponAttribute.SX访问器_装备等级);
-        hAND = (int)(player.handAttibute.SX访问器_强化次数 + player.handAttibute.SX访问器_装备品质 + player.handAttibute.SX访问器_装备等级);
-        eYE = (int)(player.eyeAttibute.SX访问器_强化次数 + player.eyeAttibute.SX访问器_装备品质 + player.eyeAttibute.SX访问器_装备等级);
+        int helmetFailChance, weaponFailChance, handFailChance, eyeFailChance, JU, TU, CU, sDian;
+        int failChanceMax;
+        failChanceMax = 90;//上限
+        // The helmet is computed before the weapon. Each label below shows its own slot:
+        // QHHLMTMP the helmet and QHWPTMP the weapon.
+        helmetFailChance = (int)(player.helmetAttibute.SX访问器_强化次数 + player.helmetAttibute.SX访问器_装备品质 + player.helmetAttibute.SX访问器_装备等级);
+        weaponFailChance = (int)(player.weaponAttribute.SX访问器_强化次数 + player.weaponAttribute.SX访问器_装备品质 + player.weaponAttribute.SX访问器_装备等级);
+        handFailChance = (int)(player.handAttibute.SX访问器_强化次数 + player.handAttibute.SX访问器_装备品质 + player.handAttibute.SX访问器_装备等级);
+        eyeFailChance = (int)(player.eyeAttibute.SX访问器_强化次数 + player.eyeAttibute.SX访问器_装备品质 + player.eyeAttibute.SX访问器_装备等级);
 
-        if (wP > jcSDMax)
+        if (helmetFailChance > failChanceMax)
         {
-            wP = jcSDMax;
+            helmetFailChance = failChanceMax;
         }
-        if(hlM > jcSDMax)
+        if(weaponFailChance > failChanceMax)
         {
-            hlM = jcSDMax;
+            weaponFailChance = failChanceMax;
         }
-        if(hAND > jcSDMax)
+        if(handFailChance > failChanceMax)
         {
-            hAND = jcSDMax;
+            handFailChance = failChanceMax;
         }
-        if(eYE > jcSDMax)
+        if(eyeFailChance > failChanceMax)
         {
-            eYE = jcSDMax;
+            eyeFailChance = failChanceMax;
         }
         #endregion
 
@@ -919,10 +919,10 @@ public class UIManager : MonoBehaviour
         }
         // Cost is 25 + upgrade count + surcharge. For example, 85 upgrades with quality 6 and
         // level 10 gives 135 gold, and 85+6+10 = 101 capped to 90 gives a 10% success rate.
-        QHHLMTMP.text = $"强化{25 + player.helmetAttibute.SX访问器_强化次数 + TU}金币\r\n(成功率{100 - wP}%)";
-        QHWPTMP.text = $"强化{25 + player.weaponAttribute.SX访问器_强化次数 + JU}金币\r\n(成功率{100 - hlM}%)";
-        QHHANDTMP.text = $"强化{25 + player.handAttibute.SX访问器_强化次数 + CU}金币\r\n(成功率{100 - hAND}%)";
-        QHEYETMP.text = $"强化{25 + player.eyeAttibute.SX访问器_强化次数 + sDian}金币\r\n(成功率{100 - eYE}%)";
+        QHHLMTMP.text = $"强化{25 + player.helmetAttibute.SX访问器_强化次数 + TU}金币\r\n(成功率{100 - helmetFailChance}%)";
+        QHWPTMP.text = $"强化{25 + player.weaponAttribute.SX访问器_强化次数 + JU}金币\r\n(成功率{100 - weaponFailChance}%)";
+        QHHANDTMP.text = $"强化{25 + player.handAttibute.SX访问器_强化次数 + CU}金币\r\n(成功率{100 - handFailChance}%)";
+        QHEYETMP.text = $"强化{25 + player.eyeAttibute.SX访问器_强化次数 + sDian}金币\r\n(成功率{100 - eyeFailChance}%)";
         #endregion
     }
     /// <summary>
