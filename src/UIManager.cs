@@ -847,7 +847,7 @@ public class UIManager : MonoBehaviour
         #region 装备强化前置判断
         // Upgrade preview. Each slot's fail chance is upgrade count plus quality plus level, capped
         // at 90. The cap keeps the shown success rate at 10% or more.
-        int helmetFailChance, weaponFailChance, handFailChance, eyeFailChance, JU, TU, CU, sDian;
+        int helmetFailChance, weaponFailChance, handFailChance, eyeFailChance, weaponSurcharge, helmetSurcharge, handSurcharge, eyeSurcharge;
         int failChanceMax;
         failChanceMax = 90;//上限
         // The helmet is computed before the weapon. Each label below shows its own slot:
@@ -878,51 +878,51 @@ public class UIManager : MonoBehaviour
         #region 强化前置计算判断裸武器成功概率
         // Extra gold for heavily upgraded items: +25 from 80 upgrades and +40 from 90. Below 80
         // nothing is added.
-        JU = 0;
-        TU = 0;
-        CU = 0;
-        sDian = 0;
+        weaponSurcharge = 0;
+        helmetSurcharge = 0;
+        handSurcharge = 0;
+        eyeSurcharge = 0;
         if(player.helmetAttibute.SX访问器_强化次数 >= 90)
         {
-            TU = 40;
+            helmetSurcharge = 40;
         }
         else if(player.helmetAttibute.SX访问器_强化次数 >= 80)
         {
-            TU = 25;
+            helmetSurcharge = 25;
         }
 
         if(player.weaponAttribute.SX访问器_强化次数 >= 90)
         {
-            JU = 40;
+            weaponSurcharge = 40;
         }
         else if(player.weaponAttribute.SX访问器_强化次数 >= 80)
         {
-            JU = 25;
+            weaponSurcharge = 25;
         }
 
         if(player.handAttibute.SX访问器_强化次数 >= 90)
         {
-            CU = 40;
+            handSurcharge = 40;
         }
         else if(player.handAttibute.SX访问器_强化次数 >= 80)
         {
-            CU = 25;
+            handSurcharge = 25;
         }
 
         if(player.eyeAttibute.SX访问器_强化次数 >= 90)
         {
-            sDian = 40;
+            eyeSurcharge = 40;
         }
         else if(player.eyeAttibute.SX访问器_强化次数 >= 80)
         {
-            sDian = 25;
+            eyeSurcharge = 25;
         }
         // Cost is 25 + upgrade count + surcharge. For example, 85 upgrades with quality 6 and
         // level 10 gives 135 gold, and 85+6+10 = 101 capped to 90 gives a 10% success rate.
-        QHHLMTMP.text = $"强化{25 + player.helmetAttibute.SX访问器_强化次数 + TU}金币\r\n(成功率{100 - helmetFailChance}%)";
-        QHWPTMP.text = $"强化{25 + player.weaponAttribute.SX访问器_强化次数 + JU}金币\r\n(成功率{100 - weaponFailChance}%)";
-        QHHANDTMP.text = $"强化{25 + player.handAttibute.SX访问器_强化次数 + CU}金币\r\n(成功率{100 - handFailChance}%)";
-        QHEYETMP.text = $"强化{25 + player.eyeAttibute.SX访问器_强化次数 + sDian}金币\r\n(成功率{100 - eyeFailChance}%)";
+        QHHLMTMP.text = $"强化{25 + player.helmetAttibute.SX访问器_强化次数 + helmetSurcharge}金币\r\n(成功率{100 - helmetFailChance}%)";
+        QHWPTMP.text = $"强化{25 + player.weaponAttribute.SX访问器_强化次数 + weaponSurcharge}金币\r\n(成功率{100 - weaponFailChance}%)";
+        QHHANDTMP.text = $"强化{25 + player.handAttibute.SX访问器_强化次数 + handSurcharge}金币\r\n(成功率{100 - handFailChance}%)";
+        QHEYETMP.text = $"强化{25 + player.eyeAttibute.SX访问器_强化次数 + eyeSurcharge}金币\r\n(成功率{100 - eyeFailChance}%)";
         #endregion
     }
     /// <summary>
