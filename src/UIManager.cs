@@ -934,7 +934,7 @@ public class UIManager : MonoBehaviour
         float luoZD_AmorHPP, luoZD_DamageHPP, luoZD_CirtMissP, luoZD_JueXue_Int, luoZD_NianYi_Int, luoZD_SpeedMaxP;
         float luo_HP, luo_Damage, luo_Amor, luo_Cirt, luo_Miss, luo_SpeedMax, luoShuXing,
         equiQZSX, equiHPP, equiDamageP, equiAmorP, equiCirtP, equiMissP, equiSpeedP;
-        float remIful_NotMiss;
+        float equiHit;
         float NotMiss_Self, NotArmor_Self, PCrit;
         // Passive percentages from skill points. For example, ND 30 gives HP and armour +10% and
         // NY 20 gives attack +10%.
@@ -966,13 +966,13 @@ public class UIManager : MonoBehaviour
         // Speed is flat, not percent. All-stats percent here scales the raw speed sum. For
         // example, equiQZSX 10 with a raw sum of 2 adds 0.2.
         equiSpeedP = player.weaponAttribute.SX访问器_速度增加 + player.helmetAttibute.SX访问器_速度增加 + player.handAttibute.SX访问器_速度增加 + player.eyeAttibute.SX访问器_速度增加 + equiQZSX / 100f * (luoZD_SpeedMaxP + luo_SpeedMax + player.weaponAttribute.SX访问器_速度增加+ player.helmetAttibute.SX访问器_速度增加+ player.handAttibute.SX访问器_速度增加+ player.eyeAttibute.SX访问器_速度增加);
-        float losDasP = player.weaponAttribute.SX访问器_减伤加成 + player.helmetAttibute.SX访问器_减伤加成 + player.handAttibute.SX访问器_减伤加成 + player.eyeAttibute.SX访问器_减伤加成;
+        float damageReduceP = player.weaponAttribute.SX访问器_减伤加成 + player.helmetAttibute.SX访问器_减伤加成 + player.handAttibute.SX访问器_减伤加成 + player.eyeAttibute.SX访问器_减伤加成;
 
-        float weiBaoCJ = player.weaponAttribute.SX访问器_暴击伤害加成 + player.helmetAttibute.SX访问器_暴击伤害加成 + player.handAttibute.SX访问器_暴击伤害加成 + player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f;
-        remIful_NotMiss = player.weaponAttribute.EquiHit + player.helmetAttibute.EquiHit + player.handAttibute.EquiHit + player.eyeAttibute.EquiHit;
-        float loseCJ = player.weaponAttribute.SX访问器_受暴击伤害 + player.helmetAttibute.SX访问器_受暴击伤害 + player.handAttibute.SX访问器_受暴击伤害 + player.eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f;
+        float critDamageP = player.weaponAttribute.SX访问器_暴击伤害加成 + player.helmetAttibute.SX访问器_暴击伤害加成 + player.handAttibute.SX访问器_暴击伤害加成 + player.eyeAttibute.SX访问器_暴击伤害加成 + GameManager.instance.playerSkill.DL * 0.2f;
+        equiHit = player.weaponAttribute.EquiHit + player.helmetAttibute.EquiHit + player.handAttibute.EquiHit + player.eyeAttibute.EquiHit;
+        float takenCritReduceP = player.weaponAttribute.SX访问器_受暴击伤害 + player.helmetAttibute.SX访问器_受暴击伤害 + player.handAttibute.SX访问器_受暴击伤害 + player.eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f;
 
-        float loseJSP = player.weaponAttribute.SX访问器_最终伤害加成 + player.helmetAttibute.SX访问器_最终伤害加成 + player.handAttibute.SX访问器_最终伤害加成 + player.eyeAttibute.SX访问器_最终伤害加成;
+        float finalDamageP = player.weaponAttribute.SX访问器_最终伤害加成 + player.helmetAttibute.SX访问器_最终伤害加成 + player.handAttibute.SX访问器_最终伤害加成 + player.eyeAttibute.SX访问器_最终伤害加成;
         NotArmor_Self = player.weaponAttribute.SX访问器_忽视防御 + player.helmetAttibute.SX访问器_忽视防御 + player.handAttibute.SX访问器_忽视防御 + player.eyeAttibute.SX访问器_忽视防御;
         NotMiss_Self = player.weaponAttribute.SX访问器_忽视闪避 + player.helmetAttibute.SX访问器_忽视闪避 + player.handAttibute.SX访问器_忽视闪避 + player.eyeAttibute.SX访问器_忽视闪避;
         float lifeAbsorptAdd = player.weaponAttribute.SX访问器_吸血 + player.helmetAttibute.SX访问器_吸血 + player.handAttibute.SX访问器_吸血 + player.eyeAttibute.SX访问器_吸血;//吸血增加
@@ -1029,19 +1029,19 @@ public class UIManager : MonoBehaviour
 
         // Hit comes from items plus 0.05 per MZ point. The same number is shown twice, as hit and
         // as enemy dodge removed.
-        playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>当前命中[</color><color=#6DC867>{remIful_NotMiss + luoShuXing:f2}</color><color=#ABABAB>]</color> <color=#ABABAB>攻击时可直接减少敌方闪避[</color><color=#6DC867>{remIful_NotMiss + luoShuXing:f2}</color><color=#ABABAB>]</color>";
-        if (losDasP > 0)
+        playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>当前命中[</color><color=#6DC867>{equiHit + luoShuXing:f2}</color><color=#ABABAB>]</color> <color=#ABABAB>攻击时可直接减少敌方闪避[</color><color=#6DC867>{equiHit + luoShuXing:f2}</color><color=#ABABAB>]</color>";
+        if (damageReduceP > 0)
         {
-            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>额外减伤加成(防御减伤计算后)[</color><color=#6DC867>{losDasP.ToString("f1")}%</color><color=#ABABAB>]</color>";
+            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>额外减伤加成(防御减伤计算后)[</color><color=#6DC867>{damageReduceP.ToString("f1")}%</color><color=#ABABAB>]</color>";
         }
-        playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>暴击伤害[</color><color=#6DC867>{150f + weiBaoCJ + PCrit:f1}%</color><color=#ABABAB>],其中溢出暴击率转化的暴击伤害[</color><color=#6DC867>{PCrit:f1}</color>]</color>";
-        if (loseCJ > 0)
+        playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>暴击伤害[</color><color=#6DC867>{150f + critDamageP + PCrit:f1}%</color><color=#ABABAB>],其中溢出暴击率转化的暴击伤害[</color><color=#6DC867>{PCrit:f1}</color>]</color>";
+        if (takenCritReduceP > 0)
         {
-            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>受到暴击伤害减少(暴击伤害计算后)[</color><color=#6DC867>{loseCJ.ToString("f1")}%</color><color=#ABABAB>]</color>";
+            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>受到暴击伤害减少(暴击伤害计算后)[</color><color=#6DC867>{takenCritReduceP.ToString("f1")}%</color><color=#ABABAB>]</color>";
         }
-        if (loseJSP > 0)
+        if (finalDamageP > 0)
         {
-            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>最终伤害增加(所有伤害计算后)[</color><color=#6DC867>{loseJSP.ToString("f1")}%</color><color=#ABABAB>]</color>";
+            playerInfoPlusTMP.text += $"\r\n<color=#ABABAB>最终伤害增加(所有伤害计算后)[</color><color=#6DC867>{finalDamageP.ToString("f1")}%</color><color=#ABABAB>]</color>";
         }
         //攻击附加状态
         if (NotArmor_Self > 0)
