@@ -1720,7 +1720,7 @@ public class UIManager : MonoBehaviour
         int weaponQuality, helmetQuality, handQuality, eyeQuality;
         int weaponLevel, helmetLevel, handLevel, eyeLevel;
         int cs, pf, hL;
-        float equiMiss, ignorePlayerMiss, ignorePlayerArmor, bloodSuckingAttack,
+        float playerHit, ignorePlayerMiss, ignorePlayerArmor, bloodSuckingAttack,
         lowDemagePercentage, finalCritDamagePercentage, weaponEquiDamage, takenCritDamagePercentage, finalDamagePercentage;
 
         // Only the part of the name before the first '=' is sent.
@@ -1734,7 +1734,7 @@ public class UIManager : MonoBehaviour
         playerSpeedMax = player.SpeedMax;
         playerLevel = player.Level;
 
-        equiMiss = player.eyeAttibute.EquiHit + player.weaponAttribute.EquiHit + player.handAttibute.EquiHit + player.helmetAttibute.EquiHit + GameManager.instance.playerSkill.MZ * 0.05f;//装备无视闪避
+        playerHit = player.eyeAttibute.EquiHit + player.weaponAttribute.EquiHit + player.handAttibute.EquiHit + player.helmetAttibute.EquiHit + GameManager.instance.playerSkill.MZ * 0.05f;//装备无视闪避
         cs = GameManager.instance.playerSkill.CS;
         pf = GameManager.instance.playerSkill.PF;
         hL = GameManager.instance.playerSkill.HL;
@@ -1767,7 +1767,7 @@ public class UIManager : MonoBehaviour
         playerMiss.ToString(CultureInfo.InvariantCulture) + "," +
         playerSpeedMax.ToString(CultureInfo.InvariantCulture) + "," +
         playerLevel.ToString(CultureInfo.InvariantCulture) + "," +
-        equiMiss.ToString(CultureInfo.InvariantCulture) + "," +
+        playerHit.ToString(CultureInfo.InvariantCulture) + "," +
         cs + "," +
         pf + "," +
         hL + "," +
