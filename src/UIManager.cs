@@ -1274,9 +1274,7 @@ public class UIManager : MonoBehaviour
         {
             GameObject obj;
             obj = PoolManager.instance.SpawnFromPool("DamageText", _trans.position, Quaternion.identity, 0);
-            DamageCanvas gameObj;
-            gameObj = obj.GetComponent<DamageCanvas>();
-            gameObj.Show(new Vector3(_trans.position.x, _trans.position.y, 0), _Dis, _h, _speed, _text, _color, _startTime);
+            obj.GetComponent<DamageCanvas>().Show(new Vector3(_trans.position.x, _trans.position.y, 0), _Dis, _h, _speed, _text, _color, _startTime);
         }
     }
     public void ShowLiftTipsUI(string _hendString, string _bottomString)
