@@ -2098,8 +2098,7 @@ public class UIManager : MonoBehaviour
         }
         equi = showBagItem.nowEquiAttribute;
         // S success chance is 60 + 2 × item level percent. For example, level 10 gives 80%.
-        int dengJi = showBagItem.nowEquiAttribute.SX访问器_装备等级 * 2;
-        int xjChange = 60 + dengJi;
+        int xjChange = 60 + showBagItem.nowEquiAttribute.SX访问器_装备等级 * 2;
         if (GameManager.instance.XJindex == 0)//武器
         {
             if (SXMode == 0)//S
