@@ -163,7 +163,7 @@ public class UIManager : MonoBehaviour
     float _notArmor = 0,//无视防御(不需移除)
     bool _notMiss = false,//无视闪避(不需移除)
     string _string = "已减少",//最终伤害文本连接
-    int _stringUseBool = 0,//文本连接是否为空，false为空
+    int _stringUseNumber = 0,//文本连接的数值，0为空
     string _stringUse = "", //文本连接添加文本
     bool _boolPF = false)//特效破防 
     {
@@ -186,11 +186,11 @@ public class UIManager : MonoBehaviour
         {
             attackInfoTMP.text += $", {_attackName}[吸血<color=#76EE00>{_addHP}</color>点]";
         }
-        // _stringUseBool is printed as the number itself. Zero suppresses the whole segment,
+        // _stringUseNumber is printed as the number itself. Zero suppresses the whole segment,
         // including _stringUse.
-        if (_stringUseBool != 0)
+        if (_stringUseNumber != 0)
         {
-            attackInfoTMP.text += $",{_stringUse}<color=#DAA520>{_stringUseBool}</color>]";
+            attackInfoTMP.text += $",{_stringUse}<color=#DAA520>{_stringUseNumber}</color>]";
         }
         if (_boolPF)
         {
