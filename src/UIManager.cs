@@ -931,16 +931,16 @@ public class UIManager : MonoBehaviour
     /// </summary>
     public void PlayerInofPlus()
     {
-        float luoZD_AmorHPP, luoZD_DamageHPP, luoZD_CirtMissP, luoZD_JueXue_Int, luoZD_NianYi_Int, luoZD_SpeedMaxP;
+        float luoZD_HPP, luoZD_DamageP, luoZD_AmorP, luoZD_JueXue_Int, luoZD_NianYi_Int, luoZD_SpeedMaxP;
         float luo_HP, luo_Damage, luo_Amor, luo_Cirt, luo_Miss, luo_SpeedMax, luoShuXing,
         equiQZSX, equiHPP, equiDamageP, equiAmorP, equiCirtP, equiMissP, equiSpeedP;
         float equiHit;
         float NotMiss_Self, NotArmor_Self, PCrit;
-        // Passive percentages from skill points. For example, ND 30 gives HP and armour +10% and
-        // NY 20 gives attack +10%.
-        luoZD_AmorHPP = GameManager.instance.playerSkill.ND / 3f;
-        luoZD_DamageHPP = GameManager.instance.playerSkill.NY / 2f;
-        luoZD_CirtMissP = GameManager.instance.playerSkill.ND / 5f;
+        // Passive percentages from skill points. For example, ND 30 gives HP +10% and armour +6%,
+        // and NY 20 gives attack +10%.
+        luoZD_HPP = GameManager.instance.playerSkill.ND / 3f;
+        luoZD_DamageP = GameManager.instance.playerSkill.NY / 2f;
+        luoZD_AmorP = GameManager.instance.playerSkill.ND / 5f;
         luoZD_JueXue_Int = GameManager.instance.playerSkill.PF * 0.1f;
         luoZD_NianYi_Int = 0f;
         // Flat speed bonus: 0.02 per XJ point plus a fixed 0.02, so XJ 4 gives 0.10.
@@ -990,19 +990,19 @@ public class UIManager : MonoBehaviour
         playerInfoPlusTMP.text = "生命 " + player.HPMax.ToString("f1")
             + " <color=#ABABAB>[基础</color>+" + luo_HP.ToString("f1")
             + "<color=#ABABAB>][词条</color><color=#C88067>+" + (equiHPP / 100 * luo_HP).ToString("f1")
-            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_AmorHPP / 100 * luo_HP).ToString("f1")
+            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_HPP / 100 * luo_HP).ToString("f1")
             + "</color><color=#ABABAB>]</color>";
 
         playerInfoPlusTMP.text += "\r\n" + "攻击 " + player.Damage.ToString("f1")
             + " <color=#ABABAB>[基础</color>+" + luo_Damage.ToString("f1")
             + "<color=#ABABAB>][词条</color><color=#C88067>+" + (equiDamageP / 100 * luo_Damage).ToString("f1")
-            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_DamageHPP / 100 * luo_Damage).ToString("f1")
+            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_DamageP / 100 * luo_Damage).ToString("f1")
             + "</color><color=#ABABAB>]</color>";
 
         playerInfoPlusTMP.text += "\r\n" + "防御 " + player.Amor.ToString("f1")
             + " <color=#ABABAB>[基础</color>+" + luo_Amor.ToString("f1")
             + "<color=#ABABAB>][词条</color><color=#C88067>+" + (equiAmorP / 100 * luo_Amor).ToString("f1")
-            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_CirtMissP / 100 * luo_Amor).ToString("f1")
+            + "</color><color=#ABABAB>][被动</color><color=#6DC867>+" + (luoZD_AmorP / 100 * luo_Amor).ToString("f1")
             + "</color><color=#ABABAB>]</color>";
 
         playerInfoPlusTMP.text += "\r\n" + "暴击 " + player.Cirt.ToString("f1")
