@@ -39,7 +39,7 @@ public class ButtonSC : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
             {
                 // Direction 0 on the 摇摇乐 trigger opens the auto card combine once when the hold
                 // passes Ping. liachouBool marks this so the release does not also move.
-                if ((int)mOVEDIC == 0 &&GameManager.instance.player.playerTriggerTagENUM == Player.PlayerTriggerTagENUM.摇摇乐)
+                if (mOVEDIC == MOVEDIC.触发 &&GameManager.instance.player.playerTriggerTagENUM == Player.PlayerTriggerTagENUM.摇摇乐)
                 {
                     IsLongDown = false;
                     liachouBool = true;
@@ -77,7 +77,7 @@ public class ButtonSC : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 
 
         // oneMinMoveCount limits tap moves per second. At 4, the next tap can move 0.25 s later.
-        if( tempTime <= Time.time &&(int) mOVEDIC != 0)
+        if( tempTime <= Time.time && mOVEDIC != MOVEDIC.触发)
         {
             GameManager.instance.player.PlayerMove(mOVEDIC);
             tempTime = Time.time + 1 / oneMinMoveCount;
@@ -91,7 +91,7 @@ public class ButtonSC : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
 
         // Direction 0 acts on release, not on press, unless this hold already opened the card
         // combine.
-        if((int) mOVEDIC == 0 && (!liachouBool)&&IsLongDown == false)
+        if(mOVEDIC == MOVEDIC.触发 && (!liachouBool)&&IsLongDown == false)
         {
             GameManager.instance.player.PlayerMove(mOVEDIC);
         }
