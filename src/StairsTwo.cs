@@ -26,47 +26,47 @@ public class StairsTwo : MonoBehaviour
         {
             if (i == 4)
             {
-                GameObject gameObj1 = Instantiate(BIGMAPshilaimu.instance.BSSLM, new Vector3(13 - i, 1, 0), Quaternion.identity);
-                gameObj1.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
+                GameObject boss = Instantiate(BIGMAPshilaimu.instance.BSSLM, new Vector3(13 - i, 1, 0), Quaternion.identity);
+                boss.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
                 // Random.Range with ints excludes the max, so rd is 0 to 3. Boss stats grow with
                 // floor, e.g. floor 50 gives 50 + 10 = 60 for ignore armour.
                 int rd = Random.Range(0, 4);
                 if(rd == 0)
                 {
-                    gameObj1.GetComponent<Manster>().mansterSkill.MSL_NotArmor = 50 + GameManager.instance.SLMZTLayer / 5;
+                    boss.GetComponent<Manster>().mansterSkill.MSL_NotArmor = 50 + GameManager.instance.SLMZTLayer / 5;
                 }
                 else if (rd == 1)
                 {
-                    gameObj1.GetComponent<Manster>().mansterSkill.MSL_NotMiss = 50 + GameManager.instance.SLMZTLayer/ 5;
+                    boss.GetComponent<Manster>().mansterSkill.MSL_NotMiss = 50 + GameManager.instance.SLMZTLayer/ 5;
                 }
                 else if (rd == 2)
                 {
-                    gameObj1.GetComponent<Manster>().mansterSkill.MSL_NotSkill = 25 + GameManager.instance.SLMZTLayer / 5;
+                    boss.GetComponent<Manster>().mansterSkill.MSL_NotSkill = 25 + GameManager.instance.SLMZTLayer / 5;
                 }
                 else if (rd == 3)
                 {
-                    gameObj1.GetComponent<Manster>().mansterSkill.MSL_AddHP = 25 + GameManager.instance.SLMZTLayer / 10;
+                    boss.GetComponent<Manster>().mansterSkill.MSL_AddHP = 25 + GameManager.instance.SLMZTLayer / 10;
                 }
             }
             else
             {
-                GameObject gameObj = Instantiate(BIGMAPshilaimu.instance.SLM, new Vector3(13 - i, 1, 0), Quaternion.identity);
-                gameObj.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
+                GameObject slime = Instantiate(BIGMAPshilaimu.instance.SLM, new Vector3(13 - i, 1, 0), Quaternion.identity);
+                slime.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
                 if (i == 0)
                 {
-                    gameObj.GetComponent<Manster>().mansterSkill.MSL_NotArmor = 50;
+                    slime.GetComponent<Manster>().mansterSkill.MSL_NotArmor = 50;
                 }
                 else if (i == 1)
                 {
-                    gameObj.GetComponent<Manster>().mansterSkill.MSL_NotMiss = 50;
+                    slime.GetComponent<Manster>().mansterSkill.MSL_NotMiss = 50;
                 }
                 else if (i == 2)
                 {
-                    gameObj.GetComponent<Manster>().mansterSkill.MSL_NotSkill = 50;
+                    slime.GetComponent<Manster>().mansterSkill.MSL_NotSkill = 50;
                 }
                 else if (i == 3)
                 {
-                    gameObj.GetComponent<Manster>().mansterSkill.MSL_AddHP = 25;
+                    slime.GetComponent<Manster>().mansterSkill.MSL_AddHP = 25;
                 }
             }
         }
@@ -74,8 +74,8 @@ public class StairsTwo : MonoBehaviour
         // resets to 3 to 9. Its decrement happens outside this class.
         if (BIGMAPshilaimu.instance.boxCount <= 0)
         {
-            GameObject gameObj2 = Instantiate(BIGMAPshilaimu.instance.SLMbox, new Vector3(7, 1, 0), Quaternion.identity);
-            gameObj2.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
+            GameObject box = Instantiate(BIGMAPshilaimu.instance.SLMbox, new Vector3(7, 1, 0), Quaternion.identity);
+            box.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
             BIGMAPshilaimu.instance.boxCount = Random.Range(3, 10);
         }
         else
@@ -84,8 +84,8 @@ public class StairsTwo : MonoBehaviour
             // was.
             BIGMAPshilaimu.instance.boxCount += Random.Range(3, 10);
         }
-        GameObject gameObj3 = Instantiate(MapManager.instance.items[4], new Vector3(8, 1, 0), Quaternion.identity);
-        gameObj3.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
+        GameObject goldPile = Instantiate(MapManager.instance.items[4], new Vector3(8, 1, 0), Quaternion.identity);
+        goldPile.transform.SetParent(BIGMAPshilaimu.instance.SLMGTtran);
         UIManager.instance.ShowLiftTipsUI("史莱姆之塔", $"第 {GameManager.instance.SLMZTLayer} 层");
         // Input stays blocked for another half second so the floor can settle before the player
         // moves.
