@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CheKenEnd : MonoBehaviour
 {
-    bool _bool;
+    bool onGround;
     void Start()
     {
         // Runs once, 0.1 s after Start, and not on the first frame.
@@ -20,11 +20,11 @@ public class CheKenEnd : MonoBehaviour
             {
                 if (MapManager.instance.stairs.transform.position == new Vector3(MapManager.instance.groundPiont[i].x, MapManager.instance.groundPiont[i].y, 0))
                 {
-                    _bool = true;
+                    onGround = true;
                 }
             }
 
-            if (!_bool)
+            if (!onGround)
             {
                 MapManager.instance.stairs.transform.position = MapManager.instance.groundPiont[Random.Range(0, MapManager.instance.groundPiont.Count)];
             }
