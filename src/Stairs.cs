@@ -6,7 +6,7 @@ public class Stairs : MonoBehaviour
     /// <summary>
     /// Cleared for good once ground is touched, after which this trigger builds no more maps.
     /// </summary>
-    bool bool_ = true;
+    bool groundUntouched = true;
     void Awake()
     {
         
@@ -16,15 +16,15 @@ public class Stairs : MonoBehaviour
     {
         // Only stairs of type LTLT react.
         if(nameLT == NameLT.LTLT)
-        if(bool_)
+        if(groundUntouched)
         {
                 if (other.CompareTag("ground"))
                 {
-                    bool_ = false;
+                    groundUntouched = false;
                 }
                 if (!other.CompareTag("Player"))
                 {
-                    if (bool_)
+                    if (groundUntouched)
                     {
                         // Any non-player, non-ground collider builds a map on every physics step
                         // it stays, as long as ground has not been touched yet.
