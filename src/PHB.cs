@@ -44,8 +44,7 @@ public class PHB : MonoBehaviour
     b2.gameObject.SetActive(false);
     // The reports are the text between the first and second '-'. phbstr must contain at least one
     // '-' or index 1 is out of range.
-    string[] tiaozhanjilustr = phbstr.Split('-');
-    tiaozhanjilu.text = tiaozhanjilustr[1];
+    tiaozhanjilu.text = phbstr.Split('-')[1];
     panl.SetActive(true);
     }
     private void FYPHB(string _btTEXT, int _addint)
