@@ -63,17 +63,17 @@ public class PHB : MonoBehaviour
     string[] sshuju = phbstr.Split(new string[] { "\r\n" },System.StringSplitOptions.None);
     for (int i = 0; i < 10; i++)
     {
-      string[] o = sshuju[i + _addint].Split(',');
+      string[] row = sshuju[i + _addint].Split(',');
       // The last row gets no trailing line break, so the list ends without a blank line.
       if (i < 9)
       {
-        namePHB = namePHB + o[0] + "\r\n";
-        coutPHB = coutPHB + o[1] + "\r\n";
+        namePHB = namePHB + row[0] + "\r\n";
+        coutPHB = coutPHB + row[1] + "\r\n";
       }
       else
       {
-        namePHB += o[0];
-        coutPHB += o[1];
+        namePHB += row[0];
+        coutPHB += row[1];
       }
     }
     nemetmp.text = namePHB;
