@@ -60,11 +60,11 @@ public class Crad : MonoBehaviour
     public void RandomEquiS()
     {
         // sczb picks the band: below 1.5 is 1.5%, up to 3.5 is 2%, up to 15 is 11.5%, and the rest
-        // is 85%. rqq is 0–3. The value 1, one draw in four, takes the weapon branch with fixed
+        // is 85%. leixing is 0–3. The value 1, one draw in four, takes the weapon branch with fixed
         // arguments 1 and 4.
         float sczb = Random.Range(0f, 100f);
-        int rqq = Random.Range(0, 4);
-        if (rqq != 1)
+        int leixing = Random.Range(0, 4);
+        if (leixing != 1)
         {
             if (sczb < 1.5)
             {
@@ -72,11 +72,11 @@ public class Crad : MonoBehaviour
                 // is 1.5% × 0.2% = 0.003% of non-weapon draws.
                 if (Random.Range(0f, 100f) < 0.2f)
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 7), UnityEngine.Random.Range(0, 8), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 7), UnityEngine.Random.Range(0, 8), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
                 else
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(1, 5), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(1, 5), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
 
             }//超级稀有的
@@ -89,19 +89,19 @@ public class Crad : MonoBehaviour
                 {
                     if (Random.Range(0f, 100f) < 4.5f)
                     {
-                        equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(2, 8), rqq, UnityEngine.Random.Range(0, 4), 0);
+                        equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(2, 8), leixing, UnityEngine.Random.Range(0, 4), 0);
 
                     }
                     else
                     {
-                        equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(0, 6), rqq, UnityEngine.Random.Range(0, 4), 0);
+                        equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 6), UnityEngine.Random.Range(0, 6), leixing, UnityEngine.Random.Range(0, 4), 0);
 
                     }
 
                 }
                 else
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 5), UnityEngine.Random.Range(2, 5), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(2, 5), UnityEngine.Random.Range(2, 5), leixing, UnityEngine.Random.Range(0, 4), 0);
 
                 }
             }
@@ -109,22 +109,22 @@ public class Crad : MonoBehaviour
             {
                 if (Random.Range(0f, 100f) < 25f)
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(0, 8), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(0, 8), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
                 else
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(0, 5), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(0, 5), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
             }
             else
             {
                 if (Random.Range(0f, 100f) < 30f)
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 4), UnityEngine.Random.Range(0, 8), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 4), UnityEngine.Random.Range(0, 8), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
                 else
                 {
-                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 3), UnityEngine.Random.Range(0, 5), rqq, UnityEngine.Random.Range(0, 4), 0);
+                    equiGet.RandomEqui(true, UnityEngine.Random.Range(1, 3), UnityEngine.Random.Range(0, 5), leixing, UnityEngine.Random.Range(0, 4), 0);
                 }
             }
         }
