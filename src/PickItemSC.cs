@@ -14,8 +14,8 @@ public class PickItemSC : MonoBehaviour
       {
         // The int overload excludes the upper bound, so this gives 0..99, and XY acts as a percent
         // chance of a lucky pickup.
-        int jwint = Random.Range(0, 100);
-        if (jwint < GameManager.instance.playerSkill.XY)
+        int luckRoll = Random.Range(0, 100);
+        if (luckRoll < GameManager.instance.playerSkill.XY)
         {
           if (GameManager.instance.player.scletgerorr > 0)
           {
@@ -101,29 +101,29 @@ public class PickItemSC : MonoBehaviour
       else if (itemENUM == ItemENUM.金币堆)
       {
         // The upper bound is excluded, so a normal pile gives 5..10 gold.
-        int srint = Random.Range(5, 11);
+        int pileGold = Random.Range(5, 11);
         if (GameManager.instance.IsSLMT)
         {
 
           // Tower piles grow with the layer. At layer 10 a pile gives 29..72.
-          srint = Random.Range(9 + GameManager.instance.SLMZTLayer * 2, 23 + GameManager.instance.SLMZTLayer * 5);
+          pileGold = Random.Range(9 + GameManager.instance.SLMZTLayer * 2, 23 + GameManager.instance.SLMZTLayer * 5);
           // Layers 67..100 use a higher band. At layer 70 a pile gives 240..749.
           if (GameManager.instance.SLMZTLayer > 66 && GameManager.instance.SLMZTLayer < 101)
           {
-            srint = Random.Range(100 + GameManager.instance.SLMZTLayer * 2, 400 + GameManager.instance.SLMZTLayer * 5);
+            pileGold = Random.Range(100 + GameManager.instance.SLMZTLayer * 2, 400 + GameManager.instance.SLMZTLayer * 5);
           }
           else if (GameManager.instance.SLMZTLayer > 100)
           {
             // Above layer 100 the band jumps again. At layer 101 a pile gives 802..4504.
-            srint = Random.Range(600 + GameManager.instance.SLMZTLayer * 2, 4000 + GameManager.instance.SLMZTLayer * 5);
+            pileGold = Random.Range(600 + GameManager.instance.SLMZTLayer * 2, 4000 + GameManager.instance.SLMZTLayer * 5);
           }
         }
         //玩家物品相应增加
-        GameManager.instance.player.Gold += srint;
+        GameManager.instance.player.Gold += pileGold;
         //扔掉存档内这个点
         MapManager.instance.saveGoldPiont.Remove(transform.position);
         //UI提示
-        UIManager.instance.PickItem("金币加 + " + srint.ToString(), new Color(255f / 255f, 140f / 255f, 0f / 255f, 1));
+        UIManager.instance.PickItem("金币加 + " + pileGold.ToString(), new Color(255f / 255f, 140f / 255f, 0f / 255f, 1));
         GameManager.instance.playerSkill.intXY += 5;
 
       }
