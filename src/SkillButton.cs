@@ -44,22 +44,22 @@ public class SkillButton : MonoBehaviour
             {
                 // Same range as the heal in UesSkill, floored at 20 like it, e.g. EquiDamage 50,
                 // quality 6 shows 20~56.
-                int z1 = (int)(GameManager.instance.player.weaponAttribute.EquiDamage / 2.5f);
-                int z2 = (int)(GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.weaponAttribute.SX访问器_装备品质);
-                if (z1 < 20)
-                    z1 = 20;
-                if (z2 < 20)
-                    z2 = 20;
-                UIManager.instance.技能说明TMP.text = $"[魔盾]\r\n回复自身生命值 <color=#95E061>{z1}</color>~<color=#95E061>{z2}</color> 并增加一层魔盾\r\n魔盾可抵挡一次任意伤害的攻击 可叠加至9层\r\n在进出塔丶进出地牢丶切换武器时 魔盾会消失\r\n抵挡<炎爆剑击>时会消耗所有层数";
+                int low = (int)(GameManager.instance.player.weaponAttribute.EquiDamage / 2.5f);
+                int high = (int)(GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.weaponAttribute.SX访问器_装备品质);
+                if (low < 20)
+                    low = 20;
+                if (high < 20)
+                    high = 20;
+                UIManager.instance.技能说明TMP.text = $"[魔盾]\r\n回复自身生命值 <color=#95E061>{low}</color>~<color=#95E061>{high}</color> 并增加一层魔盾\r\n魔盾可抵挡一次任意伤害的攻击 可叠加至9层\r\n在进出塔丶进出地牢丶切换武器时 魔盾会消失\r\n抵挡<炎爆剑击>时会消耗所有层数";
                 textTMP.text = "魔盾\r\n20MP\r\n<size=28>(长按说明)</size>";
             }
             else if (GameManager.instance.player.weaponAttribute.SX访问器_装备武器种类 == 2)
             {
                 // Per arrow damage rounded up, e.g. EquiDamage 100, Damage 20, quality 5 gives
                 // ceil(120 * 0.5 * 0.09) = 6 to ceil(9) = 9.
-                int z1 = Mathf.CeilToInt((GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.Damage) * (GameManager.instance.player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.09f);
-                int z2 = Mathf.CeilToInt((GameManager.instance.player.weaponAttribute.EquiDamage) * 0.09f);
-                UIManager.instance.技能说明TMP.text = $"[滞空连射]\r\n跃至高空,发射出数只箭矢对敌人齐射,百发百中不可闪避\r\n每根箭矢造成真实伤害 <color=#95E061>{z1}</color>~<color=#95E061>{z2}</color>  箭矢数量<color=#95E061>{Mathf.CeilToInt(GameManager.instance.player.SpeedMax)}</color>";
+                int low = Mathf.CeilToInt((GameManager.instance.player.weaponAttribute.EquiDamage + GameManager.instance.player.Damage) * (GameManager.instance.player.weaponAttribute.SX访问器_装备品质 / 10f) * 0.09f);
+                int high = Mathf.CeilToInt((GameManager.instance.player.weaponAttribute.EquiDamage) * 0.09f);
+                UIManager.instance.技能说明TMP.text = $"[滞空连射]\r\n跃至高空,发射出数只箭矢对敌人齐射,百发百中不可闪避\r\n每根箭矢造成真实伤害 <color=#95E061>{low}</color>~<color=#95E061>{high}</color>  箭矢数量<color=#95E061>{Mathf.CeilToInt(GameManager.instance.player.SpeedMax)}</color>";
                 textTMP.text = "滞空连射\r\n15MP\r\n<size=28>(长按说明)</size>";
             }
             else if (GameManager.instance.player.weaponAttribute.SX访问器_装备武器种类 == 4)
