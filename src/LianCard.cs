@@ -232,7 +232,7 @@ public class LianCard : MonoBehaviour
                 
 
 
-                bool isTure =true ; //是否达到条件
+                bool noneMet =true ; //没有达到条件
                 for(int i = 0;i < crad.Length;i++)
                 {
                     
@@ -245,14 +245,14 @@ public class LianCard : MonoBehaviour
                         sellButton.gameObject.SetActive(true);
 
                         stratAutoButton.GetComponentInChildren<TMP_Text>().text = "点击开始自动连抽";
-                        isTure = false;
+                        noneMet = false;
 
                         break;
 
                     }
 
                 }
-                if (isTure)
+                if (noneMet)
                 {
                     // With no card meeting the target, the roll is sold at once by refunding the
                     // computed sale value, so the cards are never kept and the sell button pays
