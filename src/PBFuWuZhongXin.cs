@@ -195,15 +195,15 @@ public class PBFuWuZhongXin : MonoBehaviour
     {
         if (Key.instance.SeverNewName("DHSSR|" + GameManager.instance.player.PlayerName + "|-5555", true))
         {
-            int intss = UnityEngine.Random.Range(0, 4);
+            int leixing = UnityEngine.Random.Range(0, 4);
             int intss2 = UnityEngine.Random.Range(0, 5);
-            if (intss == 0)
+            if (leixing == 0)
             {
                 GameManager.instance.equiGet.RandomEqui(true, 6, 0, 0, UnityEngine.Random.Range(0, 4), UnityEngine.Random.Range(6, 8));
             }
             else
             {
-                GameManager.instance.equiGet.RandomEqui(true, 6, 0, intss, 4, UnityEngine.Random.Range(6, 8));
+                GameManager.instance.equiGet.RandomEqui(true, 6, 0, leixing, 4, UnityEngine.Random.Range(6, 8));
             }
             UIManager.instance.ShowBox2UI(0);
             UIManager.instance.attackInfoTMP.text += "\r\n\r\n兑换了一个随机SSR";
