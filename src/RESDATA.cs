@@ -77,20 +77,20 @@ public class RESDATA : MonoBehaviour
                 string[] OneMan = new string[] { "", "", "", "" };
                 for (int j = 0; j < items.Length; j++)
                 {
-                    string[] itemss = items[j].Split('|');
+                    string[] variants = items[j].Split('|');
                     if (j != 1)
                     {
-                        for (int k = 0; k < itemss.Length; k++)
+                        for (int k = 0; k < variants.Length; k++)
                         {
                             if (j == 0)
                             {
-                                OneMan[k] += itemss[k];
+                                OneMan[k] += variants[k];
                             }
                             else
                             {
                                 // Column 0 opens each record without a leading comma, giving the
                                 // index, hp, damage order parsed below.
-                                OneMan[k] += "," + itemss[k];
+                                OneMan[k] += "," + variants[k];
                             }
                         }
                     }
@@ -125,13 +125,13 @@ public class RESDATA : MonoBehaviour
 
 
 
-        string[] lines1 = txtDataBoss.text.Split('\n');
-        for (int i = 0; i < lines1.Length; i++)
+        string[] bossLines = txtDataBoss.text.Split('\n');
+        for (int i = 0; i < bossLines.Length; i++)
         {
             // Boss rows skip the header and column 1, taking stats from column 2 on.
-            if (i >= 1 && lines1[i].Trim() != "")
+            if (i >= 1 && bossLines[i].Trim() != "")
             {
-                string[] items = lines1[i].Split(',');
+                string[] items = bossLines[i].Split(',');
                 MstBossData data = new MstBossData();
                 data.mansterIndx = int.Parse(items[0]);
                 data.hp = float.Parse(items[2], CultureInfo.InvariantCulture);
