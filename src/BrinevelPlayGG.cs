@@ -65,7 +65,7 @@ public class BrinevelPlayGG : MonoBehaviour
 
         }
     }
-    private ATCallbackListener back;
+    private ATCallbackListener listener;
 
     private string plac = "YOUR_PLACEMENT_ID";
     private string appid = "YOUR_APP_ID";
@@ -87,10 +87,10 @@ public class BrinevelPlayGG : MonoBehaviour
 
 
         // The listener is created and registered only once; later loads reuse it.
-        if (back == null)
+        if (listener == null)
         {
-            back = new ATCallbackListener();
-            ATRewardedVideo.Instance.setListener(back);
+            listener = new ATCallbackListener();
+            ATRewardedVideo.Instance.setListener(listener);
         }
         Dictionary<string, string> extra = new Dictionary<string, string>();
 
