@@ -69,7 +69,7 @@ public class BrinevelPlayGG : MonoBehaviour
 
     private string plac = "YOUR_PLACEMENT_ID";
     private string appid = "YOUR_APP_ID";
-    private string addkey = "YOUR_APP_KEY";
+    private string appkey = "YOUR_APP_KEY";
     public int ADMode;
 
     private void Awake()
@@ -79,7 +79,7 @@ public class BrinevelPlayGG : MonoBehaviour
 
     void Start()
     {
-        ATSDKAPI.initSDK(appid, addkey);
+        ATSDKAPI.initSDK(appid, appkey);
         LoadVideo();
     }
     public void LoadVideo()
