@@ -252,14 +252,14 @@ public class Player : MonoBehaviour
             float Equi = weaponAttribute.EquiMiss + helmetAttibute.EquiMiss + handAttibute.EquiMiss + eyeAttibute.EquiMiss;
             float Equibi = (weaponAttribute.SX访问器_闪避加成 + helmetAttibute.SX访问器_闪避加成 + handAttibute.SX访问器_闪避加成 + eyeAttibute.SX访问器_闪避加成) / 100.0f * (Equi + JC_miss);
             float EquiAllPlus = (Equi + JC_miss) * ((weaponAttribute.SX访问器_全属性 + helmetAttibute.SX访问器_全属性 + handAttibute.SX访问器_全属性 + eyeAttibute.SX访问器_全属性) / 100f);
-            float cc =  JC_miss + Equibi + Equi + EquiAllPlus;
+            float miss =  JC_miss + Equibi + Equi + EquiAllPlus;
             // Dodge is capped at 66. The attacker's hit value is subtracted later, so a roll below
             // 66 − hit is still possible.
-            if(cc > 66)
+            if(miss > 66)
             {
-                cc = 66;
+                miss = 66;
             }
-            return cc;
+            return miss;
         }
     }
 
@@ -277,13 +277,13 @@ public class Player : MonoBehaviour
         set { jc_speedMax = value; }
         get
         {
-            // The XJ skill gives 0.02 per level plus 0.02. This amount is included in hh and also
+            // The XJ skill gives 0.02 per level plus 0.02. This amount is included in EquiAllPlus and also
             // added again on the return line.
             float jineng = GameManager.instance.playerSkill.XJ * 0.02f + 0.02f;
-            // hh is the all-attribute percentage applied to the whole speed sum, including the
+            // EquiAllPlus is the all-attribute percentage applied to the whole speed sum, including the
             // skill part.
-            float hh = (JC_speedMax + jineng + weaponAttribute.EquiSpeedMax + helmetAttibute.EquiSpeedMax + handAttibute.EquiSpeedMax + eyeAttibute.EquiSpeedMax + weaponAttribute.SX访问器_速度增加 + helmetAttibute.SX访问器_速度增加 + handAttibute.SX访问器_速度增加 + eyeAttibute.SX访问器_速度增加) * ((weaponAttribute.SX访问器_全属性 + helmetAttibute.SX访问器_全属性 + handAttibute.SX访问器_全属性 + eyeAttibute.SX访问器_全属性) / 100f);
-            return JC_speedMax + weaponAttribute.EquiSpeedMax + helmetAttibute.EquiSpeedMax + handAttibute.EquiSpeedMax + eyeAttibute.EquiSpeedMax + weaponAttribute.SX访问器_速度增加 + helmetAttibute.SX访问器_速度增加 + handAttibute.SX访问器_速度增加 + eyeAttibute.SX访问器_速度增加 + hh + jineng;
+            float EquiAllPlus = (JC_speedMax + jineng + weaponAttribute.EquiSpeedMax + helmetAttibute.EquiSpeedMax + handAttibute.EquiSpeedMax + eyeAttibute.EquiSpeedMax + weaponAttribute.SX访问器_速度增加 + helmetAttibute.SX访问器_速度增加 + handAttibute.SX访问器_速度增加 + eyeAttibute.SX访问器_速度增加) * ((weaponAttribute.SX访问器_全属性 + helmetAttibute.SX访问器_全属性 + handAttibute.SX访问器_全属性 + eyeAttibute.SX访问器_全属性) / 100f);
+            return JC_speedMax + weaponAttribute.EquiSpeedMax + helmetAttibute.EquiSpeedMax + handAttibute.EquiSpeedMax + eyeAttibute.EquiSpeedMax + weaponAttribute.SX访问器_速度增加 + helmetAttibute.SX访问器_速度增加 + handAttibute.SX访问器_速度增加 + eyeAttibute.SX访问器_速度增加 + EquiAllPlus + jineng;
         }
     }
 
