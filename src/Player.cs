@@ -3198,17 +3198,17 @@ public class Player : MonoBehaviour
     public void TakeDamageSkill()
     {
         Manster manster = GameManager.instance.MansterInfo;
-        float Dsdsa = 0.0f;
+        float damage = 0.0f;
         if (manster.pKData.wqzl == 1)
         {
             // This hit ranges from the weapon damage up to 85% of (damage + weapon damage) ×
             // quality/10. Example: 40 + 20 at quality 5 gives an upper bound of 25, exclusive.
-            float ds = (manster.pKData.damage + manster.pKData.wqDamage) * (manster.pKData.ZBpz / 10f) * 0.85f;
-            Dsdsa = Random.Range((int)manster.pKData.wqDamage, (int)ds);
+            float maxDamage = (manster.pKData.damage + manster.pKData.wqDamage) * (manster.pKData.ZBpz / 10f) * 0.85f;
+            damage = Random.Range((int)manster.pKData.wqDamage, (int)maxDamage);
         }
         else if (manster.pKData.wqzl == 0)
         {
-            Dsdsa = Random.Range(1, (int)manster.pKData.damage);
+            damage = Random.Range(1, (int)manster.pKData.damage);
         }
         GameManager.instance.player.PlayAudio(0);
 
@@ -3217,9 +3217,9 @@ public class Player : MonoBehaviour
         if (manster.pKData.wqzl != 3 && manster.pKData.wqzl != 4)
         {
             animator.Play("Player_takeDamage");
-            UIManager.instance.ShowText(transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, Dsdsa.ToString(), Color.white);
-            UIManager.instance.attackInfoTMP.text += manster.pKData.pkName + " 迅速的对 你  造成了 " + Dsdsa.ToString() + "点伤害\r\n并且 你 来不及反应\r\n\r\n";
-            this.HP -= Dsdsa;
+            UIManager.instance.ShowText(transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, damage.ToString(), Color.white);
+            UIManager.instance.attackInfoTMP.text += manster.pKData.pkName + " 迅速的对 你  造成了 " + damage.ToString() + "点伤害\r\n并且 你 来不及反应\r\n\r\n";
+            this.HP -= damage;
             if (HP <= 0)
             {
                 PKDie();
