@@ -3327,7 +3327,7 @@ public class Player : MonoBehaviour
             }
             // Armor reduction is damage × A/(100 + A), where A is armor minus the ignored part.
             // Example: damage 50 with A = 100 gives 50 − 25 = 25.
-            int normalAttck = Mathf.CeilToInt(_manster.pKData.damage - (((float)_manster.pKData.damage) * ((Amor - isnotAmor) / (100f + (Amor - isnotAmor)))));
+            int normalAttck = Mathf.CeilToInt(_manster.pKData.damage - ((_manster.pKData.damage) * ((Amor - isnotAmor) / (100f + (Amor - isnotAmor)))));
 
             if (Random.Range(0, 100) < _manster.pKData.cirt)
             {
@@ -3339,7 +3339,7 @@ public class Player : MonoBehaviour
                     Jianshang = 0.69f;
                 }
                 //怪物暴击因子
-                float BB = (float)_manster.pKData.addcirtDamage / 100.0f - Jianshang;
+                float BB = _manster.pKData.addcirtDamage / 100.0f - Jianshang;
                 // Crit damage adds (0.5 + attacker crit bonus − resistance) times the normal hit.
                 // Example: normal 20 with addcirtDamage 50 and no resistance gives +20.
                 cirtDamage = normalAttck * (0.5f + BB);
@@ -3426,7 +3426,7 @@ public class Player : MonoBehaviour
                 damage = 1;
             }
             //怪物转职造成伤害-区分暴击框
-            int mansterZZDam = Mathf.CeilToInt((_manster.pKData.zzDamage) / 100f * (float)damage);
+            int mansterZZDam = Mathf.CeilToInt((_manster.pKData.zzDamage) / 100f * damage);
             // The reckless skill can only fire at or below ceil(7.5% of HPMax). The shield caps HP
             // at that same fraction when it is turned on, so with the shield up the condition
             // holds right away.
