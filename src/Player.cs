@@ -3339,10 +3339,10 @@ public class Player : MonoBehaviour
                     Jianshang = 0.69f;
                 }
                 //怪物暴击因子
-                float BB = _manster.pKData.addcirtDamage / 100.0f - Jianshang;
+                float cirtFactor = _manster.pKData.addcirtDamage / 100.0f - Jianshang;
                 // Crit damage adds (0.5 + attacker crit bonus − resistance) times the normal hit.
                 // Example: normal 20 with addcirtDamage 50 and no resistance gives +20.
-                cirtDamage = normalAttck * (0.5f + BB);
+                cirtDamage = normalAttck * (0.5f + cirtFactor);
             }
 
             float damage;
@@ -3384,8 +3384,8 @@ public class Player : MonoBehaviour
                 }
             }
 
-            int jianshang0 = 0;
-            float jianshang1 = 0f;
+            int lumangBonus = 0;
+            float dunJianshang = 0f;
             // While the shield is up, each hit costs 5 MP, adds 15% damage reduction, adds 10 to
             // the reckless chance, and reflects dunFanDamage while MP lasts.
             if (DunFanBool)
@@ -3397,8 +3397,8 @@ public class Player : MonoBehaviour
                     DunFanBool = false;
                     UIManager.instance.attackInfoTMP.text += "\r\n你 <color=#FF0028>已关闭 [防御] 因为MP不足</color>\r\n";
                 }
-                jianshang1 = 15f;
-                jianshang0 = 10;
+                dunJianshang = 15f;
+                lumangBonus = 10;
                 if (DunFanBool)
                 {
                     _manster.pKData.hp -= (int)dunFanDamage;
@@ -3418,7 +3418,7 @@ public class Player : MonoBehaviour
                 jianshang = 69.0f;
             }
             //减伤计算
-            int Jianshanghm = Mathf.CeilToInt((jianshang + jianshang1) / 100.0f * damage);
+            int Jianshanghm = Mathf.CeilToInt((jianshang + dunJianshang) / 100.0f * damage);
             damage -= Jianshanghm;
             // A hit that lands always does at least 1 damage.
             if (damage <= 0)
@@ -3430,16 +3430,16 @@ public class Player : MonoBehaviour
             // The reckless skill can only fire at or below ceil(7.5% of HPMax). The shield caps HP
             // at that same fraction when it is turned on, so with the shield up the condition
             // holds right away.
-            if (GameManager.instance.playerSkill.CS > 0 && Random.Range(0f, 100f) < GameManager.instance.playerSkill.CS * 0.5f + jianshang0 && HP <= Mathf.CeilToInt(HPMax * 0.075f))
+            if (GameManager.instance.playerSkill.CS > 0 && Random.Range(0f, 100f) < GameManager.instance.playerSkill.CS * 0.5f + lumangBonus && HP <= Mathf.CeilToInt(HPMax * 0.075f))
             {
                 // The counter multiplier is an int from 2 to 6, because the upper bound is
                 // exclusive.
-                int ddd = Random.Range(2, 7);
-                UIManager.instance.attackInfoTMP.text += "你 发动[鲁莽]免疫了 " + _manster.pKData.pkName + " 的 " + ((int)damage).ToString() + " 伤害,并且反击造成了" + (ddd).ToString() + "倍伤害[共<color=#BF7113>" + ((int)(damage * ddd)).ToString() + "</color>]\r\n";
+                int multiple = Random.Range(2, 7);
+                UIManager.instance.attackInfoTMP.text += "你 发动[鲁莽]免疫了 " + _manster.pKData.pkName + " 的 " + ((int)damage).ToString() + " 伤害,并且反击造成了" + (multiple).ToString() + "倍伤害[共<color=#BF7113>" + ((int)(damage * multiple)).ToString() + "</color>]\r\n";
                 GameManager.instance.player.PlayAudio(0);
-                UIManager.instance.ShowText(_manster.transform, new Vector3(-0.77f, -0.6f), 0.3f, 1.1f, (damage * ddd).ToString(), Color.red);
+                UIManager.instance.ShowText(_manster.transform, new Vector3(-0.77f, -0.6f), 0.3f, 1.1f, (damage * multiple).ToString(), Color.red);
                 UIManager.instance.ShowText(transform, new Vector3(-0.99f, 0.6f), 0.2f, 1.1f, ("<鲁莽>").ToString(), Color.green);
-                _manster.pKData.hp -= damage * ddd;
+                _manster.pKData.hp -= damage * multiple;
                 if (_manster.pKData.hp <= 0)
                 {
                     _manster.PKDIE();
@@ -3449,14 +3449,14 @@ public class Player : MonoBehaviour
 
             this.HP -= damage + mansterZZDam;//受到伤害
 
-            int esg = (int)_manster.pKData.hpMax;
+            int mansterHpMax = (int)_manster.pKData.hpMax;
 
             int xaBlood = 0;
             if (Random.Range(0, 100f) < _manster.pKData.xixue)
             {
                 // Lifesteal heals the attacker 1–3% of its max HP, rounded up. Example: hpMax 500
                 // heals 5 to 15.
-                xaBlood = Mathf.CeilToInt(Random.Range(esg * 0.01f, esg * 0.03f));
+                xaBlood = Mathf.CeilToInt(Random.Range(mansterHpMax * 0.01f, mansterHpMax * 0.03f));
                 _manster.pKData.hp += xaBlood;
                 UIManager.instance.ShowText(_manster.transform, new Vector3(-1f, 0f), 0.2f, 1.0f, "+" + xaBlood.ToString(), new Color(0.3147975f, 0.8018868f, 0.2382965f, 1f));
             }
@@ -3591,8 +3591,8 @@ public class Player : MonoBehaviour
                 int damage = normalAttck + cirtDamage;
                 float jianshang = (weaponAttribute.SX访问器_减伤加成 + helmetAttibute.SX访问器_减伤加成 + handAttibute.SX访问器_减伤加成 + eyeAttibute.SX访问器_减伤加成);
 
-                int jianshang0 = 0;
-                float jianshang1 = 0f;
+                int lumangBonus = 0;
+                float dunJianshang = 0f;
                 if (DunFanBool)
                 {
                     this.MP -= 5;
@@ -3603,8 +3603,8 @@ public class Player : MonoBehaviour
                         UIManager.instance.attackInfoTMP.text += "\r\n<color=#FF0028>已关闭 [防御] 因为MP不足</color>\r\n";
                     }
 
-                    jianshang1 = 15f;
-                    jianshang0 = 10;
+                    dunJianshang = 15f;
+                    lumangBonus = 10;
                     if (DunFanBool)
                     {
                         GameManager.instance.manster.TakeDamage(this, (int)dunFanDamage);
@@ -3622,18 +3622,18 @@ public class Player : MonoBehaviour
                     jianshang = 69.0f;
                 }
                 //减伤计算
-                int Jianshanghm = Mathf.CeilToInt((jianshang + jianshang1) / 100.0f * normalAttck);
+                int Jianshanghm = Mathf.CeilToInt((jianshang + dunJianshang) / 100.0f * normalAttck);
                 damage -= Jianshanghm;
 
                 if (damage <= 0)
                 {
                     damage = 1;
                 }
-                if (GameManager.instance.playerSkill.CS > 0 && Random.Range(0f, 100f) < GameManager.instance.playerSkill.CS * 0.5f + jianshang0 && HP <= Mathf.CeilToInt(HPMax * 0.075f))
+                if (GameManager.instance.playerSkill.CS > 0 && Random.Range(0f, 100f) < GameManager.instance.playerSkill.CS * 0.5f + lumangBonus && HP <= Mathf.CeilToInt(HPMax * 0.075f))
                 {
-                    int ddd = Random.Range(2, 7);
-                    UIManager.instance.attackInfoTMP.text += "你 发动[鲁莽]免疫了 " + _manster.masterName + " 的 " + (damage).ToString() + " 伤害,并且反击造成了" + (ddd).ToString() + "倍伤害[共" + (damage * ddd).ToString() + "]\r\n";
-                    GameManager.instance.manster.TakeDamage(this, damage * ddd);
+                    int multiple = Random.Range(2, 7);
+                    UIManager.instance.attackInfoTMP.text += "你 发动[鲁莽]免疫了 " + _manster.masterName + " 的 " + (damage).ToString() + " 伤害,并且反击造成了" + (multiple).ToString() + "倍伤害[共" + (damage * multiple).ToString() + "]\r\n";
+                    GameManager.instance.manster.TakeDamage(this, damage * multiple);
                     return;
                 }
                 this.HP -= damage;
