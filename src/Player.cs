@@ -3333,13 +3333,13 @@ public class Player : MonoBehaviour
             {
                 // The player's crit resistance is the sum of gear plus HLP × 0.2, divided by 100,
                 // so the 69% limit is 0.69.
-                float Jianshang = (weaponAttribute.SX访问器_受暴击伤害 + helmetAttibute.SX访问器_受暴击伤害 + handAttibute.SX访问器_受暴击伤害 + eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f) / 100f;
-                if (Jianshang > 0.69f)
+                float cirtJianshang = (weaponAttribute.SX访问器_受暴击伤害 + helmetAttibute.SX访问器_受暴击伤害 + handAttibute.SX访问器_受暴击伤害 + eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f) / 100f;
+                if (cirtJianshang > 0.69f)
                 {
-                    Jianshang = 0.69f;
+                    cirtJianshang = 0.69f;
                 }
                 //怪物暴击因子
-                float cirtFactor = _manster.pKData.addcirtDamage / 100.0f - Jianshang;
+                float cirtFactor = _manster.pKData.addcirtDamage / 100.0f - cirtJianshang;
                 // Crit damage adds (0.5 + attacker crit bonus − resistance) times the normal hit.
                 // Example: normal 20 with addcirtDamage 50 and no resistance gives +20.
                 cirtDamage = normalAttck * (0.5f + cirtFactor);
@@ -3562,7 +3562,7 @@ public class Player : MonoBehaviour
                 attackRetOBJ.SetActive(true);
 
                 int cirtDamage = 0;
-                int jianshanghm = 0;
+                int cirtJianshanghm = 0;
                 float isnotAmor = 0.0f;
                 // Armor-ignore halves the effective armor for both the normal and the crit part of
                 // this hit.
@@ -3578,13 +3578,13 @@ public class Player : MonoBehaviour
                     // HLP skill progress grows once for each monster crit taken.
                     GameManager.instance.playerSkill.intHLP++;
                     cirtDamage = Mathf.CeilToInt((damageA) - ((damageA) * ((Amor - isnotAmor) / (100f + (Amor - isnotAmor)))));
-                    float Jianshang = (weaponAttribute.SX访问器_受暴击伤害 + helmetAttibute.SX访问器_受暴击伤害 + handAttibute.SX访问器_受暴击伤害 + eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f);
-                    if (Jianshang > 69.0f)
+                    float cirtJianshang = (weaponAttribute.SX访问器_受暴击伤害 + helmetAttibute.SX访问器_受暴击伤害 + handAttibute.SX访问器_受暴击伤害 + eyeAttibute.SX访问器_受暴击伤害 + GameManager.instance.playerSkill.HLP * 0.2f);
+                    if (cirtJianshang > 69.0f)
                     {
-                        Jianshang = 69.0f;
+                        cirtJianshang = 69.0f;
                     }
-                    jianshanghm = Mathf.CeilToInt((Jianshang) / 100.0f * cirtDamage);
-                    cirtDamage -= jianshanghm;
+                    cirtJianshanghm = Mathf.CeilToInt((cirtJianshang) / 100.0f * cirtDamage);
+                    cirtDamage -= cirtJianshanghm;
                 }
                 int normalAttck = Mathf.CeilToInt((_manster.mansterData.damage) - ((_manster.mansterData.damage) * ((Amor - isnotAmor) / (100f + (Amor - isnotAmor)))));
 
@@ -3648,7 +3648,7 @@ public class Player : MonoBehaviour
                 {
                     UIManager.instance.ShowText(transform, new Vector3(-0.66f, -0.2f), 0.2f, 1.1f, damage.ToString(), Color.white);
                 }
-                UIManager.instance.ShowUIInfoText(_manster.masterName, "你", damage, normalAttck, Jianshanghm, cirtDamage, jianshanghm, 0, isnotAmor, noMiss, "已减少", 0, "");
+                UIManager.instance.ShowUIInfoText(_manster.masterName, "你", damage, normalAttck, Jianshanghm, cirtDamage, cirtJianshanghm, 0, isnotAmor, noMiss, "已减少", 0, "");
                 // The monster's combo counter restarts after a hit that lands.
                 _manster.lianji = 0;
                 if (HP <= 0)
