@@ -1596,14 +1596,14 @@ public class Player : MonoBehaviour
     {
 
         // The chance is 10% normally and 0.5% when NanD is 1. Otherwise the box gives gear.
-        float b = Random.Range(0.0f, 100.0f);
-        float BB = 10.0f;
+        float roll = Random.Range(0.0f, 100.0f);
+        float chance = 10.0f;
         if (GameManager.instance.NanD == 1)
         {
-            BB = 0.500000f;
+            chance = 0.500000f;
         }
 
-        if (b < BB)
+        if (roll < chance)
         {
             ///随机获得
             float indxRandom = Random.Range(0f, 100f);
@@ -2940,8 +2940,8 @@ public class Player : MonoBehaviour
         UIManager.instance.attackInfoTMP.text += "\r\n摇摇乐 还差 " + (100 - GameManager.instance.YYLcount).ToString() + " 次出现保底";
         UIManager.instance.ShowText(this.transform, new Vector3(0f, -1.2f), 0.2f, 1f, "金币 -25", new Color(1f, 0.8431373f, 0f, 1f));
         // The rough split is 5% nothing, 10% gold or potions, and 85% gear.
-        float b = Random.Range(0.0f, 100.0f);
-        if (b < 5)
+        float roll = Random.Range(0.0f, 100.0f);
+        if (roll < 5)
         {
             if (Random.Range(0, 100) < 50)
             {
@@ -2953,7 +2953,7 @@ public class Player : MonoBehaviour
             }
             return;
         }
-        else if (b < 15)
+        else if (roll < 15)
         {
 
             ///随机获得
@@ -3666,10 +3666,10 @@ public class Player : MonoBehaviour
     public void CallSkillBow()
     {
         // One arrow per point of SpeedMax, rounded up. Example: 2.1 gives 3 arrows.
-        int a = Mathf.CeilToInt(SpeedMax);
+        int arrowCount = Mathf.CeilToInt(SpeedMax);
         UIManager.instance.attackInfoTMP.text += "\r\n\r\n你使用滞空连射,对敌方造成伤害:";
         shotDamage = 0f;
-        for (int i = 0; i < a; i++)
+        for (int i = 0; i < arrowCount; i++)
         {
             GameObject ins = null;
             // Odd arrows fan upward from 55° and even arrows fan downward. Example: i = 0 to 4
@@ -3689,7 +3689,7 @@ public class Player : MonoBehaviour
             {
                 ins = GameObject.Instantiate(shotOBJ, new Vector2(this.transform.position.x + 1f, this.transform.position.y + 0.75f), Quaternion.Euler(0, 0, -shotOBJRot));
             }
-            if (a - i == 1)
+            if (arrowCount - i == 1)
             {
                 UIManager.instance.attackInfoTMP.text += ins.GetComponent<ShotOBJ>().damage.ToString();
             }
