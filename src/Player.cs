@@ -946,17 +946,17 @@ public class Player : MonoBehaviour
     {
         // Monster info only shows the monster directly ahead within 1.9 units on the facing side.
         // Facing is read from the sign of localScale.x.
-        RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 1.9f, mansterMask);
-        RaycastHit2D hit2D_3 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 1.9f, mansterMask);
+        RaycastHit2D hitLeft = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 1.9f, mansterMask);
+        RaycastHit2D hitRight = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 1.9f, mansterMask);
         // A scale of 1 means facing right, as set by PlayerMove.
         if (thisTran.localScale.x == 1)
         {
-            if (hit2D_3.collider != null && hit2D_3.collider.CompareTag("manster"))
+            if (hitRight.collider != null && hitRight.collider.CompareTag("manster"))
             {
-                if (GameManager.instance.mansterInsInfoID != hit2D_3.collider.GetInstanceID())
+                if (GameManager.instance.mansterInsInfoID != hitRight.collider.GetInstanceID())
                 {
-                    GameManager.instance.MansterInfo = hit2D_3.collider.GetComponent<Manster>();
-                    GameManager.instance.mansterInsInfoID = hit2D_3.collider.GetInstanceID();
+                    GameManager.instance.MansterInfo = hitRight.collider.GetComponent<Manster>();
+                    GameManager.instance.mansterInsInfoID = hitRight.collider.GetInstanceID();
                 }
                 UIManager.instance.MansterInfoTMPShow(true);
             }
@@ -969,12 +969,12 @@ public class Player : MonoBehaviour
         }
         else
         {
-            if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("manster"))
+            if (hitLeft.collider != null && hitLeft.collider.CompareTag("manster"))
             {
-                if (GameManager.instance.mansterInsInfoID != hit2D_2.collider.GetInstanceID())
+                if (GameManager.instance.mansterInsInfoID != hitLeft.collider.GetInstanceID())
                 {
-                    GameManager.instance.MansterInfo = hit2D_2.collider.GetComponent<Manster>();
-                    GameManager.instance.mansterInsInfoID = hit2D_2.collider.GetInstanceID();
+                    GameManager.instance.MansterInfo = hitLeft.collider.GetComponent<Manster>();
+                    GameManager.instance.mansterInsInfoID = hitLeft.collider.GetInstanceID();
                 }
                 UIManager.instance.MansterInfoTMPShow(true);
 
@@ -1003,29 +1003,29 @@ public class Player : MonoBehaviour
                 thisTran.position = new Vector3(1f, 1f);
                 return;
             }
-            RaycastHit2D hit2D_1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 0.9f, layerMask);
-            RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 0.9f, mansterMask);
+            RaycastHit2D hitGround = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 0.9f, layerMask);
+            RaycastHit2D hitManster = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 0.9f, mansterMask);
             thisTran.localScale = new Vector3(-1f, 1f, 1f);
             // A monster in front takes priority over ground. Bumping into it starts a combat round
             // instead of a step.
-            if (hit2D_2.collider != null)//如果怪物触发
+            if (hitManster.collider != null)//如果怪物触发
             {
-                if (hit2D_2.collider.CompareTag("manster"))
+                if (hitManster.collider.CompareTag("manster"))
                 {
                     // The Manster component is only looked up again when a different collider is
                     // hit.
-                    if (GameManager.instance.mansterInsID != hit2D_2.collider.GetInstanceID())
+                    if (GameManager.instance.mansterInsID != hitManster.collider.GetInstanceID())
                     {
-                        GameManager.instance.manster = hit2D_2.collider.GetComponent<Manster>();
-                        GameManager.instance.mansterInsID = hit2D_2.collider.GetInstanceID();
+                        GameManager.instance.manster = hitManster.collider.GetComponent<Manster>();
+                        GameManager.instance.mansterInsID = hitManster.collider.GetInstanceID();
                     }
                     GameManager.instance.GameRoundChang();
                 }
 
             }
-            else if (hit2D_1.collider != null)
+            else if (hitGround.collider != null)
             {
-                if (hit2D_1.collider.CompareTag("ground"))
+                if (hitGround.collider.CompareTag("ground"))
                 {
                     lastPiont = (Vector2)thisTran.position;
                     CW.SSSSretset();
@@ -1065,24 +1065,24 @@ public class Player : MonoBehaviour
                 thisTran.position = new Vector3(1f, 1f);
                 return;
             }
-            RaycastHit2D hit2D_1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 0.9f, layerMask);
-            RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 0.9f, mansterMask);
+            RaycastHit2D hitGround = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 0.9f, layerMask);
+            RaycastHit2D hitManster = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 0.9f, mansterMask);
             thisTran.localScale = new Vector3(1f, 1f, 1f);
-            if (hit2D_2.collider != null)
+            if (hitManster.collider != null)
             {
-                if (hit2D_2.collider.CompareTag("manster"))
+                if (hitManster.collider.CompareTag("manster"))
                 {
-                    if (GameManager.instance.mansterInsID != hit2D_2.collider.GetInstanceID())
+                    if (GameManager.instance.mansterInsID != hitManster.collider.GetInstanceID())
                     {
-                        GameManager.instance.manster = hit2D_2.collider.GetComponent<Manster>();
-                        GameManager.instance.mansterInsID = hit2D_2.collider.GetInstanceID();
+                        GameManager.instance.manster = hitManster.collider.GetComponent<Manster>();
+                        GameManager.instance.mansterInsID = hitManster.collider.GetInstanceID();
                     }
                     GameManager.instance.GameRoundChang();
                 }
             }
-            else if (hit2D_1.collider != null)
+            else if (hitGround.collider != null)
             {
-                if (hit2D_1.collider.CompareTag("ground"))
+                if (hitGround.collider.CompareTag("ground"))
                 {
                     lastPiont = (Vector2)thisTran.position;
                     CW.SSSSretset();
@@ -1346,11 +1346,11 @@ public class Player : MonoBehaviour
 
             #region 门
             // A door is searched for within 0.9 units above first, then below.
-            RaycastHit2D hit2D = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.up, 0.9f, doorMask);//上
-            RaycastHit2D hit2D1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.down, 0.9f, doorMask);//下
-            if (hit2D.collider != null)
+            RaycastHit2D hitUp = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.up, 0.9f, doorMask);//上
+            RaycastHit2D hitDown = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.down, 0.9f, doorMask);//下
+            if (hitUp.collider != null)
             {
-                if (hit2D.collider.CompareTag("door"))
+                if (hitUp.collider.CompareTag("door"))
                 {
 
                     lastPiont = (Vector2)thisTran.position;
@@ -1359,9 +1359,9 @@ public class Player : MonoBehaviour
                     StartCoroutine(Move(2));
                 }
             }
-            else if (hit2D1.collider != null)
+            else if (hitDown.collider != null)
             {
-                if (hit2D1.collider.CompareTag("door"))
+                if (hitDown.collider.CompareTag("door"))
                 {
                     lastPiont = (Vector2)thisTran.position;
                     CW.SSSSretset();
