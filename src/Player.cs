@@ -3823,30 +3823,30 @@ public class Player : MonoBehaviour
         {
             // Mode 1 searches along the row two units above for the left and right wall occluders.
             // movelr picks which pair, first or second, is placed.
-            RaycastHit2D hit2D_1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 2f), Vector2.left, 999, ZDmask);
-            RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 2f), Vector2.right, 999, ZDmask);
+            RaycastHit2D hitLeft = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 2f), Vector2.left, 999, ZDmask);
+            RaycastHit2D hitRight = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 2f), Vector2.right, 999, ZDmask);
             if (movelr == 0)
             {
-                if (hit2D_1.collider != null && hit2D_1.collider.CompareTag("wallZD"))
+                if (hitLeft.collider != null && hitLeft.collider.CompareTag("wallZD"))
                 {
-                    ZDl.transform.position = new Vector2(hit2D_1.collider.transform.position.x - 0.5f, hit2D_1.collider.transform.position.y);
+                    ZDl.transform.position = new Vector2(hitLeft.collider.transform.position.x - 0.5f, hitLeft.collider.transform.position.y);
                 }
 
-                if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("wallZD"))
+                if (hitRight.collider != null && hitRight.collider.CompareTag("wallZD"))
                 {
-                    ZDr.transform.position = new Vector2(hit2D_2.collider.transform.position.x + 0.5f, hit2D_2.collider.transform.position.y);
+                    ZDr.transform.position = new Vector2(hitRight.collider.transform.position.x + 0.5f, hitRight.collider.transform.position.y);
                 }
                 movelr = 1;
             }
             else
             {
-                if (hit2D_1.collider != null && hit2D_1.collider.CompareTag("wallZD"))
+                if (hitLeft.collider != null && hitLeft.collider.CompareTag("wallZD"))
                 {
-                    ZDl1.transform.position = new Vector2(hit2D_1.collider.transform.position.x - 0.5f, hit2D_1.collider.transform.position.y);
+                    ZDl1.transform.position = new Vector2(hitLeft.collider.transform.position.x - 0.5f, hitLeft.collider.transform.position.y);
                 }
-                if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("wallZD"))
+                if (hitRight.collider != null && hitRight.collider.CompareTag("wallZD"))
                 {
-                    ZDr1.transform.position = new Vector2(hit2D_2.collider.transform.position.x + 0.5f, hit2D_2.collider.transform.position.y);
+                    ZDr1.transform.position = new Vector2(hitRight.collider.transform.position.x + 0.5f, hitRight.collider.transform.position.y);
                 }
                 movelr = 0;
             }
@@ -3854,31 +3854,31 @@ public class Player : MonoBehaviour
         }
         else if (_int == 2)//右挡
         {
-            RaycastHit2D hit2D_1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.left, 999, ZDmask);
-            RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.right, 999, ZDmask);
+            RaycastHit2D hitLeft = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.left, 999, ZDmask);
+            RaycastHit2D hitRight = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.right, 999, ZDmask);
             if (movelr == 0)
             {
-                if (hit2D_1.collider != null && hit2D_1.collider.CompareTag("wallZD"))
+                if (hitLeft.collider != null && hitLeft.collider.CompareTag("wallZD"))
                 {
-                    ZDl.transform.position = new Vector2(hit2D_1.collider.transform.position.x - 0.5f, hit2D_1.collider.transform.position.y);
+                    ZDl.transform.position = new Vector2(hitLeft.collider.transform.position.x - 0.5f, hitLeft.collider.transform.position.y);
                 }
 
-                if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("wallZD"))
+                if (hitRight.collider != null && hitRight.collider.CompareTag("wallZD"))
                 {
-                    ZDr.transform.position = new Vector2(hit2D_2.collider.transform.position.x + 0.5f, hit2D_2.collider.transform.position.y);
+                    ZDr.transform.position = new Vector2(hitRight.collider.transform.position.x + 0.5f, hitRight.collider.transform.position.y);
                 }
                 movelr = 1;
             }
             else
             {
-                if (hit2D_1.collider != null && hit2D_1.collider.CompareTag("wallZD"))
+                if (hitLeft.collider != null && hitLeft.collider.CompareTag("wallZD"))
                 {
-                    ZDl1.transform.position = new Vector2(hit2D_1.collider.transform.position.x - 0.5f, hit2D_1.collider.transform.position.y);
+                    ZDl1.transform.position = new Vector2(hitLeft.collider.transform.position.x - 0.5f, hitLeft.collider.transform.position.y);
                 }
 
-                if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("wallZD"))
+                if (hitRight.collider != null && hitRight.collider.CompareTag("wallZD"))
                 {
-                    ZDr1.transform.position = new Vector2(hit2D_2.collider.transform.position.x + 0.5f, hit2D_2.collider.transform.position.y);
+                    ZDr1.transform.position = new Vector2(hitRight.collider.transform.position.x + 0.5f, hitRight.collider.transform.position.y);
                 }
                 movelr = 0;
             }
@@ -3910,16 +3910,16 @@ public class Player : MonoBehaviour
         else
         {
             // Any other mode places the first pair on the current row and flips movelr.
-            RaycastHit2D hit2D_1 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 999, ZDmask);
-            RaycastHit2D hit2D_2 = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 999, ZDmask);
-            if (hit2D_1.collider != null && hit2D_1.collider.CompareTag("wallZD"))
+            RaycastHit2D hitLeft = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.left, 999, ZDmask);
+            RaycastHit2D hitRight = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y), Vector2.right, 999, ZDmask);
+            if (hitLeft.collider != null && hitLeft.collider.CompareTag("wallZD"))
             {
-                ZDl.transform.position = new Vector2(hit2D_1.collider.transform.position.x - 0.5f, hit2D_1.collider.transform.position.y);
+                ZDl.transform.position = new Vector2(hitLeft.collider.transform.position.x - 0.5f, hitLeft.collider.transform.position.y);
             }
 
-            if (hit2D_2.collider != null && hit2D_2.collider.CompareTag("wallZD"))
+            if (hitRight.collider != null && hitRight.collider.CompareTag("wallZD"))
             {
-                ZDr.transform.position = new Vector2(hit2D_2.collider.transform.position.x + 0.5f, hit2D_2.collider.transform.position.y);
+                ZDr.transform.position = new Vector2(hitRight.collider.transform.position.x + 0.5f, hitRight.collider.transform.position.y);
             }
             if (movelr == 0)
             {
