@@ -3732,12 +3732,12 @@ public class Player : MonoBehaviour
     /// <summary>
     /// 进行复活
     /// </summary>
-    /// <param name="_int"></param>
-    public void FuHuo(int _int)
+    /// <param name="_mode"></param>
+    public void FuHuo(int _mode)
     {
         // Mode 0 revives in place at full HP. Any other value also destroys the map, clears all
         // EXP, takes 10% of gold, and sends the player to the hall.
-        if (_int == 0)
+        if (_mode == 0)
         {
             HP = HPMax;
             this.animator.Play("Player_Idel");
@@ -3817,9 +3817,9 @@ public class Player : MonoBehaviour
     /// <summary>
     /// 人物朝向左右挡
     /// </summary>
-    public void ZheDangLR(int _int)
+    public void ZheDangLR(int _mode)
     {
-        if (_int == 1)//左挡
+        if (_mode == 1)//左挡
         {
             // Mode 1 searches along the row two units above for the left and right wall occluders.
             // movelr picks which pair, first or second, is placed.
@@ -3852,7 +3852,7 @@ public class Player : MonoBehaviour
             }
 
         }
-        else if (_int == 2)//右挡
+        else if (_mode == 2)//右挡
         {
             RaycastHit2D hitLeft = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.left, 999, ZDmask);
             RaycastHit2D hitRight = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 2f), Vector2.right, 999, ZDmask);
@@ -3884,7 +3884,7 @@ public class Player : MonoBehaviour
             }
 
         }
-        else if (_int == 3)//设置自己
+        else if (_mode == 3)//设置自己
         {
             // Mode 3 sends whichever pair movelr is not currently pointing at far off-screen.
             if (movelr == 1)
@@ -3899,7 +3899,7 @@ public class Player : MonoBehaviour
             }
 
         }
-        else if (_int == 9)//设置自己
+        else if (_mode == 9)//设置自己
         {
             // Mode 9 clears all four occluders.
             ZDl1.transform.position = new Vector2(-5000f, 0f);
@@ -3941,9 +3941,9 @@ public class Player : MonoBehaviour
     /// <summary>
     /// 播放音效
     /// </summary>
-    public void PlayAudio(int _int)
+    public void PlayAudio(int _indx)
     {
-        audioSource.clip = audioClips[_int];
+        audioSource.clip = audioClips[_indx];
         audioSource.Play();
     }
 
