@@ -1606,8 +1606,7 @@ public class Player : MonoBehaviour
         if (roll < chance)
         {
             ///随机获得
-            float indxRandom = Random.Range(0f, 100f);
-            if (indxRandom < 69f)
+            if (Random.Range(0f, 100f) < 69f)
             {
 
                 // The gold range grows with gameLevel, with an exclusive upper bound. Example:
@@ -2957,8 +2956,7 @@ public class Player : MonoBehaviour
         {
 
             ///随机获得
-            float indxRandom = Random.Range(0f, 100f);
-            if (indxRandom < 69f)
+            if (Random.Range(0f, 100f) < 69f)
             {
 
                 int indxMoney = Random.Range(5, 30);
