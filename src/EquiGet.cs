@@ -208,22 +208,22 @@ public class EquiGet : MonoBehaviour
 		// One roll in [0, 100) is tested against thresholds from rarest to most common, so each
 		// threshold acts as a cumulative percentage. In C#, gameLevel / 5 is integer division
 		// while gameLevel is an int, so the added bonus changes only in whole steps.
-		float a = UnityEngine.Random.Range(0f, 100f);
+		float roll = UnityEngine.Random.Range(0f, 100f);
 		if (GameManager.instance.gameLevel<= 3)
 		{
-			if (a < 0.05f + GameManager.instance.gameLevel /5)
+			if (roll < 0.05f + GameManager.instance.gameLevel /5)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 6);
 			}
-			else if (a < 3f + GameManager.instance.gameLevel/4)
+			else if (roll < 3f + GameManager.instance.gameLevel/4)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 5);
 			}
-			else if (a < 7f+ GameManager.instance.gameLevel/3)
+			else if (roll < 7f+ GameManager.instance.gameLevel/3)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 4);
 			}
-			else if (a < 22f+ GameManager.instance.gameLevel /3)
+			else if (roll < 22f+ GameManager.instance.gameLevel /3)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 3);
 			}
@@ -236,19 +236,19 @@ public class EquiGet : MonoBehaviour
 		}
 		else if (GameManager.instance.gameLevel == 4)
 		{
-			if (a < 0.01f + GameManager.instance.gameLevel / 5)
+			if (roll < 0.01f + GameManager.instance.gameLevel / 5)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 6);
 			}
-			else if (a < 5f + GameManager.instance.gameLevel / 4)
+			else if (roll < 5f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 5);
 			}
-			else if (a < 11f + GameManager.instance.gameLevel / 3)
+			else if (roll < 11f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 4);
 			}
-			else if (a < 24f + GameManager.instance.gameLevel / 3)
+			else if (roll < 24f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(1, 3);
 			}
@@ -259,19 +259,19 @@ public class EquiGet : MonoBehaviour
 		}
 		else if (GameManager.instance.gameLevel > 4 && GameManager.instance.gameLevel < 6)
 		{
-			if (a < 0.1f + GameManager.instance.gameLevel/5)
+			if (roll < 0.1f + GameManager.instance.gameLevel/5)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 6f + GameManager.instance.gameLevel / 4)
+			else if (roll < 6f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 13f + GameManager.instance.gameLevel / 3)
+			else if (roll < 13f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 26f + GameManager.instance.gameLevel / 3)
+			else if (roll < 26f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
@@ -282,19 +282,19 @@ public class EquiGet : MonoBehaviour
 		}
 		else if (GameManager.instance.gameLevel >= 6 && GameManager.instance.gameLevel < 8)
 		{
-			if (a < 0.10f + GameManager.instance.gameLevel/5.5)
+			if (roll < 0.10f + GameManager.instance.gameLevel/5.5)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 7f + GameManager.instance.gameLevel / 4)
+			else if (roll < 7f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 14f + GameManager.instance.gameLevel / 3)
+			else if (roll < 14f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 28f + GameManager.instance.gameLevel / 3)
+			else if (roll < 28f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
@@ -307,7 +307,7 @@ public class EquiGet : MonoBehaviour
 		{
 			// Within this band a roll under gameLevel / 10 (about 0.8 to 0.9) gets a second tiny
 			// roll that can reach quality 6. The upper bound 7 is exclusive.
-			if (a < GameManager.instance.gameLevel /10f)
+			if (roll < GameManager.instance.gameLevel /10f)
 			{
 				if (UnityEngine.Random.Range(0f, 100f) <= 0.05f)
 				{
@@ -318,19 +318,19 @@ public class EquiGet : MonoBehaviour
 					equiQuality = UnityEngine.Random.Range(2, 6);
 				}
 			}
-			else if (a < 0.12f + GameManager.instance.gameLevel / 5.5)
+			else if (roll < 0.12f + GameManager.instance.gameLevel / 5.5)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 8f + GameManager.instance.gameLevel / 4)
+			else if (roll < 8f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 15f + GameManager.instance.gameLevel / 3)
+			else if (roll < 15f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 29f + GameManager.instance.gameLevel / 3)
+			else if (roll < 29f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
@@ -341,7 +341,7 @@ public class EquiGet : MonoBehaviour
 		}
 		else if (GameManager.instance.gameLevel >= 10 && GameManager.instance.gameLevel < 13)
 		{
-			if (a < GameManager.instance.gameLevel / 10f)
+			if (roll < GameManager.instance.gameLevel / 10f)
 			{
 				if (UnityEngine.Random.Range(0f, 100f) <= 0.07f)
 				{
@@ -352,19 +352,19 @@ public class EquiGet : MonoBehaviour
 					equiQuality = UnityEngine.Random.Range(2, 6);
 				}
 			}
-			else if (a < 0.15f + GameManager.instance.gameLevel / 6)
+			else if (roll < 0.15f + GameManager.instance.gameLevel / 6)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 9f + GameManager.instance.gameLevel / 4)
+			else if (roll < 9f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 16f + GameManager.instance.gameLevel / 3)
+			else if (roll < 16f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 31f + GameManager.instance.gameLevel / 3)
+			else if (roll < 31f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
@@ -385,19 +385,19 @@ public class EquiGet : MonoBehaviour
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			if (a < 0.17f + GameManager.instance.gameLevel / 6)
+			if (roll < 0.17f + GameManager.instance.gameLevel / 6)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 11f + GameManager.instance.gameLevel / 4)
+			else if (roll < 11f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 17f + GameManager.instance.gameLevel / 3)
+			else if (roll < 17f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 33f + GameManager.instance.gameLevel / 3)
+			else if (roll < 33f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
@@ -416,19 +416,19 @@ public class EquiGet : MonoBehaviour
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			if (a < 0.2f + GameManager.instance.gameLevel / 6)
+			if (roll < 0.2f + GameManager.instance.gameLevel / 6)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 6);
 			}
-			else if (a < 13f + GameManager.instance.gameLevel / 4)
+			else if (roll < 13f + GameManager.instance.gameLevel / 4)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 5);
 			}
-			else if (a < 20f + GameManager.instance.gameLevel / 3)
+			else if (roll < 20f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 4);
 			}
-			else if (a < 35f + GameManager.instance.gameLevel / 3)
+			else if (roll < 35f + GameManager.instance.gameLevel / 3)
 			{
 				equiQuality = UnityEngine.Random.Range(2, 3);
 			}
