@@ -64,8 +64,8 @@ public class QiangHua : MonoBehaviour
         else
         {
             // Gold is spent before the roll, so a failed upgrade still costs the full price.
-            GameManager.instance.player.Gold -= 25 + tepm.weaponAttribute.SX访问器_强化次数 + +surcharge;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.weaponAttribute.SX访问器_强化次数 + +surcharge).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.weaponAttribute.SX访问器_强化次数 + surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.weaponAttribute.SX访问器_强化次数 + surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -184,8 +184,8 @@ public class QiangHua : MonoBehaviour
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.helmetAttibute.SX访问器_强化次数 + +surcharge;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.helmetAttibute.SX访问器_强化次数 + +surcharge).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.helmetAttibute.SX访问器_强化次数 + surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.helmetAttibute.SX访问器_强化次数 + surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -259,8 +259,8 @@ public class QiangHua : MonoBehaviour
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.handAttibute.SX访问器_强化次数 + +surcharge;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.handAttibute.SX访问器_强化次数 + +surcharge).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.handAttibute.SX访问器_强化次数 + surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.handAttibute.SX访问器_强化次数 + surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
@@ -326,8 +326,8 @@ public class QiangHua : MonoBehaviour
         }
         else
         {
-            GameManager.instance.player.Gold -= 25 + tepm.eyeAttibute.SX访问器_强化次数 + +surcharge;
-            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.eyeAttibute.SX访问器_强化次数 + +surcharge).ToString(),
+            GameManager.instance.player.Gold -= 25 + tepm.eyeAttibute.SX访问器_强化次数 + surcharge;
+            UIManager.instance.ShowText(tepm.transform, new Vector3(0, 0.5f), 0.2f, 1f, "金币 -" + (25 + tepm.eyeAttibute.SX访问器_强化次数 + surcharge).ToString(),
                 new Color(1, 215 / 255f, 0, 1), 0f);
         }
 
